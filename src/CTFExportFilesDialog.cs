@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
-using SYMETRO.CTFProcesses;
 using SYMETRO.Entities;
 
 
@@ -12,11 +11,11 @@ namespace SYMETRO.UserInterfaces
 	/// <summary>
 	/// Export CTF Files dialog box
 	/// </summary>
-	public class CTFExportFilesDialog : SYMETRO.CorporateTimetable.AbstractDialogWindow
+	public class CTFExportFilesDialog : SYMETRO.UserInterfaces.AbstractDialogWindow
 	{
-		private SYMETRO.CorporateTimetable.GroupBox groupBoxDestination;
+		private SYMETRO.UserInterfaces.GroupBox groupBoxDestination;
 		private System.Windows.Forms.ColumnHeader columnHeader;
-		private SYMETRO.CorporateTimetable.ListView ListViewExportFiles;
+		private SYMETRO.ListView ListViewExportFiles;
 		private System.Windows.Forms.ColumnHeader columnHeaderFilename;
         private System.ComponentModel.Container components = null;
 
@@ -77,9 +76,9 @@ namespace SYMETRO.UserInterfaces
 		// Required method for Designer support - do not modify
 		private void InitializeComponent()
 		{
-            this.groupBoxDestination = new SYMETRO.CorporateTimetable.GroupBox();
+            this.groupBoxDestination = new SYMETRO.UserInterfaces.GroupBox();
             this.columnHeader = new System.Windows.Forms.ColumnHeader();
-            this.ListViewExportFiles = new SYMETRO.CorporateTimetable.ListView();
+            this.ListViewExportFiles = new SYMETRO.ListView();
             this.columnHeaderFilename = new System.Windows.Forms.ColumnHeader();
             this.pnlClient.SuspendLayout();
             this.pnlButtons.SuspendLayout();
@@ -144,7 +143,7 @@ namespace SYMETRO.UserInterfaces
             this.groupBoxDestination.TabIndex = 3;
             this.groupBoxDestination.TabStop = false;
             this.groupBoxDestination.Text = "Export complete.  CTF file(s) created:";
-            this.groupBoxDestination.TitleImage = SYMETRO.CorporateTimetable.ButtonImage.None;
+            this.groupBoxDestination.TitleImage = SYMETRO.UserInterfaces.ButtonImage.None;
             // 
             // columnHeader
             // 

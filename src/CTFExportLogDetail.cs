@@ -6,9 +6,7 @@ using System.Windows.Forms;
 
 
 using SYMETRO.Entities;
-using SYMETRO.Exceptions;
 using SYMETRO.Processes;
-using SYMETRO.Cache;
 
 namespace SYMETRO.UserInterfaces
 {

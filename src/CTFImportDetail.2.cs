@@ -5,11 +5,6 @@ using System.Windows.Forms;
 using SYMETRO.UserInterfaces;
 using SYMETRO.Entities;
 using SYMETRO.Processes;
-using SYMETRO.Parameters;
-using SYMETRO.Controls;
-using Command.UserInterfaces;
-using Command.UserInterfaces.Common;
-using Common.Parameters;
 
 namespace SYMETRO.UserInterfaces
 {

@@ -7,8 +7,6 @@ using System.Xml.Schema;
 using System.Xml.Xsl;
 using System.Xml.XPath;
 using SYMETRO.Entities;
-using BaseUserInterface;
-using SYMETRO.CTFProcesses;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Grid;
 using SYMETRO.UserInterfaces;

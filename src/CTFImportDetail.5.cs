@@ -8,7 +8,6 @@ using SYMETRO.Processes;
 using System.Xml.XPath;
 using System.Xml.Xsl;
 using DialogResult = System.Windows.Forms.DialogResult;
-using SYMETRO.ValidationRuleBehaviours;
 using System.Collections;
 
 namespace SYMETRO.UserInterfaces

@@ -4,17 +4,10 @@ namespace SYMETRO.UserInterfaces
 	using System.ComponentModel;
 	using System.Windows.Forms;
     using System.IO;
-	using SYMETRO.StudentManager;
-    using TELBEVEX;
     using SYMETRO.Entities;
-    using Protocol.Data;
     using SYMETRO.Processes;
-    using TELBEVEX.CTF;
-    using TELBEVEX.Windows.Forms;
-    using TELBEVEX.CTF.Core;
 
     using DevExpress.XtraEditors;
-	using SYMETRO.Xb;
 
 	public partial class CTFImportDetail : BasicDetailControl
 	{

@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using SYMETRO.Entities;
-using SYMETRO.SENStudentUserInterfaces;
 
 #endregion
 

@@ -6,7 +6,6 @@ using SYMETRO;
 using SYMETRO.Data;
 using SYMETRO.UserInterfaces;
 using SYMETRO.Processes;
-using SYMETRO.UserInterfaces.CCD;
 using SYMETRO.Entities;
 
 namespace SYMETRO.UserInterfaces {

@@ -1,0 +1,60 @@
+using System;
+using System.Windows.Forms;
+
+using SYMETRO.Entities;
+using SYMETRO.UserInterfaces;
+
+namespace SYMETRO {
+    /// <summary>
+    /// The program's start: the main window with a menu of the CTF screens and a status bar that
+    /// shows the status messages.
+    /// </summary>
+    public class Program : Form {
+        private readonly MenuStrip menu = new MenuStrip();
+        private readonly ToolStripMenuItem menuCTF = new ToolStripMenuItem("&CTF");
+        private readonly StatusStrip statusBar = new StatusStrip();
+        private readonly ToolStripStatusLabel statusLabel = new ToolStripStatusLabel();
+
+        public Program() {
+            Text = Cache.ApplicationName;
+            Width = 1000;
+            Height = 720;
+            IsMdiContainer = false;
+            menu.Items.Add(menuCTF);
+            statusLabel.Spring = true;
+            statusLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            statusBar.Items.Add(statusLabel);
+            Controls.Add(statusBar);
+            Controls.Add(menu);
+            MainMenuStrip = menu;
+            Cache.StatusMessageChanged += showStatus;
+        }
+
+        private void addScreen(string text, Func<AbstractContainerControl> screen) {
+            ToolStripMenuItem item = new ToolStripMenuItem(text);
+            item.Click += delegate {
+                AbstractComponentWindow window = new AbstractComponentWindow(screen());
+                window.Owner = this;
+            };
+            menuCTF.DropDownItems.Add(item);
+        }
+
+        private void showStatus(object sender, EventArgs e) {
+            statusLabel.Text = Cache.LastStatusMessage;
+            statusLabel.ForeColor = Cache.LastStatusKind == UserMessageEventEnum.Error || Cache.LastStatusKind == UserMessageEventEnum.Erroneous
+                || Cache.LastStatusKind == UserMessageEventEnum.ErrorEvent || Cache.LastStatusKind == UserMessageEventEnum.CriticalSystemFailure
+                ? System.Drawing.Color.DarkRed : System.Drawing.SystemColors.ControlText;
+        }
+
+        protected override void OnFormClosed(FormClosedEventArgs e) {
+            Cache.StatusMessageChanged -= showStatus;
+            base.OnFormClosed(e);
+        }
+
+        [STAThread]
+        public static void Main() {
+            Application.EnableVisualStyles();
+            Application.Run(new Program());
+        }
+    }
+}

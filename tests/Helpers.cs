@@ -1,0 +1,151 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.IO;
+using System.Threading;
+using System.Windows.Forms;
+
+using SYMETRO.Data;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+namespace SYMETRO.Tests {
+    /// <summary>
+    /// Runs test code on the one thread that owns every window of the tests.
+    /// </summary>
+    public static class Ui {
+        private static readonly BlockingCollection<Action> work = new BlockingCollection<Action>();
+
+        static Ui() {
+            Thread thread = new Thread(delegate() {
+                foreach (Action action in work.GetConsumingEnumerable()) {
+                    action();
+                }
+            });
+            thread.IsBackground = true;
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+        }
+
+        public static void Run(Action test) {
+            Exception failure = null;
+            using (ManualResetEvent done = new ManualResetEvent(false)) {
+                work.Add(delegate {
+                    try {
+                        test();
+                    } catch (Exception exception) {
+                        failure = exception;
+                    } finally {
+                        foreach (Form form in new List<Form>(openForms())) {
+                            form.Dispose();
+                        }
+                        done.Set();
+                    }
+                });
+                done.WaitOne();
+            }
+            if (failure != null) {
+                throw new Exception("UI test failed", failure);
+            }
+        }
+
+        internal static IEnumerable<Form> openForms() {
+            List<Form> forms = new List<Form>();
+            foreach (Form form in Application.OpenForms) {
+                forms.Add(form);
+            }
+            return forms;
+        }
+
+        /// <summary>
+        /// Shows a screen in a form and lets it load.
+        /// </summary>
+        public static Form Show(Control screen) {
+            Form form = new Form();
+            form.ClientSize = screen.Size;
+            form.Controls.Add(screen);
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+    }
+
+    /// <summary>
+    /// Answers the next modal dialog (a message box or a dialog form): it records the dialog's
+    /// texts, then clicks the button with the given text.
+    /// </summary>
+    public class Answer : IDisposable {
+        private readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+        private readonly List<Form> before;
+        public readonly List<string> Seen = new List<string>();
+
+        public Answer(string button) : this(button, null) {
+        }
+
+        public Answer(string button, Action<Form> fill) {
+            before = new List<Form>(Ui.openForms());
+            timer.Interval = 50;
+            timer.Tick += delegate {
+                foreach (Form form in Ui.openForms()) {
+                    if (before.Contains(form) || !form.Visible) {
+                        continue;
+                    }
+                    if (fill != null) {
+                        fill(form);
+                    }
+                    Button target = find(form, button);
+                    if (target != null) {
+                        Seen.Add(form.Text + ": " + texts(form));
+                        before.Add(form);
+                        target.PerformClick();
+                    }
+                }
+            };
+            timer.Start();
+        }
+
+        public string Text {
+            get { return string.Join("\n", Seen); }
+        }
+
+        private static Button find(Control parent, string text) {
+            foreach (Control control in parent.Controls) {
+                if (control is Button && control.Text.Replace("&", "") == text) {
+                    return (Button)control;
+                }
+                Button found = find(control, text);
+                if (found != null) {
+                    return found;
+                }
+            }
+            return null;
+        }
+
+        private static string texts(Control parent) {
+            string all = "";
+            foreach (Control control in parent.Controls) {
+                all += control.Text + " " + texts(control);
+            }
+            return all;
+        }
+
+        public void Dispose() {
+            timer.Stop();
+            timer.Dispose();
+        }
+    }
+
+    /// <summary>
+    /// A copy of the new database for one test.
+    /// </summary>
+    public static class TestDatabase {
+        public static string Fresh() {
+            string folder = Path.Combine(Path.GetTempPath(), "ctf-tests", Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            string file = Path.Combine(folder, "school.xml");
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "school.xml"), file);
+            Database.FileName = file;
+            return folder;
+        }
+    }
+}
