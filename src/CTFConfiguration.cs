@@ -249,10 +249,10 @@ namespace SYMETRO.UserInterfaces
 					// The cache must be populated before the region is read, and the region must
 					// be set before bindControlsToAttributes runs, because binding enables the KS1
 					// and overwrite boxes only for England and Northern Ireland.
-					CTFExportCache.Populate();
+					SYMETRO.Processes.CTFExportCache.Populate();
 					//17/11/2004 CTFDOWNLOADWALES-88
 					//Modified to accommodate Welsh Reports changes for ctf export and import
-					this.region = CTFExportCache.GetSourceSchoolRegion();
+					this.region = SYMETRO.Processes.CTFExportCache.GetSourceSchoolRegion();
 					
 					// The attendance list is filled before binding, so the bound combo box already
 					// has its items.
@@ -1834,10 +1834,10 @@ namespace SYMETRO.UserInterfaces
 		private void populate()
 		{
 			if ( hostedProcess.ConfigurationSettingEntity == null )
-				ContextMenuLink.SourceEntityType = (ContextMenuLinkSources) ContextMenuLinkSources.NONE;
+				ContextMenuLink.SourceEntityType = ContextMenuLinkSources.NONE;
 			else
 			{
-				ContextMenuLink.SourceEntityType = (ContextMenuLinkSources) ContextMenuLinkSources.NONE;
+				ContextMenuLink.SourceEntityType = ContextMenuLinkSources.NONE;
 			}
 		}
 

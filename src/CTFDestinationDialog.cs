@@ -47,7 +47,7 @@ namespace SYMETRO.UserInterfaces {
 		/// Must be called before the dialog loads, since OnLoad binds the controls to destlocal's
 		/// attributes; flag tells the uniqueness check whether this is a new destination.
 		/// </summary>
-		public void Display(CTFDestination destparent, CTFConfiguration processparent, bool flag) {
+		public void Display(CTFDestination destparent, SYMETRO.Processes.CTFConfiguration processparent, bool flag) {
 			this.destlocal		 = destparent;
 			this.editProcess	 = processparent;
 			this.flagNewButtonClicked = flag;

@@ -27,6 +27,7 @@ namespace SYMETRO {
             Controls.Add(statusBar);
             Controls.Add(menu);
             MainMenuStrip = menu;
+            addScreen("CTF &Configuration", delegate { return new CTFConfiguration(); });
             Cache.StatusMessageChanged += showStatus;
         }
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 
@@ -18,6 +19,8 @@ namespace SYMETRO.Tests {
 
         static Ui() {
             Thread thread = new Thread(delegate() {
+                // An exception in a handler fails the test instead of opening an error dialog.
+                Application.SetUnhandledExceptionMode(UnhandledExceptionMode.ThrowException);
                 foreach (Action action in work.GetConsumingEnumerable()) {
                     action();
                 }
@@ -93,9 +96,10 @@ namespace SYMETRO.Tests {
                     if (fill != null) {
                         fill(form);
                     }
-                    Button target = find(form, button);
+                    System.Windows.Forms.Button target = find(form, button);
                     if (target != null) {
-                        Seen.Add(form.Text + ": " + texts(form));
+                        FieldInfo message = form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                        Seen.Add(form.Text + ": " + (message != null ? message.GetValue(form) : texts(form)));
                         before.Add(form);
                         target.PerformClick();
                     }
@@ -108,12 +112,12 @@ namespace SYMETRO.Tests {
             get { return string.Join("\n", Seen); }
         }
 
-        private static Button find(Control parent, string text) {
+        private static System.Windows.Forms.Button find(Control parent, string text) {
             foreach (Control control in parent.Controls) {
-                if (control is Button && control.Text.Replace("&", "") == text) {
-                    return (Button)control;
+                if (control is System.Windows.Forms.Button && control.Text.Replace("&", "") == text) {
+                    return (System.Windows.Forms.Button)control;
                 }
-                Button found = find(control, text);
+                System.Windows.Forms.Button found = find(control, text);
                 if (found != null) {
                     return found;
                 }
@@ -136,6 +140,41 @@ namespace SYMETRO.Tests {
     }
 
     /// <summary>
+    /// Reaches a screen's controls and handlers as the user's clicks do.
+    /// </summary>
+    public static class Screen {
+        private const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+
+        public static T Get<T>(object owner, string name) {
+            for (Type type = owner.GetType(); type != null; type = type.BaseType) {
+                FieldInfo field = type.GetField(name, All | BindingFlags.DeclaredOnly);
+                if (field != null) {
+                    return (T)field.GetValue(owner);
+                }
+            }
+            throw new MissingFieldException(owner.GetType().Name, name);
+        }
+
+        public static object Call(object owner, string name, params object[] arguments) {
+            for (Type type = owner.GetType(); type != null; type = type.BaseType) {
+                MethodInfo method = type.GetMethod(name, All | BindingFlags.DeclaredOnly);
+                if (method != null) {
+                    return method.Invoke(owner, arguments);
+                }
+            }
+            throw new MissingMethodException(owner.GetType().Name, name);
+        }
+
+        /// <summary>
+        /// Clicks a tool bar button.
+        /// </summary>
+        public static void Click(ToolBar toolBar, ToolBarButton button) {
+            Call(toolBar, "OnButtonClick", new ToolBarButtonClickEventArgs(button));
+            Application.DoEvents();
+        }
+    }
+
+    /// <summary>
     /// A copy of the new database for one test.
     /// </summary>
     public static class TestDatabase {
@@ -146,6 +185,21 @@ namespace SYMETRO.Tests {
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "school.xml"), file);
             Database.FileName = file;
             return folder;
+        }
+
+        /// <summary>
+        /// Reads the database file again, as a new start of the program would.
+        /// </summary>
+        public static void Reload() {
+            Database.FileName = Database.FileName;
+        }
+
+        /// <summary>
+        /// Sets a column of the first row of a table and saves the database.
+        /// </summary>
+        public static void Set(string table, string column, object value) {
+            Database.Table(table).Rows[0][column] = value;
+            Database.Commit();
         }
     }
 }

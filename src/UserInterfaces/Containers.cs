@@ -35,7 +35,8 @@ namespace SYMETRO.UserInterfaces {
         /// </summary>
         public void ExecuteRecommendedNavigationRoute(int navigationContext, int navigationId, Type caller, bool flag) {
             string record = "No pupil record " + navigationId + " is held.";
-            foreach (DataRow pupil in Database.Table("Pupil").Select("PersonID = " + navigationId)) {
+            DataRow pupil = Database.Table("Pupil").Rows.Find(navigationId);
+            if (pupil != null) {
                 record = pupil["Surname"] + ", " + pupil["Forename"] + "\nUPN: " + pupil["UPN"] + "\nDate of birth: "
                     + (pupil["DOB"] is DateTime ? ((DateTime)pupil["DOB"]).ToShortDateString() : "") + "\nGender: " + pupil["Gender"];
             }
@@ -363,7 +364,8 @@ namespace SYMETRO.UserInterfaces {
     }
 
     /// <summary>
-    /// A dialog with a client panel, a panel of OK and Cancel buttons and a status bar.
+    /// A dialog: a workspace holding the client panel and the panel of OK and Cancel buttons,
+    /// over a status bar. The dialogs place them.
     /// </summary>
     public class AbstractDialogWindow : SWF.Form {
         protected SWF.Panel pnlClient;
@@ -380,24 +382,18 @@ namespace SYMETRO.UserInterfaces {
             MinimizeBox = false;
             StartPosition = SWF.FormStartPosition.CenterParent;
             statusBar = new SWF.StatusBar();
+            panelWorkspace = new SWF.Panel();
+            pnlClient = new SWF.Panel();
             pnlButtons = new SWF.Panel();
-            pnlButtons.Dock = SWF.DockStyle.Bottom;
-            pnlButtons.Height = 36;
             btnOk = new SWF.Button();
             btnOk.Text = "OK";
-            btnOk.Location = new Point(8, 6);
             btnOk.DialogResult = SWF.DialogResult.OK;
             btnCancel = new SWF.Button();
             btnCancel.Text = "Cancel";
-            btnCancel.Location = new Point(90, 6);
             btnCancel.DialogResult = SWF.DialogResult.Cancel;
             pnlButtons.Controls.AddRange(new SWF.Control[] { btnOk, btnCancel });
-            pnlClient = new SWF.Panel();
-            pnlClient.Dock = SWF.DockStyle.Fill;
-            panelWorkspace = new SWF.Panel();
-            panelWorkspace.Dock = SWF.DockStyle.Fill;
-            pnlClient.Controls.Add(panelWorkspace);
-            Controls.AddRange(new SWF.Control[] { pnlClient, pnlButtons, statusBar });
+            panelWorkspace.Controls.AddRange(new SWF.Control[] { pnlButtons, pnlClient });
+            Controls.AddRange(new SWF.Control[] { panelWorkspace, statusBar });
             AcceptButton = btnOk;
             CancelButton = btnCancel;
             ResumeLayout(false);
