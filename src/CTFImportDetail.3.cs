@@ -652,7 +652,7 @@ namespace SYMETRO.UserInterfaces
                 Cache.StatusMessage(EMPTYSTRING, UserMessageEventEnum.Message);
 
                 // This is a fix for the CTF import problem for FSP COde. Basically it enables all parts of validation by calling this statement
-                if (ctfelectedTypeCode == "GEN" && tempfile.Substring(tempfile.LastIndexOf("\\") + 1).Substring(8, 3) == fileType_for_FSP)
+                if (ctfelectedTypeCode == "GEN" && tempfile.Substring(tempfile.LastIndexOf(Path.DirectorySeparatorChar) + 1).Substring(8, 3) == fileType_for_FSP)
                 {
                     groupBoxContainers.Enabled = false;
                     comboBoxAdmissionType.Enabled = false;

@@ -187,7 +187,7 @@ namespace SYMETRO.UserInterfaces
 
         private void cTFPupilMathchingUserControl_NavigateToBrowsers(object sender, EventArgs e)
         {
-            l(sender, new EventArgs());
+            NavigateToBrowsers?.Invoke(sender, new EventArgs());
         }
 
         /// <summary>
@@ -366,7 +366,7 @@ namespace SYMETRO.UserInterfaces
         /// </summary>
         private void setSecurityMessage()
         {
-            CTFConfiguration objConfig = new CTFConfiguration();
+            SYMETRO.Processes.CTFConfiguration objConfig = new SYMETRO.Processes.CTFConfiguration();
             objConfig.Populate();
 
             wrtSecurityMessageHdr = objConfig.ConfigurationSettingEntity.SecurityMessage;
@@ -596,9 +596,8 @@ namespace SYMETRO.UserInterfaces
         /// </summary>
         private bool validImportFile(string filename)
         {
-            // Only the part after the last backslash is checked, so a path containing forward
-            // slashes keeps its directory part.
-            string ctfName = filename.Substring((filename.LastIndexOf("\\") + 1));
+            // Only the part after the last directory separator is checked.
+            string ctfName = filename.Substring((filename.LastIndexOf(Path.DirectorySeparatorChar) + 1));
                 // Sets the expected type code for the selected import type. For PupPHO the type is
                 // taken from positions 9 to 11 of the name. If none of those match, fileType keeps
                 // its earlier value.

@@ -27,6 +27,7 @@ namespace SYMETRO {
             Controls.Add(statusBar);
             Controls.Add(menu);
             MainMenuStrip = menu;
+            addScreen("&Import CTF", delegate { return new CTFImportDetail(); });
             addScreen("CTF &Configuration", delegate { return new CTFConfiguration(); });
             Cache.StatusMessageChanged += showStatus;
         }

@@ -147,6 +147,21 @@ namespace SYMETRO.UserInterfaces {
         }
 
         public ContextMenuLink ContextMenuLink { get; private set; }
+
+        /// <summary>
+        /// The screen's title, which its title label shows.
+        /// </summary>
+        public override string Text {
+            get { return labelTitle == null ? base.Text : labelTitle.Text; }
+            set {
+                if (labelTitle == null) {
+                    base.Text = value;
+                } else {
+                    labelTitle.Text = value;
+                }
+            }
+        }
+
         public string HelpFileName { get; set; }
         public int HelpIndex { get; set; }
 

@@ -129,7 +129,7 @@ namespace SYMETRO.UserInterfaces {
     }
 
     /// <summary>
-    /// A check box bound to a boolean attribute.
+    /// A check box bound to a boolean attribute; binding it to an attribute enables it.
     /// </summary>
     public class CheckBox : SWF.CheckBox, ISIMSControl {
         private AbstractAttribute attribute;
@@ -155,6 +155,7 @@ namespace SYMETRO.UserInterfaces {
                 if (attribute != null) {
                     attribute.AttributeValueChanged += attributeValueChanged;
                     Checked = Convert.ToBoolean(attribute.ObjectValue);
+                    Enabled = true;
                 }
             }
         }

@@ -70,7 +70,17 @@ namespace SYMETRO.UserInterfaces {
             Editor = new GridAttributeEditor2(this);
             Description = "";
             gridViewMain.BehaviorOptions |= BehaviorOptionsFlags.AutoPopulateColumns;
+            InnerGrid.CellValueChanged += delegate {
+                if (CellValueChanged != null) {
+                    CellValueChanged(this, EventArgs.Empty);
+                }
+            };
         }
+
+        /// <summary>
+        /// Raised when a cell's value has been changed and stored in its row.
+        /// </summary>
+        public event EventHandler CellValueChanged;
 
         public string Description { get; set; }
         public bool HideInactiveValues { get; set; }

@@ -34,6 +34,8 @@ namespace SYMETRO.UserInterfaces {
                     ((SWF.ComboBox)control).SelectedIndexChanged += handler;
                 } else if (control is SWF.TextBox) {
                     control.TextChanged += handler;
+                } else if (control is Grid2) {
+                    ((Grid2)control).CellValueChanged += handler;
                 }
                 if (!(control is ISIMSControl)) {
                     hook(control, handler);
