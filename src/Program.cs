@@ -28,6 +28,7 @@ namespace SYMETRO {
             Controls.Add(menu);
             MainMenuStrip = menu;
             addScreen("CTF &Configuration", delegate { return new CTFConfiguration(); });
+            addScreen("&Export CTF", delegate { return new CTFExport(); });
             Cache.StatusMessageChanged += showStatus;
         }
 

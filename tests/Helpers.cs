@@ -203,3 +203,39 @@ namespace SYMETRO.Tests {
         }
     }
 }
+
+namespace SYMETRO.Tests {
+    /// <summary>
+    /// The school's pupils for a test.
+    /// </summary>
+    public static class Pupils {
+        /// <summary>
+        /// Adds a pupil admitted two years ago with the given status (a leaver left today) and
+        /// saves the database.
+        /// </summary>
+        public static System.Data.DataRow Add(string upn, string surname, string status) {
+            System.Data.DataRow pupil = Database.Table("Pupil").NewRow();
+            pupil["UPN"] = upn;
+            pupil["Surname"] = surname;
+            pupil["Forename"] = "Sam";
+            pupil["DOB"] = new DateTime(2015, 3, 4);
+            pupil["Gender"] = "F";
+            pupil["Status"] = status;
+            pupil["AdmissionDate"] = DateTime.Today.AddYears(-2);
+            if (status == "Left") {
+                pupil["LeavingDate"] = DateTime.Today;
+            }
+            Database.Table("Pupil").Rows.Add(pupil);
+            Database.Commit();
+            return pupil;
+        }
+
+        /// <summary>
+        /// Records the school a pupil goes to next.
+        /// </summary>
+        public static void GoesTo(System.Data.DataRow pupil, string lea, string estab, string name) {
+            Database.Table("NextSchool").Rows.Add(pupil["PersonID"], lea, estab, name, DateTime.Today.AddDays(7));
+            Database.Commit();
+        }
+    }
+}

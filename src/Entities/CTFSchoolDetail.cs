@@ -35,9 +35,33 @@ namespace SYMETRO.Entities {
     /// The lookups the export keeps between screens.
     /// </summary>
     public class CTFExportCache {
+        private static bool initialised;
+        private static CTFEnrolmentStatuses enrolmentStatuses;
+
         /// <summary>
         /// False makes the next fill of the cache read the store again.
         /// </summary>
-        public static bool Initialised { get; set; }
+        public static bool Initialised {
+            get { return initialised; }
+            set {
+                initialised = value;
+                if (!value) {
+                    enrolmentStatuses = null;
+                }
+            }
+        }
+
+        /// <summary>
+        /// The enrolment statuses the export can list pupils by, in the store's order.
+        /// </summary>
+        public static CTFEnrolmentStatuses GetCTFEnrolmentStatuses() {
+            if (enrolmentStatuses == null) {
+                enrolmentStatuses = new CTFEnrolmentStatuses();
+                foreach (DataRow row in SYMETRO.Data.Database.Table("EnrolmentStatus").Rows) {
+                    enrolmentStatuses.Add(new CTFEnrolmentStatus((string)row["Code"], row["Description"] as string));
+                }
+            }
+            return enrolmentStatuses;
+        }
     }
 }

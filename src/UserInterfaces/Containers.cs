@@ -146,6 +146,14 @@ namespace SYMETRO.UserInterfaces {
             return toolBar;
         }
 
+        /// <summary>
+        /// The screen's title, shown in its title label.
+        /// </summary>
+        public override string Text {
+            get { return labelTitle.Text; }
+            set { labelTitle.Text = value; }
+        }
+
         public ContextMenuLink ContextMenuLink { get; private set; }
         public string HelpFileName { get; set; }
         public int HelpIndex { get; set; }

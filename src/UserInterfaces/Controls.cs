@@ -232,6 +232,19 @@ namespace SYMETRO.UserInterfaces {
             showValue();
         }
 
+        /// <summary>
+        /// Draws an item's text when the list is owner-drawn.
+        /// </summary>
+        protected override void OnDrawItem(SWF.DrawItemEventArgs e) {
+            e.DrawBackground();
+            if (e.Index >= 0) {
+                SWF.TextRenderer.DrawText(e.Graphics, GetItemText(Items[e.Index]), e.Font, e.Bounds, e.ForeColor,
+                    SWF.TextFormatFlags.Left | SWF.TextFormatFlags.VerticalCenter);
+            }
+            e.DrawFocusRectangle();
+            base.OnDrawItem(e);
+        }
+
         private void showValue() {
             object value = attribute.ObjectValue;
             for (int i = 0; i < Items.Count; i++) {

@@ -27,7 +27,7 @@ namespace DevExpress.XtraGrid {
         /// </summary>
         public const int InvalidRowHandle = int.MinValue;
 
-        private readonly DataGridView grid;
+        private readonly GridTable grid;
         private readonly ViewStyleCollection styles = new ViewStyleCollection();
         private BaseView mainView;
         private object dataSource;
@@ -220,6 +220,9 @@ namespace DevExpress.XtraGrid {
                 if (grid.IsCurrentCellInEditMode && !grid.EndEdit()) {
                     grid.CancelEdit();
                 }
+                // A DataGridView scrolled to the right keeps its scroll position when its columns
+                // go and then fails to draw fewer columns, so it scrolls back first.
+                grid.ScrollHome();
                 grid.DataSource = null;
                 grid.Columns.Clear();
                 if (view != null) {
@@ -527,6 +530,18 @@ namespace DevExpress.XtraGrid {
                         if (row.Selected != select) {
                             row.Selected = select;
                         }
+                    }
+                }
+            }
+
+            /// <summary>
+            /// Makes the first cell current, which scrolls the grid back to its first column.
+            /// </summary>
+            internal void ScrollHome() {
+                foreach (DataGridViewColumn column in Columns) {
+                    if (column.Visible && Rows.Count > 0) {
+                        ProcessHomeKey(Keys.Control | Keys.Home);
+                        return;
                     }
                 }
             }
