@@ -29,6 +29,7 @@ namespace SYMETRO {
             MainMenuStrip = menu;
             addScreen("CTF &Configuration", delegate { return new CTFConfiguration(); });
             addScreen("&Export CTF", delegate { return new CTFExport(); });
+            addScreen("Export &History Log", delegate { return new CTFExportLogBrowserDetail(); });
             Cache.StatusMessageChanged += showStatus;
         }
 
