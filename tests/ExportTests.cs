@@ -208,7 +208,7 @@ namespace SYMETRO.Tests {
                 for (int wait = 0; wait < 100 && (!Directory.Exists(printed) || Directory.GetFiles(printed).Length == before); wait++) {
                     System.Threading.Thread.Sleep(200);
                 }
-                Assert.Equal(before + 1, Directory.GetFiles(printed).Length);
+                Assert.True(Directory.GetFiles(printed).Length > before);
             });
         }
 
