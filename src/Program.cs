@@ -28,7 +28,9 @@ namespace SYMETRO {
             Controls.Add(menu);
             MainMenuStrip = menu;
             addScreen("&Import CTF", delegate { return new CTFImportDetail(); });
+            addScreen("&Export CTF", delegate { return new CTFExport(); });
             addScreen("CTF &Configuration", delegate { return new CTFConfiguration(); });
+            addScreen("Export &History Log", delegate { return new CTFExportLogBrowserDetail(); });
             Cache.StatusMessageChanged += showStatus;
         }
 
