@@ -1990,7 +1990,7 @@ namespace SYMETRO.UserInterfaces
                 tmpColumn = gridView.Columns.ColumnByName(COL_DEST_LEA);
                 if (tmpColumn != null)
                 {
-                    gridView.Columns.ColumnByName(COL_DEST_LEA).Options &= ~DevExpress.XtraGrid.Columns.ColumnOptions.NonEditable; //The destination LA or an alternative destination code is typed here
+                    gridView.Columns.ColumnByName(COL_DEST_LEA).Options |= DevExpress.XtraGrid.Columns.ColumnOptions.NonEditable; //Ensure column is not editable
                 }
                 gridView.BehaviorOptions |= DevExpress.XtraGrid.Views.Grid.BehaviorOptionsFlags.AutoSelectAllInEditor;
                 // ULN is shown only for RULN.

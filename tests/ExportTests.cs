@@ -44,14 +44,6 @@ namespace SYMETRO.Tests {
         /// <summary>
         /// Types a value into a cell of the student grid as a user does.
         /// </summary>
-        private static void type(CTFExport screen, int row, string column, string text) {
-            SWF.DataGridView students = grid(screen);
-            students.CurrentCell = students.Rows[row].Cells[students.Columns.Cast<SWF.DataGridViewColumn>().First(c => c.DataPropertyName == column).Index];
-            students.BeginEdit(true);
-            students.EditingControl.Text = text;
-            students.EndEdit();
-        }
-
         /// <summary>
         /// Exports with Yes to the address question; the text of the files box.
         /// </summary>
@@ -106,14 +98,12 @@ namespace SYMETRO.Tests {
                 string folder = configured();
                 DataRow smith = Pupils.Add("A123456789012", "Smith", "OnRoll");
                 Pupils.GoesTo(smith, "823", "2105", "Hill School");
-                Pupils.Add("B123456789012", "Jones", "OnRoll");
-                Pupils.Add("BAD", "Brown", "OnRoll");
+                Pupils.GoesTo(Pupils.Add("B123456789012", "Jones", "OnRoll"), "abroad", "", null);
+                Pupils.GoesTo(Pupils.Add("BAD", "Brown", "OnRoll"), "823", "", null);
                 Pupils.Add("C123456789012", "Green", "OnRoll");
                 Database.Table("CTFDestination").Rows.Add("ABROAD", "Moved abroad");
                 Database.Commit();
                 CTFExport screen = open("GEN");
-                type(screen, 1, "Destination LA/Other", "abroad");
-                type(screen, 2, "Destination LA/Other", "823");
                 string files = export(screen);
 
                 Assert.Contains("8232104_CTF_8232105_001.xml\n8232104_CTF_ABROAD_001.xml", files);

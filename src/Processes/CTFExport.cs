@@ -241,7 +241,7 @@ namespace SYMETRO.Processes {
                 DataRow next = nextSchools.ContainsKey(id) ? nextSchools[id] : null;
                 string nextCode = next == null ? "" : Convert.ToString(next["LEA"]) + Convert.ToString(next["Estab"]);
                 DataRow row = table.Rows.Add(pupil["UPN"], pupil["UniqueLearnerNumber"], preferred(pupil, "Surname"), preferred(pupil, "Forename"),
-                    pupil["RegGroup"], pupil["YearGroup"], pupil["YearTaught"], previous.ContainsKey(id) ? previous[id] : null, null,
+                    pupil["RegGroup"], pupil["YearGroup"], pupil["YearTaught"], previous.ContainsKey(id) ? previous[id] : null, next == null ? null : next["LEA"],
                     nextCode.Length == 7 ? nextCode : null, "0", next == null ? null : next["SchoolName"] as string ?? nextCode,
                     next != null && next["ExpectedStartDate"] is DateTime ? ((DateTime)next["ExpectedStartDate"]).ToShortDateString() : null,
                     "0", pupil["AdmissionDate"] is DateTime ? ((DateTime)pupil["AdmissionDate"]).ToShortDateString() : null);
@@ -297,7 +297,7 @@ namespace SYMETRO.Processes {
         /// <summary>
         /// Where a listed pupil's file goes, as LA, establishment and name: a CME return or a ULN
         /// request goes to the school's LA; a general CTF to the destination school, else to the
-        /// destination LA or alternative destination typed in. Null, with the problem, when there
+        /// destination LA or alternative destination recorded for the pupil. Null, with the problem, when there
         /// is none.
         /// </summary>
         private static string[] destinationOf(DataRow listed, string type, CTFSchoolDetail school, out string problem) {
