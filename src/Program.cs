@@ -29,6 +29,7 @@ namespace SYMETRO {
             MainMenuStrip = menu;
             addScreen("&Import CTF", delegate { return new CTFImportDetail(); });
             addScreen("CTF &Configuration", delegate { return new CTFConfiguration(); });
+            addScreen("Import History &Log", delegate { return new CTFImportLogBrowser("Import History Log"); });
             Cache.StatusMessageChanged += showStatus;
         }
 
