@@ -31,6 +31,7 @@ namespace SYMETRO {
             addScreen("&Export CTF", delegate { return new CTFExport(); });
             addScreen("CTF &Configuration", delegate { return new CTFConfiguration(); });
             addScreen("Export &History Log", delegate { return new CTFExportLogBrowserDetail(); });
+            addScreen("Import History &Log", delegate { return new CTFImportLogBrowser("Import History Log"); });
             Cache.StatusMessageChanged += showStatus;
         }
 
