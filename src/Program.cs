@@ -27,7 +27,14 @@ namespace SYMETRO {
             Controls.Add(statusBar);
             Controls.Add(menu);
             MainMenuStrip = menu;
-            addScreen("&Import CTF", delegate { return new CTFImportDetail(); });
+            addScreen("&Import CTF", delegate {
+                CTFImportDetail import = new CTFImportDetail();
+                // Go to Browser on the matching screen leads to the pupil browsers of the larger program.
+                import.NavigateToBrowsers += delegate(object context, EventArgs e) {
+                    import.ContextMenuLink.ExecuteRecommendedNavigationRoute((int)context, ContextMenuLinkSources.NONE, typeof(CTFImportDetail), true);
+                };
+                return import;
+            });
             addScreen("CTF &Configuration", delegate { return new CTFConfiguration(); });
             Cache.StatusMessageChanged += showStatus;
         }

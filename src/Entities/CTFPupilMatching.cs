@@ -15,6 +15,7 @@ namespace SYMETRO.Entities {
             Forename = forename;
             DateOfBirth = dateOfBirth;
             Gender = gender;
+            MiddleNames = "";
             ErrorMessege = "";
         }
 
@@ -25,6 +26,7 @@ namespace SYMETRO.Entities {
         public string Forename { get; private set; }
         public DateTime DateOfBirth { get; private set; }
         public string Gender { get; private set; }
+        public string MiddleNames { get; set; }
         public string ErrorMessege { get; set; }
         public bool IsOnRoll { get; set; }
 
@@ -46,6 +48,7 @@ namespace SYMETRO.Entities {
                 new KeyValuePair<string, string>("Former UPN", FormerUPN),
                 new KeyValuePair<string, string>("Surname", Surname),
                 new KeyValuePair<string, string>("Forename", Forename),
+                new KeyValuePair<string, string>("Middle Names", MiddleNames),
                 new KeyValuePair<string, string>("Date of Birth", DateOfBirth == DateTime.MinValue ? "" : DateOfBirth.ToShortDateString()),
                 new KeyValuePair<string, string>("Gender", Gender)
             };
@@ -158,10 +161,24 @@ namespace SYMETRO.Entities {
         }
 
         /// <summary>
-        /// How a match differs from the CTF pupil; null when it does not.
+        /// How a match differs from the CTF pupil: the match with the details that differ as its
+        /// message; null when none does.
         /// </summary>
         public CTFPupilErrorInformation CollectErrorInformationForMatchingPupil(CTFMatchingPupilInformation pupil) {
-            return pupil.ErrorMessege.Length == 0 ? null : pupil;
+            List<KeyValuePair<string, string>> own = CTFPupil.GetPupilDetails();
+            List<string> differing = new List<string>();
+            foreach (KeyValuePair<string, string> detail in pupil.GetPupilDetails()) {
+                if (!own.Exists(ctfDetail => ctfDetail.Key == detail.Key && string.Equals(ctfDetail.Value, detail.Value, StringComparison.OrdinalIgnoreCase))) {
+                    differing.Add(detail.Key);
+                }
+            }
+            if (differing.Count == 0) {
+                return null;
+            }
+            CTFPupilErrorInformation error = new CTFPupilErrorInformation(pupil.UPN, pupil.FormerUPN, pupil.Surname, pupil.Forename, pupil.DateOfBirth, pupil.Gender);
+            error.MiddleNames = pupil.MiddleNames;
+            error.ErrorMessege = string.Join(", ", differing) + " differ";
+            return error;
         }
     }
 

@@ -12,7 +12,8 @@ namespace SYMETRO.Processes {
     /// <summary>
     /// The import of a CTF file into the store: the settings it starts from, the matching of the
     /// file's pupils to the school's, the log of each import and the enrolment of the pupils it put
-    /// on roll. The data areas are stored by the Save methods (CTFImport.DataAreas.cs).
+    /// on roll. The data areas are stored by the Save methods (CTFImport.DataAreas.cs); the
+    /// matching import is in CTFImport.Matching.cs.
     /// </summary>
     public partial class CTFImport {
         public const string OnRoll = "OnRoll";
@@ -160,16 +161,42 @@ namespace SYMETRO.Processes {
 
         /// <summary>
         /// The classic matching of the file's pupils to the school's: by UPN, else by surname,
-        /// forename, date of birth and gender. The import type decides which pupils are taken:
-        /// a full import (GEN, PupAdd or none) adds the new ones, placed on roll at the effective
-        /// date ("T") or in the pre-admission group ("F"), and leaves the existing ones alone;
-        /// the other types take existing pupils only, PupRULN adding their missing ULNs here. An
-        /// assessment type ticks Assessment Data again, which the screen unticked, so that its
-        /// assessments are saved. Each pupil not taken is recorded as an exception.
+        /// forename, date of birth and gender; the pupils found are taken as the import type
+        /// allows (take). An assessment type ticks Assessment Data again, which the screen
+        /// unticked, so that its assessments are saved. Each pupil not taken is recorded as an
+        /// exception.
         /// </summary>
         public void UpdateMatchTag(string updateMatchTag, string sourceSchoolNumber, string sourceSchoolName, string sourceSchoolLea,
             int preAdmissionGroupId, XPathDocument doc, XslCompiledTransform xslt, string sourceRegion, string region, string ctfTypeCode) {
             DataSet file = transformed(doc);
+            begin(ctfTypeCode, sourceSchoolLea, sourceSchoolNumber, sourceSchoolName);
+
+            int processed = 0;
+            int added = 0;
+            foreach (DataRow pupil in file.Tables["Pupil"].Rows) {
+                if (!complete(pupil)) {
+                    except(pupil, MSG_INCOMPLETE);
+                    continue;
+                }
+                processed++;
+                List<DataRow> found = match(pupil);
+                DataRow existing = found.Count == 1 ? found[0] : null;
+                if (found.Count > 1) {
+                    except(pupil, MSG_AMBIGUOUS);
+                } else if (refusal(existing) != null) {
+                    except(pupil, refusal(existing));
+                } else if (take(pupil, existing, updateMatchTag == "T", preAdmissionGroupId)) {
+                    added++;
+                }
+            }
+            ImportLogDetailEntity = new CTFImportLogDetail(Path.GetFileName(ImportInfoEntity.ImportFileAttribute.Value), file.Tables["Pupil"].Rows.Count, processed);
+            ImportLogDetailEntity.NewPupilAttribute.Value = added;
+        }
+
+        /// <summary>
+        /// Starts an import of a type from a school: nothing taken yet.
+        /// </summary>
+        private void begin(string ctfTypeCode, string sourceSchoolLea, string sourceSchoolNumber, string sourceSchoolName) {
             importType = ctfTypeCode;
             sourceSchoolCode = sourceSchoolLea + sourceSchoolNumber;
             this.sourceSchoolName = sourceSchoolName;
@@ -180,60 +207,45 @@ namespace SYMETRO.Processes {
             if (Array.IndexOf(assessmentTypes, ctfTypeCode) >= 0) {
                 ImportInfoEntity.StageAssessmentsAttribute.Value = true;
             }
-            bool fullImport = ctfTypeCode == "" || ctfTypeCode == "GEN" || ctfTypeCode == "PupAdd";
+        }
 
-            int processed = 0;
-            int added = 0;
-            foreach (DataRow pupil in file.Tables["Pupil"].Rows) {
-                if (text(pupil, "Surname") == "" || text(pupil, "Forename") == "" || pupil.IsNull("DOB") || text(pupil, "Gender") == "") {
-                    except(pupil, MSG_INCOMPLETE);
-                    continue;
-                }
-                processed++;
-                List<DataRow> found = match(pupil);
-                if (found.Count > 1) {
-                    except(pupil, MSG_AMBIGUOUS);
-                } else if (found.Count == 1 && fullImport) {
-                    except(pupil, MSG_EXISTING);
-                } else if (found.Count == 0 && !fullImport) {
-                    except(pupil, MSG_NOT_FOUND);
-                } else if (found.Count == 0) {
-                    takenPupils[(int)pupil["PersonID"]] = addPupil(pupil, updateMatchTag == "T", preAdmissionGroupId);
-                    added++;
-                } else if (ctfTypeCode == "PupRULN") {
-                    if (text(found[0], "UniqueLearnerNumber") == "" && text(pupil, "UniqueLearnerNumber") != "") {
-                        found[0]["UniqueLearnerNumber"] = pupil["UniqueLearnerNumber"];
-                    }
-                } else {
-                    takenPupils[(int)pupil["PersonID"]] = (int)found[0]["PersonID"];
-                }
+        /// <summary>
+        /// Why the import type leaves out a pupil of the file that is the school's pupil existing,
+        /// or a new one when existing is null: a full import (GEN, PupAdd or none) adds new pupils
+        /// and leaves the existing ones alone, the other types take existing pupils only. Null when
+        /// the pupil is taken.
+        /// </summary>
+        private string refusal(DataRow existing) {
+            bool fullImport = importType == "" || importType == "GEN" || importType == "PupAdd";
+            if (existing != null && fullImport) {
+                return MSG_EXISTING;
             }
-            ImportLogDetailEntity = new CTFImportLogDetail(Path.GetFileName(ImportInfoEntity.ImportFileAttribute.Value), file.Tables["Pupil"].Rows.Count, processed);
-            ImportLogDetailEntity.NewPupilAttribute.Value = added;
+            return existing == null && !fullImport ? MSG_NOT_FOUND : null;
         }
 
         /// <summary>
-        /// The matching of the file's pupils for the user to check (matching mode).
+        /// Takes a pupil of the file: a new one is added, placed on roll at the effective date or
+        /// in the pre-admission group (true); an existing one is the school's pupil, PupRULN adding
+        /// its missing ULN here.
         /// </summary>
-        public void UpdatePreMatchTag(bool isPreMatchImport, string updateMatchTag, string sourceSchoolNumber, string sourceSchoolName,
-            string sourceSchoolLea, XPathDocument doc, XslCompiledTransform xslt, string sourceRegion, string region) {
-            throw new NotImplementedException("The matching import is not available.");
+        private bool take(DataRow pupil, DataRow existing, bool onRoll, int preAdmissionGroupId) {
+            if (existing == null) {
+                takenPupils[(int)pupil["PersonID"]] = addPupil(pupil, onRoll, preAdmissionGroupId);
+                return true;
+            }
+            if (importType != "PupRULN") {
+                takenPupils[(int)pupil["PersonID"]] = (int)existing["PersonID"];
+            } else if (text(existing, "UniqueLearnerNumber") == "" && text(pupil, "UniqueLearnerNumber") != "") {
+                existing["UniqueLearnerNumber"] = pupil["UniqueLearnerNumber"];
+            }
+            return false;
         }
 
         /// <summary>
-        /// The import (or, with reportOnly, the report) of the pupils as the user matched them
-        /// (matching mode).
+        /// Whether a pupil of the file has its surname, forename, date of birth and gender.
         /// </summary>
-        public void UpdatePostMatchTag(string updateMatchTag, string sourceSchoolNumber, string sourceSchoolName, string sourceSchoolLea,
-            int preAdmissionGroupId, string sourceRegion, string region, bool reportOnly, string ctfTypeCode) {
-            throw new NotImplementedException("The matching import is not available.");
-        }
-
-        /// <summary>
-        /// Shows the report of the last matched import (matching mode).
-        /// </summary>
-        public void OpenReportInIE() {
-            throw new NotImplementedException("The matching import is not available.");
+        private static bool complete(DataRow pupil) {
+            return text(pupil, "Surname") != "" && text(pupil, "Forename") != "" && !pupil.IsNull("DOB") && text(pupil, "Gender") != "";
         }
 
         /// <summary>
@@ -253,10 +265,16 @@ namespace SYMETRO.Processes {
                 found = school.FindAll(row => string.Equals(text(row, "UPN"), upn, StringComparison.OrdinalIgnoreCase));
             }
             if (found.Count == 0) {
-                found = school.FindAll(row => same(row, pupil, "Surname") && same(row, pupil, "Forename") && same(row, pupil, "Gender")
-                    && row["DOB"] is DateTime && ((DateTime)row["DOB"]).Date == ((DateTime)pupil["DOB"]).Date);
+                found = school.FindAll(row => same(row, pupil, "Surname") && same(row, pupil, "Forename") && sameBirth(row, pupil));
             }
             return found;
+        }
+
+        /// <summary>
+        /// Whether a pupil of the school has the date of birth and gender of a pupil of the file.
+        /// </summary>
+        private static bool sameBirth(DataRow row, DataRow pupil) {
+            return same(row, pupil, "Gender") && row["DOB"] is DateTime && ((DateTime)row["DOB"]).Date == ((DateTime)pupil["DOB"]).Date;
         }
 
         private static bool same(DataRow one, DataRow other, string column) {

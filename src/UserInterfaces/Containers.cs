@@ -30,11 +30,11 @@ namespace SYMETRO.UserInterfaces {
         }
 
         /// <summary>
-        /// Stand-in for the pupil screens of the larger program, which are not part of this
-        /// module: it names the route and shows the pupil's record from the store.
+        /// Stand-in for the pupil screens and browsers of the larger program, which are not part of
+        /// this module: it names the route and shows the pupil's record from the store.
         /// </summary>
         public void ExecuteRecommendedNavigationRoute(int navigationContext, int navigationId, Type caller, bool flag) {
-            string record = "No pupil record " + navigationId + " is held.";
+            string record = navigationId == ContextMenuLinkSources.NONE ? "The browser opens with no pupil chosen." : "No pupil record " + navigationId + " is held.";
             DataRow pupil = Database.Table("Pupil").Rows.Find(navigationId);
             if (pupil != null) {
                 record = pupil["Surname"] + ", " + pupil["Forename"] + "\nUPN: " + pupil["UPN"] + "\nDate of birth: "

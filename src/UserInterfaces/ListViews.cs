@@ -32,7 +32,14 @@ namespace SYMETRO {
         public bool NoUIModify { get; set; }
         public object UserSort { get; set; }
 
+        /// <summary>
+        /// Selects the first item, also in a list not shown yet: Mono's list keeps a selection only
+        /// once its window exists.
+        /// </summary>
         public void SelectFirstItem() {
+            if (!IsHandleCreated) {
+                CreateHandle();
+            }
             if (Items.Count > 0) {
                 SelectedItems.Clear();
                 Items[0].Selected = true;
