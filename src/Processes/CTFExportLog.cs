@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Text;
@@ -42,7 +41,7 @@ namespace SYMETRO.Processes {
 
         /// <summary>
         /// Writes the report of a file's pupils (in the order of their table) and of its
-        /// destination as an HTML file and opens it with the desktop's opener (xdg-open).
+        /// destination as an HTML file and opens it.
         /// </summary>
         public void GenerateReport(DataTable pupils, DataTable destination) {
             DataRow school = destination.Rows[0];
@@ -63,7 +62,7 @@ namespace SYMETRO.Processes {
             html.Append("</table>\n</body></html>\n");
             ReportFile = Path.Combine(Path.GetTempPath(), "CTFExportLog.html");
             File.WriteAllText(ReportFile, html.ToString(), Encoding.UTF8);
-            Process.Start("xdg-open", "\"" + ReportFile + "\"");
+            CTFReport.Open(ReportFile);
         }
 
         private static string text(object value) {

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Data;
-using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Text;
@@ -298,12 +296,7 @@ namespace SYMETRO.Processes {
             }
             ReportFile = Path.Combine(Path.GetTempPath(), title + " " + DateTime.Now.ToString("yyyyMMdd HHmmss") + ".html");
             File.WriteAllText(ReportFile, html.Append("</table></body></html>").ToString());
-            try {
-                using (Process.Start(ReportFile)) {
-                }
-            } catch (Win32Exception) {
-                Cache.StatusMessage("The report is in " + ReportFile);
-            }
+            CTFReport.Open(ReportFile);
         }
     }
 }

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Data;
-using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Text;
@@ -143,17 +141,12 @@ namespace SYMETRO.Processes {
         }
 
         /// <summary>
-        /// Writes a report into the temporary folder and opens it with the desktop's opener
-        /// (xdg-open); without an opener the status bar tells where the report is.
+        /// Writes a report into the temporary folder and opens it.
         /// </summary>
         private void open(string name, StringBuilder html) {
             ReportFile = Path.Combine(Path.GetTempPath(), name);
             File.WriteAllText(ReportFile, html.Append("</body></html>\n").ToString(), Encoding.UTF8);
-            try {
-                Process.Start("xdg-open", "\"" + ReportFile + "\"");
-            } catch (Win32Exception) {
-                Cache.StatusMessage("The report is in " + ReportFile, UserMessageEventEnum.Warning);
-            }
+            CTFReport.Open(ReportFile);
         }
     }
 }
