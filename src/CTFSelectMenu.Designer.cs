@@ -61,7 +61,7 @@ namespace SYMETRO.UserInterfaces {
             this.buttonSelect.NoEdit = false;
             this.buttonSelect.NoUIModify = false;
             this.buttonSelect.OriginalText = "&Select";
-            this.buttonSelect.Size = new System.Drawing.Size(75, 20);
+            this.buttonSelect.Size = new System.Drawing.Size(75, 22);
             this.buttonSelect.TabIndex = 2;
             this.buttonSelect.Text = "&Select";
             this.buttonSelect.UseVisualStyleBackColor = false;
@@ -77,7 +77,7 @@ namespace SYMETRO.UserInterfaces {
             this.buttonCancel.NoEdit = false;
             this.buttonCancel.NoUIModify = false;
             this.buttonCancel.OriginalText = "&Cancel";
-            this.buttonCancel.Size = new System.Drawing.Size(75, 20);
+            this.buttonCancel.Size = new System.Drawing.Size(75, 22);
             this.buttonCancel.TabIndex = 3;
             this.buttonCancel.Text = "&Cancel";
             this.buttonCancel.UseVisualStyleBackColor = false;
@@ -86,7 +86,6 @@ namespace SYMETRO.UserInterfaces {
             // CTFSelectMenu
             // 
             this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
-            this.ClientSize = new System.Drawing.Size(300, 220);
             this.ControlBox = false;
             this.Controls.Add(this.listViewSelects);
             this.Controls.Add(this.buttonSelect);
@@ -99,6 +98,7 @@ namespace SYMETRO.UserInterfaces {
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Select the CTF export type..";
+            this.ClientSize = new System.Drawing.Size(300, 220);
             this.ResumeLayout(false);
 
 		}

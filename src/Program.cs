@@ -12,8 +12,7 @@ namespace SYMETRO {
     public class Program : Form {
         private readonly MenuStrip menu = new MenuStrip();
         private readonly ToolStripMenuItem menuCTF = new ToolStripMenuItem("&CTF");
-        private readonly StatusStrip statusBar = new StatusStrip();
-        private readonly ToolStripStatusLabel statusLabel = new ToolStripStatusLabel();
+        private readonly StatusMessageBar statusBar = new StatusMessageBar();
 
         public Program() {
             Text = Cache.ApplicationName;
@@ -21,9 +20,6 @@ namespace SYMETRO {
             Height = 720;
             IsMdiContainer = false;
             menu.Items.Add(menuCTF);
-            statusLabel.Spring = true;
-            statusLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            statusBar.Items.Add(statusLabel);
             Controls.Add(statusBar);
             Controls.Add(menu);
             MainMenuStrip = menu;
@@ -39,7 +35,6 @@ namespace SYMETRO {
             addScreen("CTF &Configuration", delegate { return new CTFConfiguration(); });
             addScreen("Export &History Log", delegate { return new CTFExportLogBrowserDetail(); });
             addScreen("Import History &Log", delegate { return new CTFImportLogBrowser("Import History Log"); });
-            Cache.StatusMessageChanged += showStatus;
         }
 
         private void addScreen(string text, Func<AbstractContainerControl> screen) {
@@ -49,18 +44,6 @@ namespace SYMETRO {
                 window.Owner = this;
             };
             menuCTF.DropDownItems.Add(item);
-        }
-
-        private void showStatus(object sender, EventArgs e) {
-            statusLabel.Text = Cache.LastStatusMessage;
-            statusLabel.ForeColor = Cache.LastStatusKind == UserMessageEventEnum.Error || Cache.LastStatusKind == UserMessageEventEnum.Erroneous
-                || Cache.LastStatusKind == UserMessageEventEnum.ErrorEvent || Cache.LastStatusKind == UserMessageEventEnum.CriticalSystemFailure
-                ? System.Drawing.Color.DarkRed : System.Drawing.SystemColors.ControlText;
-        }
-
-        protected override void OnFormClosed(FormClosedEventArgs e) {
-            Cache.StatusMessageChanged -= showStatus;
-            base.OnFormClosed(e);
         }
 
         [STAThread]

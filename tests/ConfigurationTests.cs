@@ -1,5 +1,6 @@
 using System.Data;
 using System.IO;
+using System.Linq;
 using Xunit;
 
 using SYMETRO.Data;
@@ -76,6 +77,66 @@ namespace SYMETRO.Tests {
                 Screen.Click(Screen.Get<SWF.ToolBar>(screen, "toolBarLeft"), Screen.Get<SWF.ToolBarButton>(screen, "toolBarButtonUndo"));
                 Assert.Equal("", Screen.Get<SWF.TextBox>(screen, "textBoxImport").Text);
                 Assert.False(Screen.Get<SWF.ToolBarButton>(screen, "toolBarButtonSave").Enabled);
+            });
+        }
+
+        /// <summary>
+        /// Opens the screen from the main window's menu, in its own window.
+        /// </summary>
+        private static AbstractComponentWindow openFromMenu() {
+            Program main = new Program();
+            main.Show();
+            foreach (SWF.ToolStripItem item in Screen.Get<SWF.ToolStripMenuItem>(main, "menuCTF").DropDownItems) {
+                if (item.Text == "CTF &Configuration") {
+                    item.PerformClick();
+                }
+            }
+            SWF.Application.DoEvents();
+            return (AbstractComponentWindow)main.OwnedForms[0];
+        }
+
+        [Fact]
+        public void EveryBoxOfEachRegionsLayoutIsSeenWithItsTick() {
+            Ui.Run(delegate {
+                TestDatabase.Fresh();
+                foreach (string region in new string[] { "ENG", "WALES", "NI" }) {
+                    TestDatabase.Set("School", "Region", region);
+                    AbstractComponentWindow window = openFromMenu();
+                    CTFConfiguration screen = (CTFConfiguration)window.Controls[0];
+                    SWF.Panel client = Screen.Get<SWF.Panel>(screen, "pnlClient");
+                    foreach (string name in new string[] { "groupBoxDefaultContainers", "groupBoxDefaultContainersExport" }) {
+                        SWF.GroupBox group = Screen.Get<SWF.GroupBox>(screen, name);
+                        Assert.True(group.Right <= client.ClientSize.Width, region + " " + name);
+                        foreach (SWF.Control box in group.Controls) {
+                            Assert.True(!box.Visible || box.Right <= group.ClientSize.Width, region + " " + box.Name + " at " + box.Right + " in " + group.ClientSize.Width);
+                        }
+                    }
+                    Assert.True(window.Bottom <= SWF.Screen.PrimaryScreen.WorkingArea.Bottom);
+                }
+            });
+        }
+
+        [Fact]
+        public void RefusalsAreSeenInTheScreensWindowAndInTheDestinationDialog() {
+            Ui.Run(delegate {
+                string folder = TestDatabase.Fresh();
+                AbstractComponentWindow window = openFromMenu();
+                CTFConfiguration screen = (CTFConfiguration)window.Controls[0];
+                Screen.Get<SWF.TextBox>(screen, "textBoxImport").Text = Path.Combine(folder, "missing");
+                save(screen);
+                Assert.Equal("The CTF import directory does not exist.", window.Controls.OfType<SWF.StatusBar>().Single().Text);
+
+                Screen.Get<SWF.TextBox>(screen, "textBoxImport").Text = folder;
+                Screen.Get<SWF.TextBox>(screen, "textBoxSecurityMessage").Text = new string('x', 300);
+                save(screen);
+                TestDatabase.Reload();
+                Assert.Equal(new string('x', 300), Database.Table("CTFSettings").Rows[0]["SecurityMessage"]);
+
+                CTFDestinationDialog dialog = new CTFDestinationDialog();
+                dialog.Display(Screen.Get<SYMETRO.Processes.CTFConfiguration>(screen, "hostedProcess").GetNewDestination(), Screen.Get<SYMETRO.Processes.CTFConfiguration>(screen, "hostedProcess"), true);
+                dialog.Show();
+                Screen.Get<SWF.Button>(dialog, "btnOk").PerformClick();
+                Assert.Equal("Code must be entered.", Screen.Get<SWF.StatusBar>(dialog, "statusBar").Text);
             });
         }
 

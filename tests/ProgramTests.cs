@@ -12,11 +12,11 @@ namespace SYMETRO.Tests {
                 main.Show();
                 Cache.StatusMessage("Export complete.", UserMessageEventEnum.OK);
                 Application.DoEvents();
-                StatusStrip status = null;
+                StatusBar status = null;
                 foreach (Control control in main.Controls) {
-                    status = control as StatusStrip ?? status;
+                    status = control as StatusBar ?? status;
                 }
-                Assert.Equal("Export complete.", status.Items[0].Text);
+                Assert.Equal("Export complete.", status.Text);
                 Assert.NotNull(main.MainMenuStrip);
             });
         }

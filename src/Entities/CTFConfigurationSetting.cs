@@ -48,7 +48,9 @@ namespace SYMETRO.Entities {
             }
             columns["ImportFolder"] = folder(row["ImportFolder"], "CTF import directory");
             columns["ExportFolder"] = folder(row["ExportFolder"], "CTF export directory");
-            columns["SecurityMessage"] = new StringAttribute(row["SecurityMessage"] as string, 100);
+            StringAttribute securityMessage = new StringAttribute(row["SecurityMessage"] as string, 300);
+            securityMessage.Description = "Security Message";
+            columns["SecurityMessage"] = securityMessage;
             LookupAttribute attendance = new LookupAttribute((System.Collections.IList)attendanceSources);
             foreach (CTFAttendanceSource source in attendanceSources) {
                 if (source.Code == row["AttendanceSource"] as string) {

@@ -238,6 +238,7 @@ namespace SYMETRO.UserInterfaces {
             pnlClient.Location = new Point(0, 73);
             pnlClient.Size = new Size(744, 400);
             pnlClient.AutoScroll = true;
+            pnlClient.Anchor = SWF.AnchorStyles.Top | SWF.AnchorStyles.Bottom | SWF.AnchorStyles.Left | SWF.AnchorStyles.Right;
             linksPanel = new SWF.Panel();
             linksPanel.Visible = false;
             toolBarButtonSave = new SWF.ToolBarButton("Save");
@@ -350,8 +351,9 @@ namespace SYMETRO.UserInterfaces {
     }
 
     /// <summary>
-    /// A window that holds one screen: it closes when the screen asks to, and asks the screen
-    /// before it closes.
+    /// A window that holds one screen over a status bar of its messages: it opens at the top of
+    /// the desktop's working area, as wide as that and no higher, closes when the screen asks to,
+    /// and asks the screen before it closes.
     /// </summary>
     public class AbstractComponentWindow : SWF.Form {
         private readonly AbstractContainerControl control;
@@ -362,10 +364,15 @@ namespace SYMETRO.UserInterfaces {
                 control.Parent.Controls.Remove(control);
             }
             Text = control.Text.Length > 0 ? control.Text : Cache.ApplicationName;
-            ClientSize = control.Size;
+            SWF.StatusBar statusBar = new StatusMessageBar();
+            ClientSize = new Size(control.Width, control.Height + statusBar.Height);
+            Rectangle area = SWF.Screen.PrimaryScreen.WorkingArea;
+            StartPosition = SWF.FormStartPosition.Manual;
+            Bounds = new Rectangle(area.Location, new Size(area.Width, Math.Min(Height, area.Height)));
             control.Dock = SWF.DockStyle.Fill;
             control.Visible = true;
             Controls.Add(control);
+            Controls.Add(statusBar);
             control.Close += delegate { Close(); };
             Show();
         }
@@ -396,7 +403,7 @@ namespace SYMETRO.UserInterfaces {
             MaximizeBox = false;
             MinimizeBox = false;
             StartPosition = SWF.FormStartPosition.CenterParent;
-            statusBar = new SWF.StatusBar();
+            statusBar = new StatusMessageBar();
             panelWorkspace = new SWF.Panel();
             pnlClient = new SWF.Panel();
             pnlButtons = new SWF.Panel();

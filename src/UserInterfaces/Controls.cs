@@ -259,4 +259,26 @@ namespace SYMETRO.UserInterfaces {
             SelectedIndex = -1;
         }
     }
+
+    /// <summary>
+    /// A window's status bar: it shows each status message (Cache.StatusMessage) sent while it
+    /// exists, errors in red.
+    /// </summary>
+    public class StatusMessageBar : SWF.StatusBar {
+        public StatusMessageBar() {
+            Cache.StatusMessageChanged += showStatus;
+        }
+
+        private void showStatus(object sender, EventArgs e) {
+            Text = Cache.LastStatusMessage;
+            ForeColor = Cache.LastStatusKind == UserMessageEventEnum.Error || Cache.LastStatusKind == UserMessageEventEnum.Erroneous
+                || Cache.LastStatusKind == UserMessageEventEnum.ErrorEvent || Cache.LastStatusKind == UserMessageEventEnum.CriticalSystemFailure
+                ? Color.DarkRed : SWF.Control.DefaultForeColor;
+        }
+
+        protected override void Dispose(bool disposing) {
+            Cache.StatusMessageChanged -= showStatus;
+            base.Dispose(disposing);
+        }
+    }
 }
