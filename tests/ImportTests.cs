@@ -413,6 +413,32 @@ namespace SYMETRO.Tests {
         }
 
         [Fact]
+        public void PrintingTheValidationErrorsPutsEveryLineInFullOnThePages() {
+            Ui.Run(delegate {
+                string run = Guid.NewGuid().ToString("N");
+                string[] lines = Enumerable.Range(1, 100).Select(i => run + " error " + i).ToArray();
+                lines[50] += new string('x', 300) + " end";
+                string file = Path.Combine(TestDatabase.Fresh(), "errors.txt");
+                File.WriteAllLines(file, lines);
+                ErrorDialog dialog = new ErrorDialog(file);
+                dialog.Show();
+                string printed = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "PDF");
+                string[] before = Directory.Exists(printed) ? Directory.GetFiles(printed) : new string[0];
+                Screen.Get<SWF.Button>(dialog, "buttonPrint").PerformClick();
+                string text = null;
+                for (int wait = 0; wait < 100 && text == null; wait++) {
+                    System.Threading.Thread.Sleep(200);
+                    text = Directory.GetFiles(printed).Except(before).Select(pdf => {
+                        System.Diagnostics.Process reader = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("pdftotext", "-layout \"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
+                        return reader.StandardOutput.ReadToEnd();
+                    }).FirstOrDefault(pages => pages.Contains(lines[99]));
+                }
+                // A wrapped line goes on at the start of the next printed line.
+                Assert.Equal(string.Concat(lines), text.Replace("\n", "").Replace("\f", ""));
+            });
+        }
+
+        [Fact]
         public void EachSingleAreaTypeAddsOnlyItsDataForExistingPupils() {
             Ui.Run(delegate {
                 string path = fileFromAnotherSchool("CTF", null, "Smith", "Jones");
