@@ -1172,7 +1172,7 @@ namespace SYMETRO.UserInterfaces
                 
                 ctfMatchingTableLayoutPanelControl.SuspendLayout();
 
-                RowStyle newStyle = new RowStyle(SizeType.Percent);
+                RowStyle newStyle = new RowStyle(SizeType.AutoSize);
                 ctfMatchingTableLayoutPanelControl.RowStyles.Add(newStyle);
 
                 Int32 rowIndex = 0;

@@ -244,6 +244,26 @@ namespace SYMETRO.Tests {
             });
         }
 
+        /// <summary>
+        /// Whether a cell of the grid has a real height and lies within the grid's view.
+        /// </summary>
+        private static bool shown(CTFPupilMathchingUserControl matching, int column, int row) {
+            System.Drawing.Rectangle bounds = cell(matching, column, row).Bounds;
+            return bounds.Height > 60 && grid(matching).ClientRectangle.Contains(bounds);
+        }
+
+        [Fact]
+        public void TheWheelScrollsThePageToItsLastRow() {
+            Ui.Run(delegate {
+                CTFPupilMathchingUserControl matching = matchingOf(start("GEN"));
+                Assert.True(Enumerable.Range(0, 5).All(column => shown(matching, column, 0)));
+                for (int turn = 0; turn < 50 && !shown(matching, 1, 49); turn++) {
+                    Screen.Call(grid(matching), "OnMouseWheel", new SWF.MouseEventArgs(SWF.MouseButtons.None, 0, 0, 0, -120));
+                }
+                Assert.True(Enumerable.Range(0, 5).All(column => shown(matching, column, 49)));
+            });
+        }
+
         [Fact]
         public void EachScaleWidensThePotentialMatchesOfTheSameBirth() {
             Ui.Run(delegate {

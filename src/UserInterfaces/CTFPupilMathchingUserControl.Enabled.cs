@@ -1,4 +1,6 @@
 using System;
+using System.Drawing;
+using System.Windows.Forms;
 
 namespace SYMETRO.UserInterfaces {
     public partial class CTFPupilMathchingUserControl {
@@ -10,6 +12,22 @@ namespace SYMETRO.UserInterfaces {
         /// </summary>
         protected override void OnEnabledChanged(EventArgs e) {
             Invalidate(true);
+        }
+
+        /// <summary>
+        /// Mono clips a centred link label's text to an area measured off centre, so the
+        /// Indicator heading takes its text's size and its header cell centres it. Mono also
+        /// leaves docked cells out of a panel's scroll area, so the grid's scroll area is set
+        /// to the height of its rows at every layout.
+        /// </summary>
+        protected override void InitLayout() {
+            base.InitLayout();
+            linkLabelIndicator.Dock = DockStyle.None;
+            linkLabelIndicator.Anchor = AnchorStyles.None;
+            linkLabelIndicator.AutoSize = true;
+            ctfMatchingTableLayoutPanelControl.Layout += delegate {
+                ctfMatchingTableLayoutPanelControl.AutoScrollMinSize = new Size(0, ctfMatchingTableLayoutPanelControl.GetPreferredSize(Size.Empty).Height);
+            };
         }
     }
 }
