@@ -227,6 +227,61 @@ namespace SYMETRO.Tests {
                 Assert.Equal("No matches found", Cache.LastStatusMessage);
             });
         }
+
+        [Fact]
+        public void EachClickOnANotReqdCellTogglesIt() {
+            Ui.Run(delegate {
+                TestDatabase.Fresh();
+                configured();
+                Pupils.Add("A123456789012", "Smith", "OnRoll")["AdmissionDate"] = DateTime.Today;
+                Database.Commit();
+                CTFExport screen = open("CMEJ");
+                SWF.DataGridView students = grid(screen);
+                System.Drawing.Rectangle cell = students.GetCellDisplayRectangle(students.Columns.Cast<SWF.DataGridViewColumn>().First(c => c.DataPropertyName == "CMJ Not Reqd").Index, 0, false);
+                foreach (string ticked in new[] { "1", "0", "1" }) {
+                    Screen.Call(students, "OnMouseDown", new SWF.MouseEventArgs(SWF.MouseButtons.Left, 1, cell.X + 5, cell.Y + 5, 0));
+                    Assert.Equal(new[] { ticked }, listed(screen, "CMJ Not Reqd"));
+                }
+            });
+        }
+
+        [Fact]
+        public void AnNIExportCarriesTheDENINumbersTheDestinationSchoolChecks() {
+            Ui.Run(delegate {
+                Action<string, string, string, string> school = delegate(string lea, string estab, string phase, string governance) {
+                    DataRow row = Database.Table("School").Rows[0];
+                    row["Region"] = "NI";
+                    row["LEA"] = lea;
+                    row["Estab"] = estab;
+                    row["Phase"] = phase;
+                    row["Governance"] = governance;
+                    Database.Commit();
+                };
+                TestDatabase.Fresh();
+                string folder = configured();
+                school("005", "2104", "1", "2");
+                Pupils.GoesTo(Pupils.Add("A123456789012", "Smith", "OnRoll"), "000", "2222", "Lough School");
+                TestDatabase.Set("NextSchool", "DENInumber", "0032222");
+                export(open("GEN"));
+                string file = Directory.GetFiles(folder).Single();
+                Assert.Equal(new[] { "5122104", "0032222" }, XDocument.Load(file).Descendants("DENInumber").Select(deni => deni.Value));
+
+                TestDatabase.Fresh();
+                school("0", "2222", "0", "3");
+                TestDatabase.Set("CTFSettings", "ImportFolder", folder);
+                CTFImportDetail import = new CTFImportDetail("GEN", "Full CTF import");
+                Ui.Show(import);
+                Screen.Get<SWF.ComboBox>(import, "comboBoxAdmissionType").SelectedIndex = 2;
+                Screen.Get<SWF.TextBox>(import, "textBoxFileLocation").Text = file;
+                using (new Answer("OK"))
+                using (new Answer("Yes")) {
+                    Screen.Call(import, "buttonProceedForMatch_Click", null, EventArgs.Empty);
+                }
+                Assert.Equal("Import complete", Cache.LastStatusMessage);
+                Assert.Equal("Smith", Database.Table("Pupil").Rows[0]["Surname"]);
+            });
+        }
+
         [Fact]
         public void PupilsAreListedByStatusAndDateLeavingOutThoseAlreadyExported() {
             TestDatabase.Fresh();

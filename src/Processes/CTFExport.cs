@@ -406,6 +406,16 @@ namespace SYMETRO.Processes {
             header.AcademicYear = AcademicYearStartDate.Year.ToString();
             header.DestLEA = destination[0];
             header.DestEstab = destination[1];
+            if (region == N_IRELAND) {
+                // DENI numbers as the import reads them: this school's LA (as a number), phase,
+                // governance and school number; the destination's where its next school records one.
+                header.SourceDENInumber = Convert.ToInt32(school.LeaNumber) + "" + school.Phasecode + school.Governancecode + school.SchoolNumber;
+                foreach (DataRow next in Database.Table("NextSchool").Rows) {
+                    if (next["LEA"] + "" + next["Estab"] == destination[0] + destination[1] && valid.Contains(Database.Table("Pupil").Rows.Find(next["PersonID"]))) {
+                        header.DestDENInumber = next["DENInumber"] as string ?? header.DestDENInumber;
+                    }
+                }
+            }
             bool ks1 = region == N_IRELAND ? !Setup.KS1TestsSelectedAttribute.Value : Setup.KS1TestsSelectedAttribute.Value;
             XmlDocument document = CTFLayout.CreateDocument(header, valid, areas, ks1);
             if (isCME(type)) {

@@ -503,11 +503,20 @@ namespace DevExpress.XtraGrid {
         }
 
         /// <summary>
-        /// The DataGridView with two keyboard and mouse behaviours made certain: a click with
+        /// The DataGridView with three keyboard and mouse behaviours made certain: a click with
         /// Ctrl adds the row to the selection or takes it out, keeping the other selected rows;
-        /// Enter stores the value being edited.
+        /// a click on the current cell opens no editor, so each click reaches the view's
+        /// MouseDown handlers; Enter stores the value being edited.
         /// </summary>
         private class GridTable : DataGridView {
+            /// <summary>
+            /// Mono opens the editor of the current cell when it is clicked again, whatever the
+            /// edit mode; here a click only makes the cell current.
+            /// </summary>
+            protected override bool SetCurrentCellAddressCore(int columnIndex, int rowIndex, bool setAnchorCellAddress, bool validateCurrentCell, bool throughMouseClick) {
+                return base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, false);
+            }
+
             protected override void OnMouseDown(MouseEventArgs e) {
                 HitTestInfo hit = HitTest(e.X, e.Y);
                 List<int> selected = null;
