@@ -305,19 +305,19 @@ namespace SYMETRO.Tests {
                 Assert.Equal("Import complete", Cache.LastStatusMessage);
                 Assert.Equal(new[] { "3", "2", "1" }, new[] { "textBoxPupilinFile", "textBoxPupilProcessed", "textBoxNewPupil" }.Select(name => get<SWF.TextBox>(screen, name).Text));
                 SWF.ListView exceptions = get<MaintainedListView>(screen, "maintainedListViewException").listViewMaintained;
-                Assert.Equal(new[] { "Jones", "Brown" }, exceptions.Items.Cast<SWF.ListViewItem>().Select(item => item.SubItems[1].Text));
+                Assert.Equal(new[] { "Brown" }, exceptions.Items.Cast<SWF.ListViewItem>().Select(item => item.SubItems[1].Text));
 
                 TestDatabase.Reload();
                 DataRow smith = stored("Smith");
                 Assert.Equal(new object[] { CTFImport.OnRoll, new DateTime(2026, 9, 1), "000001" }, new[] { smith["Status"], smith["AdmissionDate"], smith["AdmissionNo"] });
                 Assert.Equal("Town Smith", Database.Table("Address").Rows[0]["Town"]);
                 Assert.Null(stored("Brown"));
-                Assert.True(stored("Jones").IsNull("Ethnicity"));
+                Assert.Equal("Ethnicity Jones", stored("Jones")["Ethnicity"]);
                 DataRow log = Database.Table("CTFImportLog").Rows.Cast<DataRow>().Single();
                 Assert.Equal(new object[] { "Hill Primary", "8231111", "8231111_CTF_8232104_002.xml", 3, 1, 2 },
                     new[] { "SchoolName", "SchoolCode", "Filename", "PupilInFile", "PupilAdded", "PupilProcessed" }.Select(column => log[column]));
-                Assert.Equal(2, Database.Table("CTFImportException").Rows.Count);
-                Assert.Equal(Database.Table("Contact").Rows[0]["ContactID"], Database.Table("CTFImportContact").Rows.Cast<DataRow>().Single()["ContactID"]);
+                Assert.Equal(1, Database.Table("CTFImportException").Rows.Count);
+                Assert.Equal(Database.Table("Contact").Rows.Cast<DataRow>().Select(row => row["ContactID"]), Database.Table("CTFImportContact").Rows.Cast<DataRow>().Select(row => row["ContactID"]));
                 Assert.Equal("Hill Primary", Database.Table("FeederSchool").Rows[0]["SchoolName"]);
             });
         }
@@ -356,9 +356,10 @@ namespace SYMETRO.Tests {
                 assessments.Checked = false;
                 Assert.False(overwrite.Checked || overwrite.Enabled);
                 get<SWF.CheckBox>(screen, "checkBoxContacts").Checked = false;
+                get<SWF.CheckBox>(screen, "checkBoxProgrammeOfStudy").Checked = false;
                 import(screen, path, 2);
                 TestDatabase.Reload();
-                Assert.Equal(new[] { 0, 0, 1 }, new[] { "Contact", "StageAssessment", "Address" }.Select(table => Database.Table(table).Rows.Count));
+                Assert.Equal(new[] { 0, 0, 0, 1 }, new[] { "Contact", "StageAssessment", "ProgrammeOfStudy", "Address" }.Select(table => Database.Table(table).Rows.Count));
             });
         }
 
@@ -390,7 +391,7 @@ namespace SYMETRO.Tests {
                 string path = fileFromAnotherSchool("CTF", null, "Smith");
                 pupil("A123456789010", "Smith", false);
                 Database.Commit();
-                CTFImportDetail screen = open("GEN", "Full CTF import");
+                CTFImportDetail screen = open("PupAdd", "Add new pupils");
                 import(screen, path, 2);
                 MaintainedListView exceptions = get<MaintainedListView>(screen, "maintainedListViewException");
                 string saved = Path.Combine(Path.GetDirectoryName(path), "exceptions.txt");
@@ -470,7 +471,7 @@ namespace SYMETRO.Tests {
                 import(open("GEN", "Full CTF import"), path, 2);
                 foreach (CTFPart part in CTFLayout.Parts) {
                     string[] expected = values(sender, part, "Smith");
-                    if (part.Area == "NIDetails" || part.Area == "ProgrammeOfStudy") {
+                    if (part.Area == "NIDetails") {
                         Assert.NotEqual(expected, values(Database.Data, part, "Smith"));
                     } else {
                         Assert.Equal(expected, values(Database.Data, part, "Smith"));

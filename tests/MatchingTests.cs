@@ -398,7 +398,7 @@ namespace SYMETRO.Tests {
                 string[] rows = reportRows(screen);
                 Assert.Equal(55, rows.Length);
                 Assert.Equal("N000000000000|Abbot, Ben|" + born(0).ToShortDateString() + "|M|New pupil, placed on roll", rows[0]);
-                Assert.EndsWith("|Matched to Grey, Paul (pre-admission); not imported: The pupil is already in the school: data for existing pupils is not imported.", rows[3]);
+                Assert.EndsWith("|Matched to Grey, Paul (pre-admission)", rows[3]);
                 Assert.EndsWith("|Not imported: The pupil's surname, forename, date of birth or gender is missing.", rows[5]);
                 Assert.EndsWith("|Not imported: The pupil conflicts with pupils of the school and no match was chosen.", rows[7]);
                 Assert.EndsWith("|Not imported: The pupil was marked not to be imported.", rows[11]);
@@ -421,34 +421,40 @@ namespace SYMETRO.Tests {
                 Assert.Equal("CTF Import Report", Path.GetFileName(get<CTFImport>(screen, "hostedProcess").ReportFile).Substring(0, 17));
                 Assert.Contains("Abbot, Ben|" + born(0).ToShortDateString() + "|M|New pupil, placed on roll", string.Join("\n", reportRows(screen)));
                 Assert.True(get<SWF.GroupBox>(screen, "groupBoxExceptionLog").Visible && get<SWF.GroupBox>(screen, "groupBoxEditOnRoll").Visible);
-                Assert.Equal(11, get<MaintainedListView>(screen, "maintainedListViewException").listViewMaintained.Items.Count);
+                Assert.Equal(4, get<MaintainedListView>(screen, "maintainedListViewException").listViewMaintained.Items.Count);
                 Assert.Equal(44, get<Grid2>(screen, "gridControlEnrollmentStatus").Controls.OfType<SWF.DataGridView>().Single().Rows.Count);
 
                 TestDatabase.Reload();
                 Assert.Equal(61, Database.Table("Pupil").Rows.Count);
                 Assert.Equal(new[] { 55, 44, 54 }, new[] { "PupilInFile", "PupilAdded", "PupilProcessed" }.Select(column => (int)Database.Table("CTFImportLog").Rows[0][column]));
-                Assert.Equal(new[] { "Hughes", "Green", "Grey", "Redd", "Blank", "Lee", "Stone", "Patel", "Twin", "Newton11", "Newton52" },
-                    Database.Table("CTFImportException").Rows.Cast<DataRow>().Select(row => row["Surname"]));
+                Assert.Equal(new[] { "Blank", "Lee", "Stone", "Newton11" }, Database.Table("CTFImportException").Rows.Cast<DataRow>().Select(row => row["Surname"]));
                 Assert.Equal(new[] { 1, 0, 1 }, new[] { "Hughes", "Newton11", "Newton12" }.Select(surname => Database.Table("Pupil").Rows.Cast<DataRow>().Count(row => (string)row["Surname"] == surname)));
-            });
-        }
 
-        [Fact]
-        public void AnExtendedImportAddsTheFilesDataToThePupilsTheUserChose() {
-            Ui.Run(delegate {
-                CTFImportDetail screen = start("PupExt");
-                CTFPupilMathchingUserControl matching = matchingOf(screen);
-                click(matching, 1, 0);
-                choose(matching, "Abott, Benjamin");
                 using (new Answer("Yes")) {
                     get<SWF.Button>(screen, "buttonImport").PerformClick();
                 }
                 TestDatabase.Reload();
-                DataRow[] pupils = Database.Table("Pupil").Rows.Cast<DataRow>().ToArray();
-                Assert.Equal(17, pupils.Length);
-                DataRow withData = pupils.Single(row => !row.IsNull("Ethnicity"));
-                Assert.Equal(new object[] { "Abott", "WBRI" }, new[] { withData["Surname"], withData["Ethnicity"] });
-                Assert.Contains("The pupil is not in the school: new pupils are not added.", reportRows(screen)[10]);
+                Assert.Equal(61, Database.Table("Pupil").Rows.Count);
+            });
+        }
+
+        [Fact]
+        public void ExtendedAndFullImportsAddTheFilesDataToThePupilsTheUserChoseAndAddingNewPupilsDoesNot() {
+            Ui.Run(delegate {
+                foreach (string type in new[] { "PupExt", "GEN", "PupAdd" }) {
+                    CTFImportDetail screen = start(type);
+                    CTFPupilMathchingUserControl matching = matchingOf(screen);
+                    click(matching, 1, 0);
+                    choose(matching, "Abott, Benjamin");
+                    using (new Answer("Yes")) {
+                        get<SWF.Button>(screen, "buttonImport").PerformClick();
+                    }
+                    TestDatabase.Reload();
+                    DataRow[] pupils = Database.Table("Pupil").Rows.Cast<DataRow>().ToArray();
+                    Assert.Equal(type == "PupExt" ? 17 : 62, pupils.Length);
+                    Assert.Equal(type == "PupAdd" ? new object[0] : new object[] { "Abott" }, pupils.Where(row => Equals(row["Ethnicity"], "WBRI")).Select(row => row["Surname"]));
+                    Assert.Equal(type == "PupExt", reportRows(screen)[10].Contains("The pupil is not in the school: new pupils are not added."));
+                }
             });
         }
 

@@ -65,7 +65,8 @@ namespace SYMETRO.Processes {
 
         /// <summary>
         /// The ticked ones of basic details (with UPN and ULN), address, looked after, Welsh
-        /// details (only from a Welsh LA into a Welsh school) and free school meals.
+        /// details (only from a Welsh LA into a Welsh school), free school meals and programme of
+        /// study.
         /// </summary>
         public void SaveStudentBasicDetailsForVersion5(string onRoll, XPathDocument doc, XslCompiledTransform xslt, string sourceRegionCode, string region) {
             if (ImportInfoEntity.BasicDetails) {
@@ -83,6 +84,9 @@ namespace SYMETRO.Processes {
             }
             if (ImportInfoEntity.FSMHistory) {
                 copyArea(doc, "FSMHistory");
+            }
+            if (ImportInfoEntity.ProgrammeOfStudyAttribute.Value) {
+                copyArea(doc, "ProgrammeOfStudy");
             }
         }
 

@@ -221,8 +221,9 @@ namespace SYMETRO.Processes {
         /// The import of the file's pupils as the user matched them: one with a chosen pupil is
         /// that pupil of the school; one without is new, unless it is invalid, the user chose not
         /// to import it or it conflicts with the school's pupils. As in the classic import, the
-        /// import type decides which are taken (refusal). With reportOnly nothing is stored: the
-        /// Pre CTF Import Report tells what the import would do with each pupil.
+        /// import type decides which are taken (refusal). A new pupil added is then matched to the
+        /// pupil it became, so that importing again does not add it twice. With reportOnly nothing
+        /// is stored: the Pre CTF Import Report tells what the import would do with each pupil.
         /// </summary>
         public void UpdatePostMatchTag(string updateMatchTag, string sourceSchoolNumber, string sourceSchoolName, string sourceSchoolLea,
             int preAdmissionGroupId, string sourceRegion, string region, bool reportOnly, string ctfTypeCode) {
@@ -252,6 +253,7 @@ namespace SYMETRO.Processes {
                         except(pupil, reason);
                     } else if (take(pupil, existing, updateMatchTag == "T", preAdmissionGroupId)) {
                         added++;
+                        record.AttachMatch(schoolPupil(Database.Table("Pupil").Rows.Find(takenPupils[(int)pupil["PersonID"]])), false);
                     }
                 }
                 outcomes.Add(new string[] { record.CTFPupil.UPN, record.CTFPupil.CompleteName,

@@ -211,13 +211,13 @@ namespace SYMETRO.Processes {
 
         /// <summary>
         /// Why the import type leaves out a pupil of the file that is the school's pupil existing,
-        /// or a new one when existing is null: a full import (GEN, PupAdd or none) adds new pupils
-        /// and leaves the existing ones alone, the other types take existing pupils only. Null when
-        /// the pupil is taken.
+        /// or a new one when existing is null: a full import (GEN, PupAdd or none) adds new pupils,
+        /// PupAdd leaves the existing ones alone, the other types take existing pupils only. Null
+        /// when the pupil is taken.
         /// </summary>
         private string refusal(DataRow existing) {
             bool fullImport = importType == "" || importType == "GEN" || importType == "PupAdd";
-            if (existing != null && fullImport) {
+            if (existing != null && importType == "PupAdd") {
                 return MSG_EXISTING;
             }
             return existing == null && !fullImport ? MSG_NOT_FOUND : null;
