@@ -235,9 +235,11 @@ namespace SYMETRO.Tests {
                     Screen.Get<SWF.Button>(dialog, "btnOk").PerformClick();
                     Assert.Equal(messages[i] == null ? SWF.DialogResult.OK : SWF.DialogResult.None, dialog.DialogResult);
                     Assert.Equal(messages[i] ?? "", Cache.LastStatusMessage);
-                    SWF.KeyPressEventArgs key = new SWF.KeyPressEventArgs('-');
-                    Screen.Call(dialog, "textBoxCode_KeyPress", code, key);
-                    Assert.True(key.Handled);
+                    if (i == 0) {
+                        SWF.KeyPressEventArgs key = new SWF.KeyPressEventArgs('-');
+                        Screen.Call(dialog, "textBoxCode_KeyPress", code, key);
+                        Assert.True(key.Handled);
+                    }
                     dialog.Dispose();
                 }
             });

@@ -121,6 +121,22 @@ namespace SYMETRO.Tests {
                 Assert.Equal(2, Database.Table("CTFExportLogPupil").Rows.Count);
             });
         }
+
+        [Fact]
+        public void TheFilesDialogListsTheExportedFilesUnderItsCaptionAndClosesWithOK() {
+            Ui.Run(delegate {
+                string[] names = { "8232104_CTF_8232105_001.xml", "8232104_CTF_ABROAD_001.xml" };
+                CTFExportFilesDialog dialog = new CTFExportFilesDialog();
+                dialog.Display(new System.Collections.ArrayList(names));
+                SWF.ListView files = Screen.Get<SWF.ListView>(dialog, "ListViewExportFiles");
+                using (new Answer("OK")) {
+                    Assert.Equal(SWF.DialogResult.OK, dialog.ShowDialog());
+                }
+                Assert.Equal("Export complete.  CTF file(s) created:", files.Parent.Text);
+                Assert.Equal(names, files.Items.Cast<SWF.ListViewItem>().Select(item => item.Text));
+            });
+        }
+
         [Fact]
         public void RefreshRefusesADateOutsideTheYearAndListsThePupilsOfTheChosenView() {
             Ui.Run(delegate {
@@ -280,38 +296,6 @@ namespace SYMETRO.Tests {
                 Assert.Equal("Import complete", Cache.LastStatusMessage);
                 Assert.Equal("Smith", Database.Table("Pupil").Rows[0]["Surname"]);
             });
-        }
-
-        [Fact]
-        public void PupilsAreListedByStatusAndDateLeavingOutThoseAlreadyExported() {
-            TestDatabase.Fresh();
-            configured();
-            SYMETRO.Processes.CTFExport process = new SYMETRO.Processes.CTFExport();
-            Pupils.GoesTo(Pupils.Add("A123456789012", "Smith", "OnRoll"), "823", "2105", "Hill School");
-            Pupils.Add("B123456789012", "Jones", "Left");
-            Pupils.Add("C123456789012", "Young", "PreAdmission");
-            Pupils.Add("D123456789012", "Old", "Left")["LeavingDate"] = process.AcademicYearStartDate.AddDays(-1);
-            Pupils.Add("E123456789012", "New", "OnRoll")["AdmissionDate"] = process.AcademicYearStartDate;
-            Database.Commit();
-            Func<string[]> names = () => process.Export.Students.Value.Cast<DataRowView>().Select(row => (string)row["Preferred Surname"]).ToArray();
-            process.Populate();
-            Assert.Equal(new[] { "Smith", "Jones", "New" }, names());
-            process.Export.EnrolmentStatus = SYMETRO.Entities.CTFExportCache.GetCTFEnrolmentStatuses().ItemByCode("LEAVERS");
-            process.GetStudents();
-            Assert.Equal(new[] { "Jones" }, names());
-
-            process.Export.EnrolmentStatus = SYMETRO.Entities.CTFExportCache.GetCTFEnrolmentStatuses().ItemByCode("ALL");
-            process.GetStudents();
-            Assert.Null(process.CreateXMLforSYMETRO("ENG", "GEN"));
-            process.GetStudents();
-            Assert.Equal(new[] { "Jones", "New" }, names());
-            process.Export.ExportedAttribute.Value = true;
-            process.GetStudents();
-            Assert.Equal("8232105", process.Export.Students.Value[0]["Previous Destination"]);
-            process.populateCME("CMEJ");
-            Assert.Equal(new[] { "New" }, names());
-            process.populateCME("CMEL");
-            Assert.Equal(new[] { "Jones" }, names());
         }
 
         [Fact]

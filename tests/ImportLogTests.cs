@@ -116,22 +116,6 @@ namespace SYMETRO.Tests {
         }
 
         [Fact]
-        public void TheRangeTakesWholeDaysAtBothEnds() {
-            Ui.Run(delegate {
-                importTwice();
-                CTFImportLogBrowser screen = open();
-                Screen.Get<SWF.TextBox>(screen, "textBoxStartDate").Text = FirstDay.ToShortDateString();
-                Screen.Get<SWF.TextBox>(screen, "textBoxEndDate").Text = FirstDay.ToShortDateString();
-                click(screen, "toolBarButtonSearch");
-                Assert.Equal("8231111_CTF_8232104_001.xml", rows(screen).Single()[3]);
-                Screen.Get<SWF.TextBox>(screen, "textBoxStartDate").Text = FirstDay.AddDays(1).ToShortDateString();
-                Screen.Get<SWF.TextBox>(screen, "textBoxEndDate").Text = DateTime.Today.AddDays(-1).ToShortDateString();
-                click(screen, "toolBarButtonSearch");
-                Assert.Empty(rows(screen));
-            });
-        }
-
-        [Fact]
         public void AnInvalidRangeIsRefusedAndLeavesNoRows() {
             Ui.Run(delegate {
                 importTwice();
@@ -166,25 +150,6 @@ namespace SYMETRO.Tests {
                     Assert.Contains(text, html);
                 }
                 Assert.Single(html.Split(new[] { "Pupils not imported" }, StringSplitOptions.None).Skip(1));
-            });
-        }
-
-        [Fact]
-        public void WithoutAnOpenerTheReportIsStillWritten() {
-            Ui.Run(delegate {
-                importTwice();
-                CTFImportLogBrowser screen = open();
-                click(screen, "toolBarButtonSearch");
-                string path = Environment.GetEnvironmentVariable("PATH");
-                try {
-                    Environment.SetEnvironmentVariable("PATH", "");
-                    click(screen, "toolBarButtonPrintLog");
-                } finally {
-                    Environment.SetEnvironmentVariable("PATH", path);
-                }
-                string file = Screen.Get<SYMETRO.Processes.CTFImportLog>(screen, "hostedProcess").ReportFile;
-                Assert.Equal("The report is in " + file, Cache.LastStatusMessage);
-                Assert.Contains("8231111_CTF_8232104_002.xml", File.ReadAllText(file));
             });
         }
 

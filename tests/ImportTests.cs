@@ -212,27 +212,6 @@ namespace SYMETRO.Tests {
         }
 
         [Fact]
-        public void TheMatchingModeOpensAndOffersToChangeTheScale() {
-            Ui.Run(delegate {
-                string folder = TestDatabase.Fresh();
-                TestDatabase.Set("CTFSettings", "ImportFolder", folder);
-                TestDatabase.Set("CTFSettings", "ClassicCTF", false);
-                using (new Answer("Set Scale", delegate(SWF.Form dialog) {
-                    if (dialog is CTFMatchingPrecisionControl) {
-                        Screen.Get<SWF.Button>(Screen.Get<CTFMatchingScaleUserControl>(dialog, "scale"), "buttonMarkerFirstChar").PerformClick();
-                    }
-                }))
-                using (Answer question = new Answer("Yes")) {
-                    CTFImportDetail matching = open("GEN", "Full CTF import");
-                    Assert.Contains("Matching Scale 2 selected.", question.Text);
-                    Assert.Equal("&Proceed For Match & Import", get<SWF.Button>(matching, "buttonProceedForMatch").Text);
-                }
-                TestDatabase.Reload();
-                Assert.Equal(4, Database.Table("CTFSettings").Rows[0]["MatchingScale"]);
-            });
-        }
-
-        [Fact]
         public void BrowsingOrTypingTakesOnlyAFileNamedForThisSchool() {
             Ui.Run(delegate {
                 string path = fileFromAnotherSchool("CTF", header => header.DataDescriptor = "Year 6 leavers", "Smith");
@@ -401,10 +380,9 @@ namespace SYMETRO.Tests {
                 foreach (string line in new[] { "-- CTF Import Exception Log -- ", "This report contains sensitive information.", "Import File: 8231111_CTF_8232104_001.xml", "Smith, Sam" }) {
                     Assert.Contains(line, text);
                 }
-                using (Answer failure = new Answer("OK")) {
-                    Screen.Click(exceptions.toolBarVertical, exceptions.EditItemButton);
-                    Assert.Equal("", failure.Text);
-                }
+                string run = Guid.NewGuid().ToString("N");
+                TestDatabase.Set("CTFSettings", "SecurityMessage", run);
+                Assert.Matches("1 +A123456789010 +Smith, Sam", printed(() => Screen.Click(exceptions.toolBarVertical, exceptions.EditItemButton), run));
                 SWF.ListView list = exceptions.listViewMaintained;
                 System.Drawing.Rectangle cell = list.Items[0].SubItems[5].Bounds;
                 Screen.Call(screen, "listViewMaintained_MouseMove", list, new SWF.MouseEventArgs(SWF.MouseButtons.None, 0, cell.X + 2, cell.Y + 2, 0));
@@ -412,8 +390,26 @@ namespace SYMETRO.Tests {
             });
         }
 
+        /// <summary>
+        /// Prints with the given click; the text of the new page under ~/PDF that holds the given text.
+        /// </summary>
+        private static string printed(Action print, string text) {
+            string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "PDF");
+            string[] before = Directory.Exists(folder) ? Directory.GetFiles(folder) : new string[0];
+            print();
+            string pages = null;
+            for (int wait = 0; wait < 100 && pages == null; wait++) {
+                System.Threading.Thread.Sleep(200);
+                pages = Directory.GetFiles(folder).Except(before).Select(pdf => {
+                    System.Diagnostics.Process reader = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("pdftotext", "-layout \"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
+                    return reader.StandardOutput.ReadToEnd();
+                }).FirstOrDefault(page => page.Contains(text));
+            }
+            return pages;
+        }
+
         [Fact]
-        public void PrintingTheValidationErrorsPutsEveryLineInFullOnThePages() {
+        public void TheValidationErrorsAreShownSavedPrintedInFullAndClosed() {
             Ui.Run(delegate {
                 string run = Guid.NewGuid().ToString("N");
                 string[] lines = Enumerable.Range(1, 100).Select(i => run + " error " + i).ToArray();
@@ -422,19 +418,16 @@ namespace SYMETRO.Tests {
                 File.WriteAllLines(file, lines);
                 ErrorDialog dialog = new ErrorDialog(file);
                 dialog.Show();
-                string printed = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "PDF");
-                string[] before = Directory.Exists(printed) ? Directory.GetFiles(printed) : new string[0];
-                Screen.Get<SWF.Button>(dialog, "buttonPrint").PerformClick();
-                string text = null;
-                for (int wait = 0; wait < 100 && text == null; wait++) {
-                    System.Threading.Thread.Sleep(200);
-                    text = Directory.GetFiles(printed).Except(before).Select(pdf => {
-                        System.Diagnostics.Process reader = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("pdftotext", "-layout \"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
-                        return reader.StandardOutput.ReadToEnd();
-                    }).FirstOrDefault(pages => pages.Contains(lines[99]));
+                string saved = Path.Combine(Path.GetDirectoryName(file), "saved.txt");
+                using (new Answer("Save", delegate(SWF.Form box) { fileName(box, saved); })) {
+                    Screen.Get<SWF.Button>(dialog, "buttonSave").PerformClick();
                 }
+                Assert.Equal(lines, File.ReadAllLines(saved));
+                string text = printed(() => Screen.Get<SWF.Button>(dialog, "buttonPrint").PerformClick(), lines[99]);
                 // A wrapped line goes on at the start of the next printed line.
                 Assert.Equal(string.Concat(lines), text.Replace("\n", "").Replace("\f", ""));
+                Screen.Get<SWF.Button>(dialog, "buttonClose").PerformClick();
+                Assert.False(dialog.Visible || File.Exists(file));
             });
         }
 

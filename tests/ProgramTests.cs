@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
@@ -6,8 +7,9 @@ using SYMETRO.Entities;
 namespace SYMETRO.Tests {
     public class ProgramTests {
         [Fact]
-        public void MainWindowShowsTheStatusMessages() {
+        public void MainWindowShowsTheStatusMessagesAndEachMenuEntryOpensItsScreen() {
             Ui.Run(delegate {
+                TestDatabase.Fresh();
                 Program main = new Program();
                 main.Show();
                 Cache.StatusMessage("Export complete.", UserMessageEventEnum.OK);
@@ -17,7 +19,15 @@ namespace SYMETRO.Tests {
                     status = control as StatusBar ?? status;
                 }
                 Assert.Equal("Export complete.", status.Text);
-                Assert.NotNull(main.MainMenuStrip);
+                using (new Answer("OK"))
+                using (new Answer("Select")) {
+                    foreach (ToolStripItem item in ((ToolStripMenuItem)main.MainMenuStrip.Items[0]).DropDownItems) {
+                        item.PerformClick();
+                    }
+                }
+                Assert.Equal(new[] { typeof(UserInterfaces.CTFImportDetail), typeof(UserInterfaces.CTFExport), typeof(UserInterfaces.CTFConfiguration),
+                    typeof(UserInterfaces.CTFExportLogBrowserDetail), typeof(UserInterfaces.CTFImportLogBrowser) },
+                    main.OwnedForms.OfType<UserInterfaces.AbstractComponentWindow>().Where(window => window.Visible).Select(window => window.Controls[0].GetType()));
             });
         }
     }
