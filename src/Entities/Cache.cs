@@ -1,3 +1,4 @@
+// Holds a stand-in: Cache.UserInterfaceLabel stands for the program's labels and gives the key's own text.
 using System;
 
 namespace SYMETRO.Entities {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
-using System.Net;
 using System.Text;
 
 using SYMETRO.Data;
@@ -45,28 +44,22 @@ namespace SYMETRO.Processes {
         /// </summary>
         public void GenerateReport(DataTable pupils, DataTable destination) {
             DataRow school = destination.Rows[0];
-            StringBuilder html = new StringBuilder();
-            html.Append("<!DOCTYPE html>\n<html><head><meta charset=\"utf-8\"><title>CTF Export Log</title>\n");
-            html.Append("<style>body{font-family:sans-serif} table{border-collapse:collapse} th,td{border:1px solid #999;padding:2px 8px;text-align:left}</style>\n");
-            html.Append("</head><body>\n<h1>CTF Export Log</h1>\n");
-            html.Append("<p>File: " + text(school["filename"]) + "<br>Destination: " + text(school["dest_lea_number"]) + " " + text(school["dest_school_number"])
-                + " " + text(school["lea_school_name"]) + "</p>\n");
-            html.Append("<p>From: " + text(school["address"]) + " " + text(school["post_code"]) + "<br>Telephone: " + text(school["telephone_no"])
-                + " Fax: " + text(school["fax_number"]) + " Email: " + text(school["email_address"]) + "</p>\n");
+            StringBuilder html = CTFReport.Page("CTF Export Log");
+            html.Append("<p>File: " + CTFReport.Encode(school["filename"]) + "<br>Destination: " + CTFReport.Encode(school["dest_lea_number"])
+                + " " + CTFReport.Encode(school["dest_school_number"]) + " " + CTFReport.Encode(school["lea_school_name"]) + "</p>\n");
+            html.Append("<p>From: " + CTFReport.Encode(school["address"]) + " " + CTFReport.Encode(school["post_code"])
+                + "<br>Telephone: " + CTFReport.Encode(school["telephone_no"]) + " Fax: " + CTFReport.Encode(school["fax_number"])
+                + " Email: " + CTFReport.Encode(school["email_address"]) + "</p>\n");
             html.Append("<table>\n<tr><th>Name</th><th>UPN</th><th>Date of Birth</th><th>Gender</th><th>Deleted</th></tr>\n");
             foreach (DataRow pupil in pupils.Rows) {
-                html.Append("<tr><td>" + text(pupil["name"]) + "</td><td>" + text(pupil["unique_pupil_no"]) + "</td><td>"
-                    + (pupil["dob"] is DateTime ? ((DateTime)pupil["dob"]).ToShortDateString() : "") + "</td><td>" + text(pupil["gender"])
-                    + "</td><td>" + text(pupil["deleted"]) + "</td></tr>\n");
+                html.Append("<tr><td>" + CTFReport.Encode(pupil["name"]) + "</td><td>" + CTFReport.Encode(pupil["unique_pupil_no"]) + "</td><td>"
+                    + (pupil["dob"] is DateTime ? ((DateTime)pupil["dob"]).ToShortDateString() : "") + "</td><td>" + CTFReport.Encode(pupil["gender"])
+                    + "</td><td>" + CTFReport.Encode(pupil["deleted"]) + "</td></tr>\n");
             }
             html.Append("</table>\n</body></html>\n");
             ReportFile = Path.Combine(Path.GetTempPath(), "CTFExportLog.html");
             File.WriteAllText(ReportFile, html.ToString(), Encoding.UTF8);
             CTFReport.Open(ReportFile);
-        }
-
-        private static string text(object value) {
-            return WebUtility.HtmlEncode(Convert.ToString(value));
         }
     }
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
-using System.Net;
 using System.Text;
 using System.Xml.XPath;
 using System.Xml.Xsl;
@@ -285,14 +284,14 @@ namespace SYMETRO.Processes {
         /// with the desktop's opener; without one the status bar tells where the report is.
         /// </summary>
         private void openReport(string title) {
-            StringBuilder html = new StringBuilder("<html><head><meta charset=\"utf-8\"><title>" + title + "</title></head><body><h1>" + title + "</h1><p>");
-            html.Append(WebUtility.HtmlEncode("From " + sourceSchoolName + " (" + sourceSchoolCode + "), file "
+            StringBuilder html = CTFReport.Page(title).Append("<p>");
+            html.Append(CTFReport.Encode("From " + sourceSchoolName + " (" + sourceSchoolCode + "), file "
                 + Path.GetFileName(ImportInfoEntity.ImportFileAttribute.Value) + ", " + DateTime.Now));
-            html.Append("</p><table border=\"1\"><tr><th>UPN</th><th>Name</th><th>Date of Birth</th><th>Gender</th><th>Outcome</th></tr>");
+            html.Append("</p><table><tr><th>UPN</th><th>Name</th><th>Date of Birth</th><th>Gender</th><th>Outcome</th></tr>");
             foreach (string[] row in outcomes) {
                 html.Append("<tr>");
                 foreach (string cell in row) {
-                    html.Append("<td>").Append(WebUtility.HtmlEncode(cell)).Append("</td>");
+                    html.Append("<td>").Append(CTFReport.Encode(cell)).Append("</td>");
                 }
                 html.Append("</tr>");
             }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
-using System.Net;
 using System.Text;
 
 using SYMETRO.Data;
@@ -57,7 +56,7 @@ namespace SYMETRO.Processes {
                     }
                 }
                 if (exceptions.Length > 0) {
-                    html.Append("<h2>Pupils not imported from " + encode(log.Filename) + " (" + log.EventDate.ToString("g") + ")</h2>\n<table>\n");
+                    html.Append("<h2>Pupils not imported from " + CTFReport.Encode(log.Filename) + " (" + log.EventDate.ToString("g") + ")</h2>\n<table>\n");
                     html.Append(tableRow("th", "UPN", "Surname", "Forename", "Gender", "Date of Birth", "Comments") + exceptions + "</table>\n");
                 }
             }
@@ -70,8 +69,8 @@ namespace SYMETRO.Processes {
         /// </summary>
         public void ContactReport(SYMETRO.Entities.CTFImportLog log) {
             StringBuilder html = heading("CTF Import Contacts Report");
-            html.Append("<p>Contacts added by the import of " + encode(log.Filename) + " from " + encode(log.SchoolName) + " (" + encode(log.SchoolCode)
-                + ") on " + log.EventDate.ToString("g") + "</p>\n");
+            html.Append("<p>Contacts added by the import of " + CTFReport.Encode(log.Filename) + " from " + CTFReport.Encode(log.SchoolName)
+                + " (" + CTFReport.Encode(log.SchoolCode) + ") on " + log.EventDate.ToString("g") + "</p>\n");
             html.Append("<table>\n" + tableRow("th", "Pupil", "Contact", "Relationship", "Address", "Telephone", "Email"));
             foreach (DataRow added in Database.Table("CTFImportContact").Rows) {
                 DataRow contact = added["LogID"].Equals(log.ID) ? Database.Table("Contact").Rows.Find(added["ContactID"]) : null;
@@ -106,19 +105,16 @@ namespace SYMETRO.Processes {
         /// </summary>
         private static StringBuilder heading(string title) {
             DataRow school = Database.Table("School").Rows[0];
-            StringBuilder html = new StringBuilder();
-            html.Append("<!DOCTYPE html>\n<html><head><meta charset=\"utf-8\"><title>" + title + "</title>\n");
-            html.Append("<style>body{font-family:sans-serif} table{border-collapse:collapse} th,td{border:1px solid #999;padding:2px 8px;text-align:left}</style>\n");
-            html.Append("</head><body>\n<h1>" + title + "</h1>\n");
-            html.Append("<p>" + encode(school["SchoolName"]) + " (" + encode(school["LEA"]) + " " + encode(school["Estab"]) + ")<br>"
-                + encode(Database.Table("CTFSettings").Rows[0]["SecurityMessage"]) + "</p>\n");
+            StringBuilder html = CTFReport.Page(title);
+            html.Append("<p>" + CTFReport.Encode(school["SchoolName"]) + " (" + CTFReport.Encode(school["LEA"]) + " " + CTFReport.Encode(school["Estab"])
+                + ")<br>" + CTFReport.Encode(Database.Table("CTFSettings").Rows[0]["SecurityMessage"]) + "</p>\n");
             return html;
         }
 
         private static string tableRow(string cell, params object[] values) {
             StringBuilder html = new StringBuilder("<tr>");
             foreach (object value in values) {
-                html.Append("<" + cell + ">" + encode(value) + "</" + cell + ">");
+                html.Append("<" + cell + ">" + CTFReport.Encode(value) + "</" + cell + ">");
             }
             return html.Append("</tr>\n").ToString();
         }
@@ -134,10 +130,6 @@ namespace SYMETRO.Processes {
                 }
             }
             return string.Join(separator, values);
-        }
-
-        private static string encode(object value) {
-            return WebUtility.HtmlEncode(Convert.ToString(value));
         }
 
         /// <summary>

@@ -1,3 +1,5 @@
+// Holds a stand-in: ContextMenuLink.ExecuteRecommendedNavigationRoute stands for the pupil screens and
+// browsers of the larger program, which are not part of this module.
 using System;
 using System.ComponentModel;
 using System.Data;

@@ -1,3 +1,4 @@
+// Holds a stand-in: StandardIcons and CheckBoxListViewImages stand for the program's art with blank images.
 using System;
 using System.Drawing;
 using SWF = System.Windows.Forms;
