@@ -4,17 +4,20 @@ using System.Windows.Forms;
 using SYMETRO.Entities;
 using SYMETRO.UserInterfaces;
 
-namespace SYMETRO {
+namespace SYMETRO
+{
     /// <summary>
     /// The program's start: the main window with a menu of the CTF screens and a status bar that
     /// shows the status messages.
     /// </summary>
-    public class Program : Form {
+    public class Program : Form
+    {
         private readonly MenuStrip menu = new MenuStrip();
         private readonly ToolStripMenuItem menuCTF = new ToolStripMenuItem("&CTF");
         private readonly StatusMessageBar statusBar = new StatusMessageBar();
 
-        public Program() {
+        public Program()
+        {
             Text = Cache.ApplicationName;
             Width = 1000;
             Height = 720;
@@ -23,10 +26,12 @@ namespace SYMETRO {
             Controls.Add(statusBar);
             Controls.Add(menu);
             MainMenuStrip = menu;
-            addScreen("&Import CTF", delegate {
+            addScreen("&Import CTF", delegate
+            {
                 CTFImportDetail import = new CTFImportDetail();
                 // Go to Browser on the matching screen leads to the pupil browsers of the larger program.
-                import.NavigateToBrowsers += delegate(object context, EventArgs e) {
+                import.NavigateToBrowsers += delegate (object context, EventArgs e)
+                {
                     import.ContextMenuLink.ExecuteRecommendedNavigationRoute((int)context, ContextMenuLinkSources.NONE, typeof(CTFImportDetail), true);
                 };
                 return import;
@@ -37,9 +42,11 @@ namespace SYMETRO {
             addScreen("Import History &Log", delegate { return new CTFImportLogBrowser("Import History Log"); });
         }
 
-        private void addScreen(string text, Func<AbstractContainerControl> screen) {
+        private void addScreen(string text, Func<AbstractContainerControl> screen)
+        {
             ToolStripMenuItem item = new ToolStripMenuItem(text);
-            item.Click += delegate {
+            item.Click += delegate
+            {
                 AbstractComponentWindow window = new AbstractComponentWindow(screen());
                 window.Owner = this;
             };
@@ -47,7 +54,8 @@ namespace SYMETRO {
         }
 
         [STAThread]
-        public static void Main() {
+        public static void Main()
+        {
             Application.EnableVisualStyles();
             Application.Run(new Program());
         }

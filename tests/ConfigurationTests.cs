@@ -8,21 +8,27 @@ using SYMETRO.Entities;
 using SYMETRO.UserInterfaces;
 using SWF = System.Windows.Forms;
 
-namespace SYMETRO.Tests {
-    public class ConfigurationTests {
-        private static CTFConfiguration open() {
+namespace SYMETRO.Tests
+{
+    public class ConfigurationTests
+    {
+        private static CTFConfiguration open()
+        {
             CTFConfiguration screen = new CTFConfiguration();
             Ui.Show(screen);
             return screen;
         }
 
-        private static void save(CTFConfiguration screen) {
+        private static void save(CTFConfiguration screen)
+        {
             Screen.Click(Screen.Get<SWF.ToolBar>(screen, "toolBarLeft"), Screen.Get<SWF.ToolBarButton>(screen, "toolBarButtonSave"));
         }
 
         [Fact]
-        public void OpenShowsTheSettingsLaidOutForTheRegionAndPhase() {
-            Ui.Run(delegate {
+        public void OpenShowsTheSettingsLaidOutForTheRegionAndPhase()
+        {
+            Ui.Run(delegate
+            {
                 string folder = TestDatabase.Fresh();
                 TestDatabase.Set("CTFSettings", "ImportFolder", folder);
                 TestDatabase.Set("CTFSettings", "Contacts", false);
@@ -49,8 +55,10 @@ namespace SYMETRO.Tests {
         }
 
         [Fact]
-        public void SaveWritesValidSettingsAndRefusesInvalidOnes() {
-            Ui.Run(delegate {
+        public void SaveWritesValidSettingsAndRefusesInvalidOnes()
+        {
+            Ui.Run(delegate
+            {
                 string folder = TestDatabase.Fresh();
                 CTFConfiguration screen = open();
                 Screen.Get<SWF.TextBox>(screen, "textBoxExport").Text = folder;
@@ -83,11 +91,14 @@ namespace SYMETRO.Tests {
         /// <summary>
         /// Opens the screen from the main window's menu, in its own window.
         /// </summary>
-        private static AbstractComponentWindow openFromMenu() {
+        private static AbstractComponentWindow openFromMenu()
+        {
             Program main = new Program();
             main.Show();
-            foreach (SWF.ToolStripItem item in Screen.Get<SWF.ToolStripMenuItem>(main, "menuCTF").DropDownItems) {
-                if (item.Text == "CTF &Configuration") {
+            foreach (SWF.ToolStripItem item in Screen.Get<SWF.ToolStripMenuItem>(main, "menuCTF").DropDownItems)
+            {
+                if (item.Text == "CTF &Configuration")
+                {
                     item.PerformClick();
                 }
             }
@@ -96,18 +107,23 @@ namespace SYMETRO.Tests {
         }
 
         [Fact]
-        public void EveryBoxOfEachRegionsLayoutIsSeenWithItsTick() {
-            Ui.Run(delegate {
+        public void EveryBoxOfEachRegionsLayoutIsSeenWithItsTick()
+        {
+            Ui.Run(delegate
+            {
                 TestDatabase.Fresh();
-                foreach (string region in new string[] { "ENG", "WALES", "NI" }) {
+                foreach (string region in new string[] { "ENG", "WALES", "NI" })
+                {
                     TestDatabase.Set("School", "Region", region);
                     AbstractComponentWindow window = openFromMenu();
                     CTFConfiguration screen = (CTFConfiguration)window.Controls[0];
                     SWF.Panel client = Screen.Get<SWF.Panel>(screen, "pnlClient");
-                    foreach (string name in new string[] { "groupBoxDefaultContainers", "groupBoxDefaultContainersExport" }) {
+                    foreach (string name in new string[] { "groupBoxDefaultContainers", "groupBoxDefaultContainersExport" })
+                    {
                         SWF.GroupBox group = Screen.Get<SWF.GroupBox>(screen, name);
                         Assert.True(group.Right <= client.ClientSize.Width, region + " " + name);
-                        foreach (SWF.Control box in group.Controls) {
+                        foreach (SWF.Control box in group.Controls)
+                        {
                             Assert.True(!box.Visible || box.Right <= group.ClientSize.Width, region + " " + box.Name + " at " + box.Right + " in " + group.ClientSize.Width);
                         }
                     }
@@ -117,8 +133,10 @@ namespace SYMETRO.Tests {
         }
 
         [Fact]
-        public void RefusalsAreSeenInTheScreensWindowAndInTheDestinationDialog() {
-            Ui.Run(delegate {
+        public void RefusalsAreSeenInTheScreensWindowAndInTheDestinationDialog()
+        {
+            Ui.Run(delegate
+            {
                 string folder = TestDatabase.Fresh();
                 AbstractComponentWindow window = openFromMenu();
                 CTFConfiguration screen = (CTFConfiguration)window.Controls[0];
@@ -141,12 +159,15 @@ namespace SYMETRO.Tests {
         }
 
         [Fact]
-        public void BrowsingSetsTheFolder() {
-            Ui.Run(delegate {
+        public void BrowsingSetsTheFolder()
+        {
+            Ui.Run(delegate
+            {
                 string folder = TestDatabase.Fresh();
                 CTFConfiguration screen = open();
                 Screen.Get<SWF.TextBox>(screen, "textBoxImport").Text = folder;
-                using (new Answer("OK")) {
+                using (new Answer("OK"))
+                {
                     Screen.Get<SWF.Button>(screen, "buttonImport").PerformClick();
                 }
                 SYMETRO.Processes.CTFConfiguration process = Screen.Get<SYMETRO.Processes.CTFConfiguration>(screen, "hostedProcess");
@@ -156,19 +177,23 @@ namespace SYMETRO.Tests {
         }
 
         [Fact]
-        public void ClosingWithUnsavedChangesAsksToSave() {
-            Ui.Run(delegate {
+        public void ClosingWithUnsavedChangesAsksToSave()
+        {
+            Ui.Run(delegate
+            {
                 string folder = TestDatabase.Fresh();
                 CTFConfiguration screen = new CTFConfiguration();
                 AbstractComponentWindow window = new AbstractComponentWindow(screen);
                 SWF.Application.DoEvents();
                 Screen.Get<SWF.TextBox>(screen, "textBoxExport").Text = folder;
-                using (Answer cancel = new Answer("Cancel")) {
+                using (Answer cancel = new Answer("Cancel"))
+                {
                     window.Close();
                     Assert.Contains("Do you want to save the changes?", cancel.Text);
                 }
                 Assert.True(window.Visible);
-                using (new Answer("Yes")) {
+                using (new Answer("Yes"))
+                {
                     window.Close();
                 }
                 Assert.False(window.Visible);
@@ -178,22 +203,28 @@ namespace SYMETRO.Tests {
         }
 
         [Fact]
-        public void DestinationsAreAddedEditedAndDeleted() {
-            Ui.Run(delegate {
+        public void DestinationsAreAddedEditedAndDeleted()
+        {
+            Ui.Run(delegate
+            {
                 TestDatabase.Fresh();
                 CTFConfiguration screen = open();
                 MaintainedListView list = Screen.Get<MaintainedListView>(screen, "maintainedListViewDestinations");
-                foreach (string code in new string[] { "ABROAD", "MISSING" }) {
-                    using (new Answer("OK", delegate(SWF.Form dialog) {
+                foreach (string code in new string[] { "ABROAD", "MISSING" })
+                {
+                    using (new Answer("OK", delegate (SWF.Form dialog)
+                    {
                         Screen.Get<SWF.TextBox>(dialog, "textBoxCode").Text = code;
                         Screen.Get<SWF.TextBox>(dialog, "textBoxDescription").Text = code + " destination";
-                    })) {
+                    }))
+                    {
                         Screen.Click(list.toolBarVertical, list.toolBarButtonAdd);
                     }
                 }
                 Assert.Equal(2, list.Items.Count);
                 list.Items[0].Selected = true;
-                using (new Answer("OK", delegate(SWF.Form dialog) { Screen.Get<SWF.TextBox>(dialog, "textBoxDescription").Text = "Moved abroad"; })) {
+                using (new Answer("OK", delegate (SWF.Form dialog) { Screen.Get<SWF.TextBox>(dialog, "textBoxDescription").Text = "Moved abroad"; }))
+                {
                     Screen.Click(list.toolBarVertical, list.toolBarButtonEdit);
                 }
                 Assert.Equal("Moved abroad", list.Items[0].SubItems[1].Text);
@@ -209,8 +240,10 @@ namespace SYMETRO.Tests {
         }
 
         [Fact]
-        public void TheDestinationDialogRefusesEmptyAndClashingCodes() {
-            Ui.Run(delegate {
+        public void TheDestinationDialogRefusesEmptyAndClashingCodes()
+        {
+            Ui.Run(delegate
+            {
                 TestDatabase.Fresh();
                 SYMETRO.Processes.CTFConfiguration process = new SYMETRO.Processes.CTFConfiguration();
                 process.Populate();
@@ -225,7 +258,8 @@ namespace SYMETRO.Tests {
                     "The Code entered is not valid as LEA Code already exists in the database.",
                     null
                 };
-                for (int i = 0; i < codes.Length; i++) {
+                for (int i = 0; i < codes.Length; i++)
+                {
                     CTFDestinationDialog dialog = new CTFDestinationDialog();
                     dialog.Display(process.GetNewDestination(), process, true);
                     dialog.Show();
@@ -235,7 +269,8 @@ namespace SYMETRO.Tests {
                     Screen.Get<SWF.Button>(dialog, "btnOk").PerformClick();
                     Assert.Equal(messages[i] == null ? SWF.DialogResult.OK : SWF.DialogResult.None, dialog.DialogResult);
                     Assert.Equal(messages[i] ?? "", Cache.LastStatusMessage);
-                    if (i == 0) {
+                    if (i == 0)
+                    {
                         SWF.KeyPressEventArgs key = new SWF.KeyPressEventArgs('-');
                         Screen.Call(dialog, "textBoxCode_KeyPress", code, key);
                         Assert.True(key.Handled);
@@ -246,8 +281,10 @@ namespace SYMETRO.Tests {
         }
 
         [Fact]
-        public void TheTypeMenuListsExportOrImportTypes() {
-            Ui.Run(delegate {
+        public void TheTypeMenuListsExportOrImportTypes()
+        {
+            Ui.Run(delegate
+            {
                 TestDatabase.Fresh();
                 CTFSelectMenu menu = new CTFSelectMenu("export");
                 SWF.ListView types = Screen.Get<SWF.ListView>(menu, "listViewSelects");

@@ -9,13 +9,16 @@ using SYMETRO.Entities;
 using SYMETRO.UserInterfaces;
 using SWF = System.Windows.Forms;
 
-namespace SYMETRO.Tests {
-    public class ExportLogTests {
+namespace SYMETRO.Tests
+{
+    public class ExportLogTests
+    {
         /// <summary>
         /// An export of three pupils to two schools; the file of the first school is dated three
         /// days ago.
         /// </summary>
-        private static void twoFiles() {
+        private static void twoFiles()
+        {
             string folder = Path.Combine(TestDatabase.Fresh(), "out");
             Directory.CreateDirectory(folder);
             TestDatabase.Set("CTFSettings", "ExportFolder", folder);
@@ -33,7 +36,8 @@ namespace SYMETRO.Tests {
         /// <summary>
         /// Opens the screen from the main window's menu.
         /// </summary>
-        private static CTFExportLogBrowserDetail open() {
+        private static CTFExportLogBrowserDetail open()
+        {
             Program main = new Program();
             main.Show();
             Screen.Get<SWF.ToolStripMenuItem>(main, "menuCTF").DropDownItems.Cast<SWF.ToolStripItem>().First(item => item.Text == "Export &History Log").PerformClick();
@@ -44,24 +48,29 @@ namespace SYMETRO.Tests {
         /// <summary>
         /// Searches the files of the last given number of days.
         /// </summary>
-        private static CTFLogBrowser search(CTFExportLogBrowserDetail screen, int days) {
+        private static CTFLogBrowser search(CTFExportLogBrowserDetail screen, int days)
+        {
             CTFLogBrowser browser = Screen.Get<CTFLogBrowser>(screen, "exportBrowse");
             Screen.Get<SWF.TextBox>(browser, "textBoxStartDate").Text = DateTime.Today.AddDays(-days).ToShortDateString();
             Screen.Click(Screen.Get<SWF.ToolBar>(browser, "toolBarLeft"), Screen.Get<SWF.ToolBarButton>(browser, "toolBarButtonSearch"));
             return browser;
         }
 
-        private static string[][] rows(SWF.ListView list) {
+        private static string[][] rows(SWF.ListView list)
+        {
             return list.Items.Cast<SWF.ListViewItem>().Select(item => item.SubItems.Cast<SWF.ListViewItem.ListViewSubItem>().Select(cell => cell.Text).ToArray()).ToArray();
         }
 
-        private static string[][] pupils(CTFExportLogBrowserDetail screen) {
+        private static string[][] pupils(CTFExportLogBrowserDetail screen)
+        {
             return rows(Screen.Get<SWF.ListView>(Screen.Get<CTFExportLogDetail>(screen, "exportBasic"), "ListViewExportLog"));
         }
 
         [Fact]
-        public void SearchListsTheFilesOfTheRangeByButtonOrEnterAndRefusesAnInvalidDate() {
-            Ui.Run(delegate {
+        public void SearchListsTheFilesOfTheRangeByButtonOrEnterAndRefusesAnInvalidDate()
+        {
+            Ui.Run(delegate
+            {
                 twoFiles();
                 CTFExportLogBrowserDetail screen = open();
                 CTFLogBrowser browser = Screen.Get<CTFLogBrowser>(screen, "exportBrowse");
@@ -86,8 +95,10 @@ namespace SYMETRO.Tests {
         }
 
         [Fact]
-        public void SelectingAFileListsItsPupils() {
-            Ui.Run(delegate {
+        public void SelectingAFileListsItsPupils()
+        {
+            Ui.Run(delegate
+            {
                 twoFiles();
                 CTFExportLogBrowserDetail screen = open();
                 CTFLogBrowser browser = search(screen, 5);
@@ -99,12 +110,15 @@ namespace SYMETRO.Tests {
         }
 
         [Fact]
-        public void SaveWritesTheListedFilesToATextFile() {
-            Ui.Run(delegate {
+        public void SaveWritesTheListedFilesToATextFile()
+        {
+            Ui.Run(delegate
+            {
                 twoFiles();
                 CTFLogBrowser browser = search(open(), 5);
                 string file = Path.Combine(Path.GetDirectoryName(Database.FileName), "log.txt");
-                using (new Answer("Save", form => form.Controls.OfType<SWF.ComboBox>().Last(box => box.GetType() == typeof(SWF.ComboBox)).Text = file)) {
+                using (new Answer("Save", form => form.Controls.OfType<SWF.ComboBox>().Last(box => box.GetType() == typeof(SWF.ComboBox)).Text = file))
+                {
                     Screen.Click(Screen.Get<SWF.ToolBar>(browser, "toolBarLeft"), Screen.Get<SWF.ToolBarButton>(browser, "toolBarButtonSave"));
                 }
                 string[] lines = File.ReadAllLines(file);
@@ -115,8 +129,10 @@ namespace SYMETRO.Tests {
         }
 
         [Fact]
-        public void PreviewOpensTheReportSortedByTheClickedColumn() {
-            Ui.Run(delegate {
+        public void PreviewOpensTheReportSortedByTheClickedColumn()
+        {
+            Ui.Run(delegate
+            {
                 twoFiles();
                 Database.Table("Pupil").Rows[2].Delete();
                 Database.Commit();
@@ -140,8 +156,10 @@ namespace SYMETRO.Tests {
         }
 
         [Fact]
-        public void ClosingTheDetailBringsAFreshOneAndClosingTheBrowserClosesTheScreen() {
-            Ui.Run(delegate {
+        public void ClosingTheDetailBringsAFreshOneAndClosingTheBrowserClosesTheScreen()
+        {
+            Ui.Run(delegate
+            {
                 twoFiles();
                 CTFExportLogBrowserDetail screen = open();
                 CTFLogBrowser browser = search(screen, 5);

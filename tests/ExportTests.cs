@@ -10,33 +10,40 @@ using SYMETRO.Entities;
 using SYMETRO.UserInterfaces;
 using SWF = System.Windows.Forms;
 
-namespace SYMETRO.Tests {
-    public class ExportTests {
+namespace SYMETRO.Tests
+{
+    public class ExportTests
+    {
         /// <summary>
         /// Sets an export folder beside the database; the folder.
         /// </summary>
-        private static string configured() {
+        private static string configured()
+        {
             string folder = Path.Combine(Path.GetDirectoryName(Database.FileName), "out");
             Directory.CreateDirectory(folder);
             TestDatabase.Set("CTFSettings", "ExportFolder", folder);
             return folder;
         }
 
-        private static CTFExport open(string type) {
+        private static CTFExport open(string type)
+        {
             CTFExport screen = new CTFExport(type, type);
             Ui.Show(screen);
             return screen;
         }
 
-        private static SWF.DataGridView grid(CTFExport screen) {
+        private static SWF.DataGridView grid(CTFExport screen)
+        {
             return (SWF.DataGridView)Screen.Get<Grid2>(screen, "gridEditStudents").Controls[0];
         }
 
-        private static string[] listed(CTFExport screen, string column) {
+        private static string[] listed(CTFExport screen, string column)
+        {
             return grid(screen).Rows.Cast<SWF.DataGridViewRow>().Select(row => Convert.ToString(((DataRowView)row.DataBoundItem)[column])).ToArray();
         }
 
-        private static void click(CTFExport screen, string button) {
+        private static void click(CTFExport screen, string button)
+        {
             Screen.Get<SWF.Button>(screen, button).PerformClick();
             SWF.Application.DoEvents();
         }
@@ -47,29 +54,36 @@ namespace SYMETRO.Tests {
         /// <summary>
         /// Exports with Yes to the address question; the text of the files box.
         /// </summary>
-        private static string export(CTFExport screen) {
+        private static string export(CTFExport screen)
+        {
             using (new Answer("Yes"))
-            using (Answer files = new Answer("OK")) {
+            using (Answer files = new Answer("OK"))
+            {
                 click(screen, "buttonRunExport");
                 return files.Text;
             }
         }
 
         [Fact]
-        public void TheMenuOpensTheScreenAfterTheTypeMenuAndSaysWhenNoFolderIsSet() {
-            Ui.Run(delegate {
+        public void TheMenuOpensTheScreenAfterTheTypeMenuAndSaysWhenNoFolderIsSet()
+        {
+            Ui.Run(delegate
+            {
                 TestDatabase.Fresh();
                 Pupils.Add("A123456789012", "Smith", "OnRoll");
                 Program main = new Program();
                 main.Show();
                 SWF.ToolStripMenuItem menu = Screen.Get<SWF.ToolStripMenuItem>(main, "menuCTF");
-                using (new Answer("Select", delegate(SWF.Form form) {
-                    if (form is CTFSelectMenu) {
+                using (new Answer("Select", delegate (SWF.Form form)
+                {
+                    if (form is CTFSelectMenu)
+                    {
                         Screen.Get<SWF.ListView>(form, "listViewSelects").SelectedItems.Clear();
                         Screen.Get<SWF.ListView>(form, "listViewSelects").Items[2].Selected = true;
                     }
                 }))
-                using (Answer box = new Answer("OK")) {
+                using (Answer box = new Answer("OK"))
+                {
                     menu.DropDownItems.Cast<SWF.ToolStripItem>().First(item => item.Text == "&Export CTF").PerformClick();
                     Assert.Contains("Defaults for CTF are not configured, please setup the default folder for CTF Export", box.Text);
                 }
@@ -92,8 +106,10 @@ namespace SYMETRO.Tests {
         }
 
         [Fact]
-        public void ExportWritesAFilePerDestinationAndLogsThePupilsItCannotExport() {
-            Ui.Run(delegate {
+        public void ExportWritesAFilePerDestinationAndLogsThePupilsItCannotExport()
+        {
+            Ui.Run(delegate
+            {
                 TestDatabase.Fresh();
                 string folder = configured();
                 DataRow smith = Pupils.Add("A123456789012", "Smith", "OnRoll");
@@ -123,13 +139,16 @@ namespace SYMETRO.Tests {
         }
 
         [Fact]
-        public void TheFilesDialogListsTheExportedFilesUnderItsCaptionAndClosesWithOK() {
-            Ui.Run(delegate {
+        public void TheFilesDialogListsTheExportedFilesUnderItsCaptionAndClosesWithOK()
+        {
+            Ui.Run(delegate
+            {
                 string[] names = { "8232104_CTF_8232105_001.xml", "8232104_CTF_ABROAD_001.xml" };
                 CTFExportFilesDialog dialog = new CTFExportFilesDialog();
                 dialog.Display(new System.Collections.ArrayList(names));
                 SWF.ListView files = Screen.Get<SWF.ListView>(dialog, "ListViewExportFiles");
-                using (new Answer("OK")) {
+                using (new Answer("OK"))
+                {
                     Assert.Equal(SWF.DialogResult.OK, dialog.ShowDialog());
                 }
                 Assert.Equal("Export complete.  CTF file(s) created:", files.Parent.Text);
@@ -138,8 +157,10 @@ namespace SYMETRO.Tests {
         }
 
         [Fact]
-        public void RefreshRefusesADateOutsideTheYearAndListsThePupilsOfTheChosenView() {
-            Ui.Run(delegate {
+        public void RefreshRefusesADateOutsideTheYearAndListsThePupilsOfTheChosenView()
+        {
+            Ui.Run(delegate
+            {
                 TestDatabase.Fresh();
                 configured();
                 Pupils.Add("A123456789012", "Smith", "OnRoll");
@@ -166,8 +187,10 @@ namespace SYMETRO.Tests {
         }
 
         [Fact]
-        public void UntickingADataAreaShowsTheDataDescriptorAndAssessmentsRuleKS1() {
-            Ui.Run(delegate {
+        public void UntickingADataAreaShowsTheDataDescriptorAndAssessmentsRuleKS1()
+        {
+            Ui.Run(delegate
+            {
                 TestDatabase.Fresh();
                 configured();
                 CTFExport screen = open("GEN");
@@ -189,8 +212,10 @@ namespace SYMETRO.Tests {
         }
 
         [Fact]
-        public void TheExceptionLogIsSavedWithTheSecurityMessageAndPrinted() {
-            Ui.Run(delegate {
+        public void TheExceptionLogIsSavedWithTheSecurityMessageAndPrinted()
+        {
+            Ui.Run(delegate
+            {
                 TestDatabase.Fresh();
                 string folder = configured();
                 Pupils.Add("A123456789012", "Smith", "OnRoll");
@@ -199,7 +224,8 @@ namespace SYMETRO.Tests {
                 MaintainedListView log = Screen.Get<MaintainedListView>(screen, "maintainedListViewExceptionLog");
                 string file = Path.Combine(folder, "log.txt");
                 Screen.Get<SWF.SaveFileDialog>(screen, "saveFileDialogCTFExport").FileName = file;
-                using (new Answer("Save")) {
+                using (new Answer("Save"))
+                {
                     Screen.Click(log.toolBarVertical, log.toolBarButtonAdd);
                 }
                 string[] lines = File.ReadAllLines(file);
@@ -211,7 +237,8 @@ namespace SYMETRO.Tests {
                 string printed = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "PDF");
                 int before = Directory.Exists(printed) ? Directory.GetFiles(printed).Length : 0;
                 Screen.Click(log.toolBarVertical, log.toolBarButtonEdit);
-                for (int wait = 0; wait < 100 && (!Directory.Exists(printed) || Directory.GetFiles(printed).Length == before); wait++) {
+                for (int wait = 0; wait < 100 && (!Directory.Exists(printed) || Directory.GetFiles(printed).Length == before); wait++)
+                {
                     System.Threading.Thread.Sleep(200);
                 }
                 Assert.True(Directory.GetFiles(printed).Length > before);
@@ -219,8 +246,10 @@ namespace SYMETRO.Tests {
         }
 
         [Fact]
-        public void NotReqdCellsToggleAndKeepThePupilOutOfTheCMEReturn() {
-            Ui.Run(delegate {
+        public void NotReqdCellsToggleAndKeepThePupilOutOfTheCMEReturn()
+        {
+            Ui.Run(delegate
+            {
                 TestDatabase.Fresh();
                 string folder = configured();
                 Pupils.GoesTo(Pupils.Add("A123456789012", "Smith", "Left"), "823", "2105", "Hill School");
@@ -230,7 +259,8 @@ namespace SYMETRO.Tests {
                 Assert.Equal(new[] { "Smith", "Jones" }, listed(screen, "Preferred Surname"));
                 SWF.DataGridView students = grid(screen);
                 int column = students.Columns.Cast<SWF.DataGridViewColumn>().First(c => c.DataPropertyName == "CML Not Reqd").Index;
-                foreach (int row in new[] { 0, 1, 0 }) {
+                foreach (int row in new[] { 0, 1, 0 })
+                {
                     System.Drawing.Rectangle cell = students.GetCellDisplayRectangle(column, row, false);
                     Screen.Call(students, "OnMouseDown", new SWF.MouseEventArgs(SWF.MouseButtons.Left, 1, cell.X + 5, cell.Y + 5, 0));
                 }
@@ -245,8 +275,10 @@ namespace SYMETRO.Tests {
         }
 
         [Fact]
-        public void EachClickOnANotReqdCellTogglesIt() {
-            Ui.Run(delegate {
+        public void EachClickOnANotReqdCellTogglesIt()
+        {
+            Ui.Run(delegate
+            {
                 TestDatabase.Fresh();
                 configured();
                 Pupils.Add("A123456789012", "Smith", "OnRoll")["AdmissionDate"] = DateTime.Today;
@@ -254,7 +286,8 @@ namespace SYMETRO.Tests {
                 CTFExport screen = open("CMEJ");
                 SWF.DataGridView students = grid(screen);
                 System.Drawing.Rectangle cell = students.GetCellDisplayRectangle(students.Columns.Cast<SWF.DataGridViewColumn>().First(c => c.DataPropertyName == "CMJ Not Reqd").Index, 0, false);
-                foreach (string ticked in new[] { "1", "0", "1" }) {
+                foreach (string ticked in new[] { "1", "0", "1" })
+                {
                     Screen.Call(students, "OnMouseDown", new SWF.MouseEventArgs(SWF.MouseButtons.Left, 1, cell.X + 5, cell.Y + 5, 0));
                     Assert.Equal(new[] { ticked }, listed(screen, "CMJ Not Reqd"));
                 }
@@ -262,9 +295,12 @@ namespace SYMETRO.Tests {
         }
 
         [Fact]
-        public void AnNIExportCarriesTheDENINumbersTheDestinationSchoolChecks() {
-            Ui.Run(delegate {
-                Action<string, string, string, string> school = delegate(string lea, string estab, string phase, string governance) {
+        public void AnNIExportCarriesTheDENINumbersTheDestinationSchoolChecks()
+        {
+            Ui.Run(delegate
+            {
+                Action<string, string, string, string> school = delegate (string lea, string estab, string phase, string governance)
+                {
                     DataRow row = Database.Table("School").Rows[0];
                     row["Region"] = "NI";
                     row["LEA"] = lea;
@@ -290,7 +326,8 @@ namespace SYMETRO.Tests {
                 Screen.Get<SWF.ComboBox>(import, "comboBoxAdmissionType").SelectedIndex = 2;
                 Screen.Get<SWF.TextBox>(import, "textBoxFileLocation").Text = file;
                 using (new Answer("OK"))
-                using (new Answer("Yes")) {
+                using (new Answer("Yes"))
+                {
                     Screen.Call(import, "buttonProceedForMatch_Click", null, EventArgs.Empty);
                 }
                 Assert.Equal("Import complete", Cache.LastStatusMessage);
@@ -299,7 +336,8 @@ namespace SYMETRO.Tests {
         }
 
         [Fact]
-        public void FilesHoldTheTickedDataAreasAsTheRegionAllowsAndAreNumberedPerDestination() {
+        public void FilesHoldTheTickedDataAreasAsTheRegionAllowsAndAreNumberedPerDestination()
+        {
             TestDatabase.Fresh();
             string folder = configured();
             DataRow pupil = Pupils.Add("A123456789012", "Smith", "OnRoll");
@@ -310,7 +348,8 @@ namespace SYMETRO.Tests {
             Database.Table("StageAssessment").Rows.Add(pupil["PersonID"], "KS1");
             Database.Table("StageAssessment").Rows.Add(pupil["PersonID"], "KS2");
             Database.Commit();
-            Func<string, string, Action<SYMETRO.Processes.CTFExport>, XElement> export = delegate(string region, string type, Action<SYMETRO.Processes.CTFExport> choose) {
+            Func<string, string, Action<SYMETRO.Processes.CTFExport>, XElement> export = delegate (string region, string type, Action<SYMETRO.Processes.CTFExport> choose)
+            {
                 SYMETRO.Processes.CTFExport process = new SYMETRO.Processes.CTFExport();
                 process.Populate();
                 process.Export.ExportedAttribute.Value = true;
@@ -328,7 +367,8 @@ namespace SYMETRO.Tests {
             Assert.NotNull(england.Descendants("Contacts").SingleOrDefault());
             Assert.Empty(england.Descendants("UCI").Concat(england.Descendants("NAW")));
 
-            XElement partial = export("ENG", "GEN", process => {
+            XElement partial = export("ENG", "GEN", process =>
+            {
                 process.Setup.ContactSelectedAttribute.Value = false;
                 process.Setup.KS1TestsSelectedAttribute.Value = true;
                 process.Setup.DataDescriptorAttribute.Value = "Assessments only";
@@ -352,8 +392,10 @@ namespace SYMETRO.Tests {
         }
 
         [Fact]
-        public void TheExportStopsAtNoForDuplicateMealEntriesAndForAMissingFolder() {
-            Ui.Run(delegate {
+        public void TheExportStopsAtNoForDuplicateMealEntriesAndForAMissingFolder()
+        {
+            Ui.Run(delegate
+            {
                 TestDatabase.Fresh();
                 string folder = configured();
                 Pupils.GoesTo(Pupils.Add("A123456789012", "Smith", "OnRoll"), "823", "2105", "Hill School");
@@ -361,12 +403,14 @@ namespace SYMETRO.Tests {
                 Database.Table("FSMinstance").Rows.Add(1, DateTime.Today);
                 Database.Commit();
                 CTFExport screen = open("GEN");
-                using (Answer question = new Answer("No")) {
+                using (Answer question = new Answer("No"))
+                {
                     click(screen, "buttonRunExport");
                     Assert.Contains("Do you want to continue with CTF Export?", question.Text);
                 }
                 using (new Answer("Yes"))
-                using (Answer box = new Answer("OK")) {
+                using (Answer box = new Answer("OK"))
+                {
                     click(screen, "buttonRunExport");
                     Assert.Contains("duplicate Free School Meal entries have been identified", box.Text);
                 }
@@ -375,7 +419,8 @@ namespace SYMETRO.Tests {
                 Database.Table("FSMinstance").Rows[1].Delete();
                 Database.Commit();
                 Directory.Delete(folder);
-                using (new Answer("Yes")) {
+                using (new Answer("Yes"))
+                {
                     click(screen, "buttonRunExport");
                 }
                 Assert.Equal("The CTF export directory " + folder + " does not exist.", Cache.LastStatusMessage);

@@ -10,19 +10,23 @@ using SYMETRO.Processes;
 using SYMETRO.UserInterfaces;
 using SWF = System.Windows.Forms;
 
-namespace SYMETRO.Tests {
-    public class ImportLogTests {
+namespace SYMETRO.Tests
+{
+    public class ImportLogTests
+    {
         /// <summary>
         /// The day of the first import; it is logged at 23:30.
         /// </summary>
         private static readonly DateTime FirstDay = DateTime.Today.AddDays(-3);
 
-        public ImportLogTests() {
+        public ImportLogTests()
+        {
             // The desktop's opener hands reports to this command instead of a browser.
             Environment.SetEnvironmentVariable("BROWSER", "true");
         }
 
-        private static DataRow pupil(string upn, string surname, string gender, string contact) {
+        private static DataRow pupil(string upn, string surname, string gender, string contact)
+        {
             DataRow row = Database.Table("Pupil").Rows.Add(null, upn, null, null, surname, "Sam", new DateTime(2015, 3, 4), gender);
             DataRow parent = Database.Table("Contact").NewRow();
             parent["PersonID"] = row["PersonID"];
@@ -40,18 +44,28 @@ namespace SYMETRO.Tests {
         /// store: Smith with his contact Mary, logged three days ago; then Jones with his contact
         /// Tom and Brown, who has no gender and is not imported, today.
         /// </summary>
-        private static void importTwice() {
+        private static void importTwice()
+        {
             TestDatabase.Fresh();
-            CTFHeader header = new CTFHeader {
-                CTFversion = "18.0", DocumentQualifier = "full", SupplierID = "Tests", SourceLEA = "823", SourceEstab = "1111",
-                SourceSchoolName = "Hill Primary", AcademicYear = "2026", DestLEA = "823", DestEstab = "2104"
+            CTFHeader header = new CTFHeader
+            {
+                CTFversion = "18.0",
+                DocumentQualifier = "full",
+                SupplierID = "Tests",
+                SourceLEA = "823",
+                SourceEstab = "1111",
+                SourceSchoolName = "Hill Primary",
+                AcademicYear = "2026",
+                DestLEA = "823",
+                DestEstab = "2104"
             };
             DataRow[][] files = { new[] { pupil("A123456789010", "Smith", "M", "Mary") },
                 new[] { pupil("A123456789011", "Jones", "M", "Tom"), pupil("A123456789012", "Brown", "", "Ann") } };
             string[] documents = files.Select(pupils => CTFLayout.CreateDocument(header, pupils, CTFLayout.Areas, true).OuterXml).ToArray();
             string folder = TestDatabase.Fresh();
             TestDatabase.Set("CTFSettings", "ImportFolder", folder);
-            for (int i = 0; i < documents.Length; i++) {
+            for (int i = 0; i < documents.Length; i++)
+            {
                 string path = Path.Combine(folder, "8231111_CTF_8232104_00" + (i + 1) + ".xml");
                 File.WriteAllText(path, documents[i]);
                 CTFImportDetail screen = new CTFImportDetail("GEN", "Full CTF import");
@@ -59,37 +73,45 @@ namespace SYMETRO.Tests {
                 Screen.Get<SWF.ComboBox>(screen, "comboBoxAdmissionType").SelectedIndex = 2;
                 Screen.Get<SWF.TextBox>(screen, "textBoxFileLocation").Text = path;
                 using (new Answer("OK"))
-                using (new Answer("Yes")) {
+                using (new Answer("Yes"))
+                {
                     Screen.Call(screen, "buttonProceedForMatch_Click", null, EventArgs.Empty);
                 }
-                if (i == 0) {
+                if (i == 0)
+                {
                     TestDatabase.Set("CTFImportLog", "EventDate", FirstDay.AddHours(23.5));
                 }
             }
         }
 
-        private static CTFImportLogBrowser open() {
+        private static CTFImportLogBrowser open()
+        {
             CTFImportLogBrowser screen = new CTFImportLogBrowser("Import History Log");
             Ui.Show(screen);
             return screen;
         }
 
-        private static void click(CTFImportLogBrowser screen, string button) {
+        private static void click(CTFImportLogBrowser screen, string button)
+        {
             Screen.Click(Screen.Get<SWF.ToolBar>(screen, "toolBarLeft"), Screen.Get<SWF.ToolBarButton>(screen, button));
         }
 
-        private static string[][] rows(CTFImportLogBrowser screen) {
+        private static string[][] rows(CTFImportLogBrowser screen)
+        {
             return Screen.Get<SWF.ListView>(screen, "listViewBrowser").Items.Cast<SWF.ListViewItem>()
                 .Select(item => item.SubItems.Cast<SWF.ListViewItem.ListViewSubItem>().Select(cell => cell.Text).ToArray()).ToArray();
         }
 
-        private static string report(CTFImportLogBrowser screen) {
+        private static string report(CTFImportLogBrowser screen)
+        {
             return File.ReadAllText(Screen.Get<SYMETRO.Processes.CTFImportLog>(screen, "hostedProcess").ReportFile);
         }
 
         [Fact]
-        public void TheMenuOpensTheLogAndASearchListsTheImportsOfTheRange() {
-            Ui.Run(delegate {
+        public void TheMenuOpensTheLogAndASearchListsTheImportsOfTheRange()
+        {
+            Ui.Run(delegate
+            {
                 importTwice();
                 Program main = new Program();
                 main.Show();
@@ -116,12 +138,15 @@ namespace SYMETRO.Tests {
         }
 
         [Fact]
-        public void AnInvalidRangeIsRefusedAndLeavesNoRows() {
-            Ui.Run(delegate {
+        public void AnInvalidRangeIsRefusedAndLeavesNoRows()
+        {
+            Ui.Run(delegate
+            {
                 importTwice();
                 CTFImportLogBrowser screen = open();
                 SWF.TextBox start = Screen.Get<SWF.TextBox>(screen, "textBoxStartDate");
-                foreach (string text in new[] { "not a date", new DateTime(1899, 12, 31).ToShortDateString() }) {
+                foreach (string text in new[] { "not a date", new DateTime(1899, 12, 31).ToShortDateString() })
+                {
                     start.Text = FirstDay.ToShortDateString();
                     click(screen, "toolBarButtonSearch");
                     Assert.Equal(2, rows(screen).Length);
@@ -135,8 +160,10 @@ namespace SYMETRO.Tests {
         }
 
         [Fact]
-        public void PreviewOpensTheLogReportOfTheRange() {
-            Ui.Run(delegate {
+        public void PreviewOpensTheLogReportOfTheRange()
+        {
+            Ui.Run(delegate
+            {
                 importTwice();
                 CTFImportLogBrowser screen = open();
                 Screen.Get<SWF.TextBox>(screen, "textBoxStartDate").Text = FirstDay.ToShortDateString();
@@ -146,7 +173,8 @@ namespace SYMETRO.Tests {
                 foreach (string text in new[] { "CTF Import History Log", "Riverside Primary School", "This report contains sensitive information.",
                     "<td>Hill Primary</td><td>8231111</td><td>8231111_CTF_8232104_001.xml</td><td>1</td><td>1</td><td>1</td>",
                     "<td>8231111_CTF_8232104_002.xml</td><td>2</td><td>1</td><td>1</td>", "Pupils not imported from 8231111_CTF_8232104_002.xml",
-                    "<td>A123456789012</td><td>Brown</td>" }) {
+                    "<td>A123456789012</td><td>Brown</td>" })
+                {
                     Assert.Contains(text, html);
                 }
                 Assert.Single(html.Split(new[] { "Pupils not imported" }, StringSplitOptions.None).Skip(1));
@@ -154,8 +182,10 @@ namespace SYMETRO.Tests {
         }
 
         [Fact]
-        public void TheContactsReportShowsTheContactsTheSelectedImportAdded() {
-            Ui.Run(delegate {
+        public void TheContactsReportShowsTheContactsTheSelectedImportAdded()
+        {
+            Ui.Run(delegate
+            {
                 importTwice();
                 CTFImportLogBrowser screen = open();
                 Screen.Get<SWF.TextBox>(screen, "textBoxStartDate").Text = FirstDay.ToShortDateString();

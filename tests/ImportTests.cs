@@ -12,8 +12,10 @@ using SYMETRO.Processes;
 using SYMETRO.UserInterfaces;
 using SWF = System.Windows.Forms;
 
-namespace SYMETRO.Tests {
-    public class ImportTests {
+namespace SYMETRO.Tests
+{
+    public class ImportTests
+    {
         private static readonly DateTime Born = new DateTime(2015, 3, 4);
         private static DataSet sender;
 
@@ -21,10 +23,12 @@ namespace SYMETRO.Tests {
         /// Adds a pupil to the store; a full one has a value, ending in its surname, in every
         /// column of every data area, and a KS1 and a KS2 assessment.
         /// </summary>
-        private static DataRow pupil(string upn, string surname, bool full) {
+        private static DataRow pupil(string upn, string surname, bool full)
+        {
             DataTable pupils = Database.Table("Pupil");
             DataRow row = pupils.NewRow();
-            if (full) {
+            if (full)
+            {
                 fill(row, surname);
             }
             row["UPN"] = upn;
@@ -33,12 +37,14 @@ namespace SYMETRO.Tests {
             row["DOB"] = Born;
             row["Gender"] = "F";
             pupils.Rows.Add(row);
-            foreach (CTFPart part in CTFLayout.Parts.Where(part => full && part.RowPath != null)) {
+            foreach (CTFPart part in CTFLayout.Parts.Where(part => full && part.RowPath != null))
+            {
                 DataRow child = Database.Table(part.Table).NewRow();
                 fill(child, surname);
                 child["PersonID"] = row["PersonID"];
                 Database.Table(part.Table).Rows.Add(child);
-                if (part.Table == "StageAssessment") {
+                if (part.Table == "StageAssessment")
+                {
                     child["Stage"] = "KS2";
                     Database.Table(part.Table).Rows.Add(child.ItemArray.Select((value, i) => i == 1 ? "KS1" : value).ToArray());
                 }
@@ -46,11 +52,16 @@ namespace SYMETRO.Tests {
             return row;
         }
 
-        private static void fill(DataRow row, string tag) {
-            foreach (DataColumn column in row.Table.Columns) {
-                if (column.DataType == typeof(DateTime)) {
+        private static void fill(DataRow row, string tag)
+        {
+            foreach (DataColumn column in row.Table.Columns)
+            {
+                if (column.DataType == typeof(DateTime))
+                {
                     row[column] = new DateTime(2020, 9, 1);
-                } else if (column.DataType == typeof(string)) {
+                }
+                else if (column.DataType == typeof(string))
+                {
                     row[column] = column.ColumnName + " " + tag;
                 }
             }
@@ -61,14 +72,24 @@ namespace SYMETRO.Tests {
         /// folder of a fresh store of this school; the file's path. The sending store stays in
         /// sender.
         /// </summary>
-        private static string fileFromAnotherSchool(string type, Action<CTFHeader> change, params string[] surnames) {
+        private static string fileFromAnotherSchool(string type, Action<CTFHeader> change, params string[] surnames)
+        {
             TestDatabase.Fresh();
             DataRow[] pupils = surnames.Select((surname, i) => pupil("A12345678901" + i, surname, true)).ToArray();
-            CTFHeader header = new CTFHeader {
-                CTFversion = "18.0", DocumentQualifier = "full", SupplierID = "Tests", SourceLEA = "823", SourceEstab = "1111",
-                SourceSchoolName = "Hill Primary", AcademicYear = "2026", DestLEA = "823", DestEstab = "2104"
+            CTFHeader header = new CTFHeader
+            {
+                CTFversion = "18.0",
+                DocumentQualifier = "full",
+                SupplierID = "Tests",
+                SourceLEA = "823",
+                SourceEstab = "1111",
+                SourceSchoolName = "Hill Primary",
+                AcademicYear = "2026",
+                DestLEA = "823",
+                DestEstab = "2104"
             };
-            if (change != null) {
+            if (change != null)
+            {
                 change(header);
             }
             XmlDocument document = CTFLayout.CreateDocument(header, pupils, CTFLayout.Areas, true);
@@ -83,7 +104,8 @@ namespace SYMETRO.Tests {
         /// <summary>
         /// A copy of a CTF file with one element's text changed.
         /// </summary>
-        private static string changed(string path, string xpath, string text, string name) {
+        private static string changed(string path, string xpath, string text, string name)
+        {
             XmlDocument document = new XmlDocument();
             document.Load(path);
             document.SelectSingleNode(xpath).InnerText = text;
@@ -92,21 +114,25 @@ namespace SYMETRO.Tests {
             return copy;
         }
 
-        private static CTFImportDetail open(string type, string description) {
+        private static CTFImportDetail open(string type, string description)
+        {
             CTFImportDetail screen = new CTFImportDetail(type, description);
             Ui.Show(screen);
             return screen;
         }
 
-        private static T get<T>(CTFImportDetail screen, string name) {
+        private static T get<T>(CTFImportDetail screen, string name)
+        {
             return Screen.Get<T>(screen, name);
         }
 
         /// <summary>
         /// Picks a file in the open dialog of Browse.
         /// </summary>
-        private static void browse(CTFImportDetail screen, string path) {
-            using (new Answer("Open", delegate(SWF.Form dialog) { fileName(dialog, path); })) {
+        private static void browse(CTFImportDetail screen, string path)
+        {
+            using (new Answer("Open", delegate (SWF.Form dialog) { fileName(dialog, path); }))
+            {
                 get<SWF.Button>(screen, "buttonCTFFile").PerformClick();
             }
         }
@@ -114,9 +140,12 @@ namespace SYMETRO.Tests {
         /// <summary>
         /// Types a file name into a file dialog: its one editable drop-down.
         /// </summary>
-        private static void fileName(SWF.Form dialog, string path) {
-            foreach (SWF.Control control in dialog.Controls) {
-                if (control.GetType() == typeof(SWF.ComboBox) && ((SWF.ComboBox)control).DropDownStyle == SWF.ComboBoxStyle.DropDown) {
+        private static void fileName(SWF.Form dialog, string path)
+        {
+            foreach (SWF.Control control in dialog.Controls)
+            {
+                if (control.GetType() == typeof(SWF.ComboBox) && ((SWF.ComboBox)control).DropDownStyle == SWF.ComboBoxStyle.DropDown)
+                {
                     control.Text = path;
                 }
             }
@@ -126,24 +155,28 @@ namespace SYMETRO.Tests {
         /// Places new pupils (1 Pre-Admission, 2 On-Roll), takes the file and clicks Import CTF,
         /// answering the address question Yes; the texts of the other message boxes.
         /// </summary>
-        private static string import(CTFImportDetail screen, string path, int placeIn) {
+        private static string import(CTFImportDetail screen, string path, int placeIn)
+        {
             get<SWF.ComboBox>(screen, "comboBoxAdmissionType").SelectedIndex = placeIn;
             get<SWF.TextBox>(screen, "textBoxFileLocation").Text = path;
             using (Answer boxes = new Answer("OK"))
-            using (new Answer("Yes")) {
+            using (new Answer("Yes"))
+            {
                 Screen.Call(screen, "buttonProceedForMatch_Click", null, EventArgs.Empty);
                 return boxes.Text;
             }
         }
 
-        private static DataRow stored(string surname) {
+        private static DataRow stored(string surname)
+        {
             return Database.Table("Pupil").Rows.Cast<DataRow>().SingleOrDefault(row => (string)row["Surname"] == surname);
         }
 
         /// <summary>
         /// A part's values for a pupil (by surname) in a store, one line a row, sorted.
         /// </summary>
-        private static string[] values(DataSet store, CTFPart part, string surname) {
+        private static string[] values(DataSet store, CTFPart part, string surname)
+        {
             DataRow person = store.Tables["Pupil"].Rows.Cast<DataRow>().Single(row => (string)row["Surname"] == surname);
             IEnumerable<DataRow> rows = part.RowPath == null ? new[] { person }
                 : store.Tables[part.Table].Rows.Cast<DataRow>().Where(row => row["PersonID"].Equals(person["PersonID"]));
@@ -151,20 +184,25 @@ namespace SYMETRO.Tests {
         }
 
         [Fact]
-        public void TheMenuOpensImportCTFForTheChosenType() {
-            Ui.Run(delegate {
+        public void TheMenuOpensImportCTFForTheChosenType()
+        {
+            Ui.Run(delegate
+            {
                 TestDatabase.Fresh();
                 Program main = new Program();
                 main.Show();
                 SWF.ToolStripMenuItem menu = (SWF.ToolStripMenuItem)main.MainMenuStrip.Items[0];
                 using (Answer notConfigured = new Answer("OK"))
-                using (new Answer("Select", delegate(SWF.Form dialog) {
-                    if (dialog is CTFSelectMenu) {
+                using (new Answer("Select", delegate (SWF.Form dialog)
+                {
+                    if (dialog is CTFSelectMenu)
+                    {
                         SWF.ListView types = Screen.Get<SWF.ListView>(dialog, "listViewSelects");
                         types.SelectedItems.Clear();
                         types.Items[3].Selected = true;
                     }
-                })) {
+                }))
+                {
                     menu.DropDownItems.Cast<SWF.ToolStripItem>().Single(item => item.Text == "&Import CTF").PerformClick();
                     Assert.Contains("Defaults for CTF are not configured, please setup the default folder for CTF Import", notConfigured.Text);
                 }
@@ -181,8 +219,10 @@ namespace SYMETRO.Tests {
         }
 
         [Fact]
-        public void TheTypeAndTheRegionDecideTheTextAndControls() {
-            Ui.Run(delegate {
+        public void TheTypeAndTheRegionDecideTheTextAndControls()
+        {
+            Ui.Run(delegate
+            {
                 string folder = TestDatabase.Fresh();
                 TestDatabase.Set("CTFSettings", "ImportFolder", folder);
                 string[][] types = {
@@ -190,7 +230,8 @@ namespace SYMETRO.Tests {
                     new[] { "PupExt", "• Data will only be added for existing pupils." }, new[] { "PupKS1", "• Only KS1 will be added." },
                     new[] { "EXR", "• Only exam results will be added." }
                 };
-                foreach (string[] type in types) {
+                foreach (string[] type in types)
+                {
                     CTFImportDetail screen = open(type[0], type[0]);
                     bool addsPupils = type[0] == "GEN" || type[0] == "PupAdd";
                     bool singleArea = type[0] == "PupKS1" || type[0] == "EXR";
@@ -212,8 +253,10 @@ namespace SYMETRO.Tests {
         }
 
         [Fact]
-        public void BrowsingOrTypingTakesOnlyAFileNamedForThisSchool() {
-            Ui.Run(delegate {
+        public void BrowsingOrTypingTakesOnlyAFileNamedForThisSchool()
+        {
+            Ui.Run(delegate
+            {
                 string path = fileFromAnotherSchool("CTF", header => header.DataDescriptor = "Year 6 leavers", "Smith");
                 string notes = Path.Combine(Path.GetDirectoryName(path), "notes.xml");
                 string elsewhere = Path.Combine(Path.GetDirectoryName(path), "8231111_CTF_8239999_001.xml");
@@ -244,8 +287,10 @@ namespace SYMETRO.Tests {
         }
 
         [Fact]
-        public void ImportRefusesAFileWithAWrongHeader() {
-            Ui.Run(delegate {
+        public void ImportRefusesAFileWithAWrongHeader()
+        {
+            Ui.Run(delegate
+            {
                 string path = fileFromAnotherSchool("CTF", null, "Smith");
                 string[][] cases = {
                     new[] { "//DocumentName", "Pupil list", "This file is not a CTF" },
@@ -255,7 +300,8 @@ namespace SYMETRO.Tests {
                     new[] { "//CTFversion", "19.0", "The file you are trying to import is version 19.0 which is newer than the expected version 17.0 or 18.0" }
                 };
                 CTFImportDetail screen = open("GEN", "Full CTF import");
-                for (int i = 0; i < cases.Length; i++) {
+                for (int i = 0; i < cases.Length; i++)
+                {
                     Cache.StatusMessage("");
                     string boxes = import(screen, changed(path, cases[i][0], cases[i][1], "8231111_CTF_8232104_00" + (i + 2) + ".xml"), 2);
                     Assert.Contains(cases[i][2], boxes + Cache.LastStatusMessage);
@@ -272,8 +318,10 @@ namespace SYMETRO.Tests {
         }
 
         [Fact]
-        public void ClassicImportAddsTheNewPupilsAndLogsTheImport() {
-            Ui.Run(delegate {
+        public void ClassicImportAddsTheNewPupilsAndLogsTheImport()
+        {
+            Ui.Run(delegate
+            {
                 string path = fileFromAnotherSchool("CTF", null, "Smith", "Jones", "Brown");
                 path = changed(path, "//Pupil[3]/Gender", "", "8231111_CTF_8232104_002.xml");
                 pupil("A123456789011", "Jones", false);
@@ -302,8 +350,10 @@ namespace SYMETRO.Tests {
         }
 
         [Fact]
-        public void PreAdmissionPlacesNewPupilsInTheChosenGroup() {
-            Ui.Run(delegate {
+        public void PreAdmissionPlacesNewPupilsInTheChosenGroup()
+        {
+            Ui.Run(delegate
+            {
                 string path = fileFromAnotherSchool("CTF", null, "Smith");
                 CTFImportDetail screen = open("GEN", "Full CTF import");
                 SWF.ComboBox placeIn = get<SWF.ComboBox>(screen, "comboBoxAdmissionType");
@@ -324,8 +374,10 @@ namespace SYMETRO.Tests {
         }
 
         [Fact]
-        public void OnlyTheTickedDataAreasAreImported() {
-            Ui.Run(delegate {
+        public void OnlyTheTickedDataAreasAreImported()
+        {
+            Ui.Run(delegate
+            {
                 string path = fileFromAnotherSchool("CTF", null, "Smith");
                 TestDatabase.Set("CTFSettings", "OverwriteAssessment", true);
                 CTFImportDetail screen = open("GEN", "Full CTF import");
@@ -343,8 +395,10 @@ namespace SYMETRO.Tests {
         }
 
         [Fact]
-        public void TheEnrolmentStatusOfTheNewPupilsIsEditedAndSaved() {
-            Ui.Run(delegate {
+        public void TheEnrolmentStatusOfTheNewPupilsIsEditedAndSaved()
+        {
+            Ui.Run(delegate
+            {
                 string path = fileFromAnotherSchool("CTF", null, "Smith");
                 CTFImportDetail screen = open("GEN", "Full CTF import");
                 import(screen, path, 2);
@@ -355,7 +409,8 @@ namespace SYMETRO.Tests {
                 Assert.False(save.Enabled);
                 cells.Rows[0].Cells[6].Value = "Guest";
                 Assert.True(save.Enabled);
-                using (new Answer("Yes")) {
+                using (new Answer("Yes"))
+                {
                     Screen.Click(get<SWF.ToolBar>(screen, "toolBarEnrollmentStatus"), save);
                 }
                 Assert.Equal("Students enrolment status updated.", Cache.LastStatusMessage);
@@ -365,8 +420,10 @@ namespace SYMETRO.Tests {
         }
 
         [Fact]
-        public void TheExceptionLogIsSavedPrintedAndExplained() {
-            Ui.Run(delegate {
+        public void TheExceptionLogIsSavedPrintedAndExplained()
+        {
+            Ui.Run(delegate
+            {
                 string path = fileFromAnotherSchool("CTF", null, "Smith");
                 pupil("A123456789010", "Smith", false);
                 Database.Commit();
@@ -374,11 +431,13 @@ namespace SYMETRO.Tests {
                 import(screen, path, 2);
                 MaintainedListView exceptions = get<MaintainedListView>(screen, "maintainedListViewException");
                 string saved = Path.Combine(Path.GetDirectoryName(path), "exceptions.txt");
-                using (new Answer("Save", delegate(SWF.Form dialog) { fileName(dialog, saved); })) {
+                using (new Answer("Save", delegate (SWF.Form dialog) { fileName(dialog, saved); }))
+                {
                     Screen.Click(exceptions.toolBarVertical, exceptions.NewItemButton);
                 }
                 string text = File.ReadAllText(saved);
-                foreach (string line in new[] { "-- CTF Import Exception Log -- ", "This report contains sensitive information.", "Import File: 8231111_CTF_8232104_001.xml", "Smith, Sam" }) {
+                foreach (string line in new[] { "-- CTF Import Exception Log -- ", "This report contains sensitive information.", "Import File: 8231111_CTF_8232104_001.xml", "Smith, Sam" })
+                {
                     Assert.Contains(line, text);
                 }
                 string run = Guid.NewGuid().ToString("N");
@@ -394,14 +453,17 @@ namespace SYMETRO.Tests {
         /// <summary>
         /// Prints with the given click; the text of the new page under ~/PDF that holds the given text.
         /// </summary>
-        private static string printed(Action print, string text) {
+        private static string printed(Action print, string text)
+        {
             string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "PDF");
             string[] before = Directory.Exists(folder) ? Directory.GetFiles(folder) : new string[0];
             print();
             string pages = null;
-            for (int wait = 0; wait < 100 && pages == null; wait++) {
+            for (int wait = 0; wait < 100 && pages == null; wait++)
+            {
                 System.Threading.Thread.Sleep(200);
-                pages = Directory.GetFiles(folder).Except(before).Select(pdf => {
+                pages = Directory.GetFiles(folder).Except(before).Select(pdf =>
+                {
                     System.Diagnostics.Process reader = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("pdftotext", "-layout \"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
                     return reader.StandardOutput.ReadToEnd();
                 }).FirstOrDefault(page => page.Contains(text));
@@ -410,8 +472,10 @@ namespace SYMETRO.Tests {
         }
 
         [Fact]
-        public void TheValidationErrorsAreShownSavedPrintedInFullAndClosed() {
-            Ui.Run(delegate {
+        public void TheValidationErrorsAreShownSavedPrintedInFullAndClosed()
+        {
+            Ui.Run(delegate
+            {
                 string run = Guid.NewGuid().ToString("N");
                 string[] lines = Enumerable.Range(1, 100).Select(i => run + " error " + i).ToArray();
                 lines[50] += new string('x', 300) + " end";
@@ -420,7 +484,8 @@ namespace SYMETRO.Tests {
                 ErrorDialog dialog = new ErrorDialog(file);
                 dialog.Show();
                 string saved = Path.Combine(Path.GetDirectoryName(file), "saved.txt");
-                using (new Answer("Save", delegate(SWF.Form box) { fileName(box, saved); })) {
+                using (new Answer("Save", delegate (SWF.Form box) { fileName(box, saved); }))
+                {
                     Screen.Get<SWF.Button>(dialog, "buttonSave").PerformClick();
                 }
                 Assert.Equal(lines, File.ReadAllLines(saved));
@@ -433,14 +498,18 @@ namespace SYMETRO.Tests {
         }
 
         [Fact]
-        public void EachSingleAreaTypeAddsOnlyItsDataForExistingPupils() {
-            Ui.Run(delegate {
+        public void EachSingleAreaTypeAddsOnlyItsDataForExistingPupils()
+        {
+            Ui.Run(delegate
+            {
                 string path = fileFromAnotherSchool("CTF", null, "Smith", "Jones");
                 pupil("A123456789010", "Smith", false);
                 Database.Commit();
-                foreach (string[] type in new[] { new[] { "PupKS2", "KS2" }, new[] { "PupRULN", "CTF" }, new[] { "EXR", "OTH" } }) {
+                foreach (string[] type in new[] { new[] { "PupKS2", "KS2" }, new[] { "PupRULN", "CTF" }, new[] { "EXR", "OTH" } })
+                {
                     string file = path.Replace("_CTF_", "_" + type[1] + "_");
-                    if (!File.Exists(file)) {
+                    if (!File.Exists(file))
+                    {
                         File.Copy(path, file);
                     }
                     import(open(type[0], type[0]), file, 0);
@@ -463,8 +532,10 @@ namespace SYMETRO.Tests {
         }
 
         [Fact]
-        public void AssessmentsAreKeptOrOverwrittenAndKS1ExcludedAsTheSettingsSay() {
-            Ui.Run(delegate {
+        public void AssessmentsAreKeptOrOverwrittenAndKS1ExcludedAsTheSettingsSay()
+        {
+            Ui.Run(delegate
+            {
                 string path = fileFromAnotherSchool("CTF", null, "Smith");
                 DataRow held = Database.Table("StageAssessment").NewRow();
                 fill(held, "Smith");
@@ -482,17 +553,23 @@ namespace SYMETRO.Tests {
         }
 
         [Fact]
-        public void EveryDataAreaOfAnExportedFileReachesAFreshStore() {
-            Ui.Run(delegate {
+        public void EveryDataAreaOfAnExportedFileReachesAFreshStore()
+        {
+            Ui.Run(delegate
+            {
                 string path = fileFromAnotherSchool("CTF", header => { header.SourceLEA = "681"; header.SourceEstab = "4001"; }, "Smith");
                 TestDatabase.Set("School", "Region", "WALES");
                 TestDatabase.Set("School", "Phase", "SS");
                 import(open("GEN", "Full CTF import"), path, 2);
-                foreach (CTFPart part in CTFLayout.Parts) {
+                foreach (CTFPart part in CTFLayout.Parts)
+                {
                     string[] expected = values(sender, part, "Smith");
-                    if (part.Area == "NIDetails") {
+                    if (part.Area == "NIDetails")
+                    {
                         Assert.NotEqual(expected, values(Database.Data, part, "Smith"));
-                    } else {
+                    }
+                    else
+                    {
                         Assert.Equal(expected, values(Database.Data, part, "Smith"));
                     }
                 }

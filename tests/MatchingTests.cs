@@ -12,8 +12,10 @@ using SYMETRO.Processes;
 using SYMETRO.UserInterfaces;
 using SWF = System.Windows.Forms;
 
-namespace SYMETRO.Tests {
-    public class MatchingTests {
+namespace SYMETRO.Tests
+{
+    public class MatchingTests
+    {
         /// <summary>
         /// The names (surname, forename, gender) of the first pupils of the file; the others are
         /// NewtonN, Sam. Pupil 10 shares pupil 9's date of birth; pupil 5 has no gender.
@@ -24,20 +26,24 @@ namespace SYMETRO.Tests {
             new[] { "Patel", "Ravi", "M" }, new[] { "Twin", "Amy", "F" }, new[] { "Twin", "Ann", "F" }
         };
 
-        static MatchingTests() {
+        static MatchingTests()
+        {
             // The desktop's opener shows reports in the browser $BROWSER names: none in the tests.
             Environment.SetEnvironmentVariable("BROWSER", "true");
         }
 
-        private static DateTime born(int pupil) {
+        private static DateTime born(int pupil)
+        {
             return new DateTime(2016, 1, 4).AddDays(7 * pupil);
         }
 
-        private static string upn(int pupil) {
+        private static string upn(int pupil)
+        {
             return "N" + pupil.ToString("D12");
         }
 
-        private static DataRow pupil(string upn, string surname, string forename, string gender, DateTime dob, string status) {
+        private static DataRow pupil(string upn, string surname, string forename, string gender, DateTime dob, string status)
+        {
             DataRow row = Database.Table("Pupil").NewRow();
             row["UPN"] = upn;
             row["Surname"] = surname;
@@ -54,16 +60,26 @@ namespace SYMETRO.Tests {
         /// store of this school that chose the matching import, and gives the school 17 pupils:
         /// some the file's, some near misses; the file's path.
         /// </summary>
-        private static string file() {
+        private static string file()
+        {
             TestDatabase.Fresh();
-            List<DataRow> pupils = Enumerable.Range(0, 55).Select(i => {
+            List<DataRow> pupils = Enumerable.Range(0, 55).Select(i =>
+            {
                 string[] name = i < Named.Length ? Named[i] : new[] { "Newton" + i, "Sam", i % 2 == 0 ? "F" : "M" };
                 return pupil(upn(i), name[0], name[1], name[2], born(i == 10 ? 9 : i), null);
             }).ToList();
             pupils[0]["Ethnicity"] = "WBRI";
-            CTFHeader header = new CTFHeader {
-                CTFversion = "18.0", DocumentQualifier = "full", SupplierID = "Tests", SourceLEA = "823", SourceEstab = "1111",
-                SourceSchoolName = "Hill Primary", AcademicYear = "2026", DestLEA = "823", DestEstab = "2104"
+            CTFHeader header = new CTFHeader
+            {
+                CTFversion = "18.0",
+                DocumentQualifier = "full",
+                SupplierID = "Tests",
+                SourceLEA = "823",
+                SourceEstab = "1111",
+                SourceSchoolName = "Hill Primary",
+                AcademicYear = "2026",
+                DestLEA = "823",
+                DestEstab = "2104"
             };
             System.Xml.XmlDocument document = CTFLayout.CreateDocument(header, pupils, CTFLayout.Areas, true);
             string folder = TestDatabase.Fresh();
@@ -94,16 +110,19 @@ namespace SYMETRO.Tests {
             return path;
         }
 
-        private static T get<T>(object owner, string name) {
+        private static T get<T>(object owner, string name)
+        {
             return Screen.Get<T>(owner, name);
         }
 
         /// <summary>
         /// Opens Import CTF for a type, answering the matching scale prompt No.
         /// </summary>
-        private static CTFImportDetail open(string type) {
+        private static CTFImportDetail open(string type)
+        {
             CTFImportDetail screen = new CTFImportDetail(type, type);
-            using (Answer prompt = new Answer("No")) {
+            using (Answer prompt = new Answer("No"))
+            {
                 Ui.Show(screen);
                 painted(prompt);
                 Assert.StartsWith("Common Transfer File: Matching Scale 2 selected.", prompt.Text);
@@ -114,8 +133,10 @@ namespace SYMETRO.Tests {
         /// <summary>
         /// Lets the screen paint until it has asked for the matching scale.
         /// </summary>
-        private static void painted(Answer prompt) {
-            for (int wait = 0; wait < 250 && prompt.Seen.Count == 0; wait++) {
+        private static void painted(Answer prompt)
+        {
+            for (int wait = 0; wait < 250 && prompt.Seen.Count == 0; wait++)
+            {
                 SWF.Application.DoEvents();
                 System.Threading.Thread.Sleep(20);
             }
@@ -124,7 +145,8 @@ namespace SYMETRO.Tests {
         /// <summary>
         /// Types the file's path, places new pupils on roll and clicks Proceed For Match & Import.
         /// </summary>
-        private static CTFPupilMathchingUserControl proceed(CTFImportDetail screen, string path) {
+        private static CTFPupilMathchingUserControl proceed(CTFImportDetail screen, string path)
+        {
             SWF.ComboBox placeIn = get<SWF.ComboBox>(screen, "comboBoxAdmissionType");
             placeIn.SelectedIndex = placeIn.Enabled ? 2 : 0;
             SWF.TextBox location = get<SWF.TextBox>(screen, "textBoxFileLocation");
@@ -137,45 +159,53 @@ namespace SYMETRO.Tests {
         /// <summary>
         /// Makes the file and the school's pupils, opens Import CTF for a type and proceeds.
         /// </summary>
-        private static CTFImportDetail start(string type) {
+        private static CTFImportDetail start(string type)
+        {
             string path = file();
             CTFImportDetail screen = open(type);
             proceed(screen, path);
             return screen;
         }
 
-        private static CTFPupilMathchingUserControl matchingOf(CTFImportDetail screen) {
+        private static CTFPupilMathchingUserControl matchingOf(CTFImportDetail screen)
+        {
             return get<CTFPupilMathchingUserControl>(screen, "cTFPupilMathchingUserControl");
         }
 
-        private static CTFMatchingTableLayoutPanelControl grid(CTFPupilMathchingUserControl matching) {
+        private static CTFMatchingTableLayoutPanelControl grid(CTFPupilMathchingUserControl matching)
+        {
             return get<CTFMatchingTableLayoutPanelControl>(matching, "ctfMatchingTableLayoutPanelControl");
         }
 
-        private static SWF.Control cell(CTFPupilMathchingUserControl matching, int column, int row) {
+        private static SWF.Control cell(CTFPupilMathchingUserControl matching, int column, int row)
+        {
             return grid(matching).GetControlFromPosition(column, row);
         }
 
         /// <summary>
         /// The text of a cell with the count of its second line, if any.
         /// </summary>
-        private static string text(CTFPupilMathchingUserControl matching, int column, int row) {
+        private static string text(CTFPupilMathchingUserControl matching, int column, int row)
+        {
             SWF.Control control = cell(matching, column, row);
             return string.Join(" ", new[] { control.Text.Trim() }.Concat(control.Controls.Cast<SWF.Control>().Select(line => line.Text)));
         }
 
-        private static void click(CTFPupilMathchingUserControl matching, int column, int row) {
+        private static void click(CTFPupilMathchingUserControl matching, int column, int row)
+        {
             Screen.Call(matching, "control_Click", cell(matching, column, row), EventArgs.Empty);
         }
 
-        private static string[] items(CTFPupilMathchingUserControl matching, string list) {
+        private static string[] items(CTFPupilMathchingUserControl matching, string list)
+        {
             return get<SWF.ListView>(matching, list).Items.Cast<SWF.ListViewItem>().Select(item => item.Text).ToArray();
         }
 
         /// <summary>
         /// The rows of a pupil pane: its heading, then name: value.
         /// </summary>
-        private static string[] pane(CTFPupilMathchingUserControl matching, string name) {
+        private static string[] pane(CTFPupilMathchingUserControl matching, string name)
+        {
             CTFPupilDetailsControl details = get<CTFPupilDetailsControl>(matching, name);
             return new[] { get<SWF.Label>(details, "labelType").Text }.Concat(details.ListViewDetails.Items.Cast<SWF.ListViewItem>()
                 .Select(item => string.Join(": ", item.SubItems.Cast<SWF.ListViewItem.ListViewSubItem>().Select(sub => sub.Text).Where(part => part != "")))).ToArray();
@@ -184,7 +214,8 @@ namespace SYMETRO.Tests {
         /// <summary>
         /// Double-clicks a pupil of the potential matches list of the row shown.
         /// </summary>
-        private static void choose(CTFPupilMathchingUserControl matching, string name) {
+        private static void choose(CTFPupilMathchingUserControl matching, string name)
+        {
             SWF.ListView potential = get<SWF.ListView>(matching, "listViewPotentialMatches");
             potential.Items.Cast<SWF.ListViewItem>().Single(item => item.Text == name).Selected = true;
             Screen.Call(matching, "listView_DoubleClick", potential, EventArgs.Empty);
@@ -193,7 +224,8 @@ namespace SYMETRO.Tests {
         /// <summary>
         /// Clicks an item of the context menu of a cell.
         /// </summary>
-        private static void menu(CTFPupilMathchingUserControl matching, int column, int row, string item) {
+        private static void menu(CTFPupilMathchingUserControl matching, int column, int row, string item)
+        {
             grid(matching).ContextMenuStrip.Tag = cell(matching, column, row);
             grid(matching).RecordLevelMenuItems[column].Single(menuItem => menuItem.Text == item).PerformClick();
         }
@@ -201,7 +233,8 @@ namespace SYMETRO.Tests {
         /// <summary>
         /// Matches the file with a process as the screen does, at a scale.
         /// </summary>
-        private static List<CTFMatchingPupilValueCollection> matched(string path, int scale) {
+        private static List<CTFMatchingPupilValueCollection> matched(string path, int scale)
+        {
             CTFImport process = new CTFImport();
             process.Populate();
             process.InitializeCTFVersionCurrNAWXSLFilePaths();
@@ -211,15 +244,18 @@ namespace SYMETRO.Tests {
             return process.CTFPupilMatchingCombinationCollectionData.GetRecordValueList();
         }
 
-        private static string[] reportRows(CTFImportDetail screen) {
+        private static string[] reportRows(CTFImportDetail screen)
+        {
             string report = File.ReadAllText(get<CTFImport>(screen, "hostedProcess").ReportFile);
             return report.Split(new[] { "<tr>" }, StringSplitOptions.None).Skip(2)
                 .Select(row => System.Net.WebUtility.HtmlDecode(row.Replace("</td><td>", "|").Replace("<td>", "").Replace("</td></tr>", ""))).ToArray();
         }
 
         [Fact]
-        public void ProceedShowsTheMatchingGridPageByPage() {
-            Ui.Run(delegate {
+        public void ProceedShowsTheMatchingGridPageByPage()
+        {
+            Ui.Run(delegate
+            {
                 string path = file();
                 CTFPupilMathchingUserControl matching = proceed(open("GEN"), path);
                 Assert.True(matching.Parent.Visible);
@@ -247,17 +283,21 @@ namespace SYMETRO.Tests {
         /// <summary>
         /// Whether a cell of the grid has a real height and lies within the grid's view.
         /// </summary>
-        private static bool shown(CTFPupilMathchingUserControl matching, int column, int row) {
+        private static bool shown(CTFPupilMathchingUserControl matching, int column, int row)
+        {
             System.Drawing.Rectangle bounds = cell(matching, column, row).Bounds;
             return bounds.Height > 60 && grid(matching).ClientRectangle.Contains(bounds);
         }
 
         [Fact]
-        public void TheWheelScrollsThePageToItsLastRow() {
-            Ui.Run(delegate {
+        public void TheWheelScrollsThePageToItsLastRow()
+        {
+            Ui.Run(delegate
+            {
                 CTFPupilMathchingUserControl matching = matchingOf(start("GEN"));
                 Assert.True(Enumerable.Range(0, 5).All(column => shown(matching, column, 0)));
-                for (int turn = 0; turn < 50 && !shown(matching, 1, 49); turn++) {
+                for (int turn = 0; turn < 50 && !shown(matching, 1, 49); turn++)
+                {
                     Screen.Call(grid(matching), "OnMouseWheel", new SWF.MouseEventArgs(SWF.MouseButtons.None, 0, 0, 0, -120));
                 }
                 Assert.True(Enumerable.Range(0, 5).All(column => shown(matching, column, 49)));
@@ -265,13 +305,16 @@ namespace SYMETRO.Tests {
         }
 
         [Fact]
-        public void EachScaleWidensThePotentialMatchesOfTheSameBirth() {
-            Ui.Run(delegate {
+        public void EachScaleWidensThePotentialMatchesOfTheSameBirth()
+        {
+            Ui.Run(delegate
+            {
                 string path = file();
                 string[][] expected = {
                     new string[0], new[] { "Abott, Benjamin" }, new[] { "Abott, Benjamin", "Abbot, Bob" }, new[] { "Abott, Benjamin", "Abbot, Bob", "Adams, Bill" }
                 };
-                for (int scale = 1; scale <= 4; scale++) {
+                for (int scale = 1; scale <= 4; scale++)
+                {
                     List<CTFMatchingPupilValueCollection> records = matched(path, scale);
                     Assert.Equal(expected[scale - 1], records[0].MatchingPupils.Select(pupil => pupil.CompleteName));
                     Assert.Equal("Hughes, Sally", records[1].MatchingPupils.Single().CompleteName);
@@ -282,8 +325,10 @@ namespace SYMETRO.Tests {
         }
 
         [Fact]
-        public void TheIndicatorTellsThePositiveMatchTheAlternativesAndTheConflicts() {
-            Ui.Run(delegate {
+        public void TheIndicatorTellsThePositiveMatchTheAlternativesAndTheConflicts()
+        {
+            Ui.Run(delegate
+            {
                 List<CTFMatchingPupilValueCollection> records = matched(file(), 2);
                 Assert.Equal(new[] {
                     CTFEnumRecordColor.Blue_Defaulted_WithAlternatives, CTFEnumRecordColor.Blue_Defaulted_WithAlternatives, CTFEnumRecordColor.GreenOnly,
@@ -301,8 +346,10 @@ namespace SYMETRO.Tests {
         }
 
         [Fact]
-        public void ARowShowsItsPupilAndCandidatesAndHowTheyDiffer() {
-            Ui.Run(delegate {
+        public void ARowShowsItsPupilAndCandidatesAndHowTheyDiffer()
+        {
+            Ui.Run(delegate
+            {
                 CTFPupilMathchingUserControl matching = matchingOf(start("GEN"));
                 click(matching, 1, 8);
                 Assert.Equal(new[] { "Patel, Ravi" }, items(matching, "listViewPositiveMatch"));
@@ -329,8 +376,10 @@ namespace SYMETRO.Tests {
         }
 
         [Fact]
-        public void DoubleClickChoosesAMatchAndAPupilChosenForAnotherRowAsksFirst() {
-            Ui.Run(delegate {
+        public void DoubleClickChoosesAMatchAndAPupilChosenForAnotherRowAsksFirst()
+        {
+            Ui.Run(delegate
+            {
                 CTFPupilMathchingUserControl matching = matchingOf(start("GEN"));
                 click(matching, 1, 0);
                 choose(matching, "Abott, Benjamin");
@@ -338,12 +387,14 @@ namespace SYMETRO.Tests {
                 Assert.Equal("Matched On-Roll Pupil Details", pane(matching, "ctfPupilRelatedInformationControl")[0]);
 
                 click(matching, 1, 10);
-                using (Answer keep = new Answer("No")) {
+                using (Answer keep = new Answer("No"))
+                {
                     choose(matching, "Twin, Amy");
                     Assert.Contains("Selected pupil is already matched for CTF Pupil Twin, Amy.", keep.Text);
                 }
                 Assert.Equal(new[] { "Twin, Amy", "New Pupil" }, new[] { 9, 10 }.Select(row => text(matching, 4, row)));
-                using (new Answer("Yes")) {
+                using (new Answer("Yes"))
+                {
                     choose(matching, "Twin, Amy");
                 }
                 Assert.Equal(new[] { "New Pupil", "Twin, Amy" }, new[] { 9, 10 }.Select(row => text(matching, 4, row)));
@@ -352,8 +403,10 @@ namespace SYMETRO.Tests {
         }
 
         [Fact]
-        public void TheRowMenuAddsAsNewDoesNotImportOrRemovesTheSelection() {
-            Ui.Run(delegate {
+        public void TheRowMenuAddsAsNewDoesNotImportOrRemovesTheSelection()
+        {
+            Ui.Run(delegate
+            {
                 CTFPupilMathchingUserControl matching = matchingOf(start("GEN"));
                 menu(matching, 1, 11, "Do not import this pupil");
                 Assert.Equal("Pupil will not import", text(matching, 4, 11));
@@ -368,14 +421,18 @@ namespace SYMETRO.Tests {
         }
 
         [Fact]
-        public void TheIndicatorLegendAndTheReadOnlyScaleOpenFromTheirLinks() {
-            Ui.Run(delegate {
+        public void TheIndicatorLegendAndTheReadOnlyScaleOpenFromTheirLinks()
+        {
+            Ui.Run(delegate
+            {
                 CTFPupilMathchingUserControl matching = matchingOf(start("GEN"));
                 List<string> seen = new List<string>();
-                using (new Answer("-", delegate(SWF.Form dialog) {
+                using (new Answer("-", delegate (SWF.Form dialog)
+                {
                     seen.Add(dialog.Text + ": " + string.Join("|", dialog.Controls[0].Controls.Cast<SWF.Control>().Select(control => control.Text)));
                     dialog.Close();
-                })) {
+                }))
+                {
                     Screen.Call(matching, "linkLabelIndicator_LinkClicked", null, null);
                     Screen.Call(matching, "linkLabelScalePrecision_LinkClicked", null, null);
                 }
@@ -385,17 +442,22 @@ namespace SYMETRO.Tests {
         }
 
         [Fact]
-        public void AScaleChangedAtThePromptIsStoredAndWidensTheMatches() {
-            Ui.Run(delegate {
+        public void AScaleChangedAtThePromptIsStoredAndWidensTheMatches()
+        {
+            Ui.Run(delegate
+            {
                 string path = file();
                 CTFImportDetail screen = new CTFImportDetail("GEN", "GEN");
                 using (new Answer("Yes"))
-                using (Answer scale = new Answer("Set Scale", delegate(SWF.Form dialog) {
-                    if (dialog is CTFMatchingPrecisionControl) {
+                using (Answer scale = new Answer("Set Scale", delegate (SWF.Form dialog)
+                {
+                    if (dialog is CTFMatchingPrecisionControl)
+                    {
                         SWF.Control scales = dialog.Controls[0];
                         get<SWF.Button>(scales, "buttonMarkerFirstChar").PerformClick();
                     }
-                })) {
+                }))
+                {
                     Ui.Show(screen);
                     painted(scale);
                     Assert.Contains("Selecting scale 4 will set the CTF Matching Screen to include:", scale.Text);
@@ -409,8 +471,10 @@ namespace SYMETRO.Tests {
         }
 
         [Fact]
-        public void ThePreImportReportTellsWhatHappensToEachPupilAndStoresNothing() {
-            Ui.Run(delegate {
+        public void ThePreImportReportTellsWhatHappensToEachPupilAndStoresNothing()
+        {
+            Ui.Run(delegate
+            {
                 CTFImportDetail screen = start("GEN");
                 CTFPupilMathchingUserControl matching = matchingOf(screen);
                 menu(matching, 1, 11, "Do not import this pupil");
@@ -428,14 +492,17 @@ namespace SYMETRO.Tests {
         }
 
         [Fact]
-        public void ImportCTFImportsThePupilsAsMatchedLogsItAndShowsTheLogs() {
-            Ui.Run(delegate {
+        public void ImportCTFImportsThePupilsAsMatchedLogsItAndShowsTheLogs()
+        {
+            Ui.Run(delegate
+            {
                 CTFImportDetail screen = start("GEN");
                 CTFPupilMathchingUserControl matching = matchingOf(screen);
                 click(matching, 1, 1);
                 choose(matching, "Hughes, Sally");
                 menu(matching, 1, 11, "Do not import this pupil");
-                using (new Answer("Yes")) {
+                using (new Answer("Yes"))
+                {
                     get<SWF.Button>(screen, "buttonImport").PerformClick();
                 }
                 Assert.Equal("CTF Import Report", Path.GetFileName(get<CTFImport>(screen, "hostedProcess").ReportFile).Substring(0, 17));
@@ -450,7 +517,8 @@ namespace SYMETRO.Tests {
                 Assert.Equal(new[] { "Blank", "Lee", "Stone", "Newton11" }, Database.Table("CTFImportException").Rows.Cast<DataRow>().Select(row => row["Surname"]));
                 Assert.Equal(new[] { 1, 0, 1 }, new[] { "Hughes", "Newton11", "Newton12" }.Select(surname => Database.Table("Pupil").Rows.Cast<DataRow>().Count(row => (string)row["Surname"] == surname)));
 
-                using (new Answer("Yes")) {
+                using (new Answer("Yes"))
+                {
                     get<SWF.Button>(screen, "buttonImport").PerformClick();
                 }
                 TestDatabase.Reload();
@@ -459,14 +527,18 @@ namespace SYMETRO.Tests {
         }
 
         [Fact]
-        public void ExtendedAndFullImportsAddTheFilesDataToThePupilsTheUserChoseAndAddingNewPupilsDoesNot() {
-            Ui.Run(delegate {
-                foreach (string type in new[] { "PupExt", "GEN", "PupAdd" }) {
+        public void ExtendedAndFullImportsAddTheFilesDataToThePupilsTheUserChoseAndAddingNewPupilsDoesNot()
+        {
+            Ui.Run(delegate
+            {
+                foreach (string type in new[] { "PupExt", "GEN", "PupAdd" })
+                {
                     CTFImportDetail screen = start(type);
                     CTFPupilMathchingUserControl matching = matchingOf(screen);
                     click(matching, 1, 0);
                     choose(matching, "Abott, Benjamin");
-                    using (new Answer("Yes")) {
+                    using (new Answer("Yes"))
+                    {
                         get<SWF.Button>(screen, "buttonImport").PerformClick();
                     }
                     TestDatabase.Reload();
@@ -479,8 +551,10 @@ namespace SYMETRO.Tests {
         }
 
         [Fact]
-        public void RefreshReadsTheSchoolAgainAndKeepsTheMatchesAndTheSelectedPupil() {
-            Ui.Run(delegate {
+        public void RefreshReadsTheSchoolAgainAndKeepsTheMatchesAndTheSelectedPupil()
+        {
+            Ui.Run(delegate
+            {
                 CTFImportDetail screen = start("GEN");
                 CTFPupilMathchingUserControl matching = matchingOf(screen);
                 click(matching, 1, 0);
@@ -499,18 +573,23 @@ namespace SYMETRO.Tests {
         }
 
         [Fact]
-        public void EditPupilAndGoToBrowserLeadToThePupilScreens() {
-            Ui.Run(delegate {
+        public void EditPupilAndGoToBrowserLeadToThePupilScreens()
+        {
+            Ui.Run(delegate
+            {
                 string path = file();
                 Program main = new Program();
                 main.Show();
                 SWF.ToolStripMenuItem menu = (SWF.ToolStripMenuItem)main.MainMenuStrip.Items[0];
                 using (Answer prompt = new Answer("No"))
-                using (new Answer("Select", delegate(SWF.Form dialog) {
-                    if (dialog is CTFSelectMenu) {
+                using (new Answer("Select", delegate (SWF.Form dialog)
+                {
+                    if (dialog is CTFSelectMenu)
+                    {
                         get<SWF.ListView>(dialog, "listViewSelects").Items.Cast<SWF.ListViewItem>().Single(item => item.Text == "Full CTF import").Selected = true;
                     }
-                })) {
+                }))
+                {
                     menu.DropDownItems.Cast<SWF.ToolStripItem>().Single(item => item.Text == "&Import CTF").PerformClick();
                     painted(prompt);
                 }
@@ -518,12 +597,14 @@ namespace SYMETRO.Tests {
                 CTFPupilMathchingUserControl matching = proceed(screen, path);
                 SWF.LinkLabel link = get<SWF.LinkLabel>(matching, "linkLabelNavigate");
                 click(matching, 4, 3);
-                using (Answer pupilScreen = new Answer("OK")) {
+                using (Answer pupilScreen = new Answer("OK"))
+                {
                     Screen.Call(matching, "linkLabelNavigate_LinkClicked", link, new SWF.LinkLabelLinkClickedEventArgs(link.Links[0], SWF.MouseButtons.Left));
                     Assert.Equal("Common Transfer File: Route 76 from CTFPupilMathchingUserControl\n\nGrey, Paul\nUPN: \nDate of birth: "
                         + born(3).ToShortDateString() + "\nGender: M", pupilScreen.Text);
                 }
-                using (Answer browser = new Answer("OK")) {
+                using (Answer browser = new Answer("OK"))
+                {
                     link.ContextMenuStrip.Items[0].PerformClick();
                     Assert.Equal("Common Transfer File: Route 6 from CTFImportDetail\n\nThe browser opens with no pupil chosen.", browser.Text);
                 }

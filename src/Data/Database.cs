@@ -3,36 +3,45 @@ using System.Configuration;
 using System.Data;
 using System.IO;
 
-namespace SYMETRO.Data {
+namespace SYMETRO.Data
+{
     /// <summary>
     /// The school's database: a DataSet kept as an XML file, with its schema (school.xsd) beside
     /// it. Its path is the DatabaseFile setting of the program's config file, relative to the
     /// program's folder. Changes stay in memory until Commit writes them.
     /// </summary>
-    public static class Database {
+    public static class Database
+    {
         private static DataSet data;
         private static string fileName;
 
         /// <summary>
         /// The database file; setting it closes the database loaded from the old one.
         /// </summary>
-        public static string FileName {
-            get {
-                if (fileName == null) {
+        public static string FileName
+        {
+            get
+            {
+                if (fileName == null)
+                {
                     string setting = ConfigurationManager.AppSettings["DatabaseFile"] ?? Path.Combine("Data", "school.xml");
                     fileName = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, setting);
                 }
                 return fileName;
             }
-            set {
+            set
+            {
                 fileName = value;
                 data = null;
             }
         }
 
-        public static DataSet Data {
-            get {
-                if (data == null) {
+        public static DataSet Data
+        {
+            get
+            {
+                if (data == null)
+                {
                     data = new DataSet();
                     data.ReadXmlSchema(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "school.xsd"));
                     data.ReadXml(FileName, XmlReadMode.IgnoreSchema);
@@ -42,19 +51,22 @@ namespace SYMETRO.Data {
             }
         }
 
-        public static DataTable Table(string name) {
+        public static DataTable Table(string name)
+        {
             return Data.Tables[name];
         }
 
         /// <summary>
         /// Accepts the changes and writes the database file.
         /// </summary>
-        public static void Commit() {
+        public static void Commit()
+        {
             Data.AcceptChanges();
             Data.WriteXml(FileName, XmlWriteMode.IgnoreSchema);
         }
 
-        public static void RollBack() {
+        public static void RollBack()
+        {
             Data.RejectChanges();
         }
     }

@@ -3,12 +3,15 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 
-namespace SYMETRO.Entities {
+namespace SYMETRO.Entities
+{
     /// <summary>
     /// A source the export collects attendance from.
     /// </summary>
-    public class CTFAttendanceSource {
-        public CTFAttendanceSource(string code, string description) {
+    public class CTFAttendanceSource
+    {
+        public CTFAttendanceSource(string code, string description)
+        {
             Code = code;
             Description = description;
         }
@@ -16,16 +19,19 @@ namespace SYMETRO.Entities {
         public string Code { get; private set; }
         public string Description { get; private set; }
 
-        public override bool Equals(object other) {
+        public override bool Equals(object other)
+        {
             CTFAttendanceSource source = other as CTFAttendanceSource;
             return source != null && source.Code == Code;
         }
 
-        public override int GetHashCode() {
+        public override int GetHashCode()
+        {
             return Code.GetHashCode();
         }
 
-        public override string ToString() {
+        public override string ToString()
+        {
             return Description;
         }
     }
@@ -35,14 +41,18 @@ namespace SYMETRO.Entities {
     /// by default, and the attendance source. Each attribute carries one column of the store's
     /// CTFSettings row.
     /// </summary>
-    public class CTFConfigurationSetting {
+    public class CTFConfigurationSetting
+    {
         private readonly Dictionary<string, AbstractAttribute> columns = new Dictionary<string, AbstractAttribute>();
         private readonly IList<CTFAttendanceSource> attendanceSources;
 
-        public CTFConfigurationSetting(DataRow row, IList<CTFAttendanceSource> attendanceSources) {
+        public CTFConfigurationSetting(DataRow row, IList<CTFAttendanceSource> attendanceSources)
+        {
             this.attendanceSources = attendanceSources;
-            foreach (DataColumn column in row.Table.Columns) {
-                if (column.DataType == typeof(bool)) {
+            foreach (DataColumn column in row.Table.Columns)
+            {
+                if (column.DataType == typeof(bool))
+                {
                     columns[column.ColumnName] = new BooleanAttribute(row[column] is bool && (bool)row[column]);
                 }
             }
@@ -52,8 +62,10 @@ namespace SYMETRO.Entities {
             securityMessage.Description = "Security Message";
             columns["SecurityMessage"] = securityMessage;
             LookupAttribute attendance = new LookupAttribute((System.Collections.IList)attendanceSources);
-            foreach (CTFAttendanceSource source in attendanceSources) {
-                if (source.Code == row["AttendanceSource"] as string) {
+            foreach (CTFAttendanceSource source in attendanceSources)
+            {
+                if (source.Code == row["AttendanceSource"] as string)
+                {
                     attendance.Value = source;
                 }
             }
@@ -64,7 +76,8 @@ namespace SYMETRO.Entities {
         /// <summary>
         /// A folder is valid when it is empty or exists.
         /// </summary>
-        private static StringAttribute folder(object value, string description) {
+        private static StringAttribute folder(object value, string description)
+        {
             StringAttribute attribute = new StringAttribute(value as string);
             attribute.Description = description;
             attribute.ValidationFailureDescription = "The " + description + " does not exist.";
@@ -72,7 +85,8 @@ namespace SYMETRO.Entities {
             return attribute;
         }
 
-        private BooleanAttribute flag(string column) {
+        private BooleanAttribute flag(string column)
+        {
             return (BooleanAttribute)columns[column];
         }
 
@@ -112,38 +126,49 @@ namespace SYMETRO.Entities {
         public BooleanAttribute ProgrammeOfStudyExportAttribute { get { return flag("ProgrammeOfStudyExport"); } }
         public BooleanAttribute ExternaExamResultsExportAttribute { get { return flag("ExternalExamResultsExport"); } }
 
-        public string SecurityMessage {
+        public string SecurityMessage
+        {
             get { return SecurityMessageAttribute.Value; }
         }
 
-        public bool StageAssessments {
+        public bool StageAssessments
+        {
             get { return StageAssessmentsAttribute.Value; }
         }
 
-        public bool StageAssessmentsExport {
+        public bool StageAssessmentsExport
+        {
             get { return StageAssessmentsExportAttribute.Value; }
         }
 
-        public bool Changed() {
-            foreach (AbstractAttribute attribute in columns.Values) {
-                if (attribute.Changed()) {
+        public bool Changed()
+        {
+            foreach (AbstractAttribute attribute in columns.Values)
+            {
+                if (attribute.Changed())
+                {
                     return true;
                 }
             }
             return false;
         }
 
-        public bool Valid() {
-            foreach (AbstractAttribute attribute in columns.Values) {
-                if (!attribute.Valid()) {
+        public bool Valid()
+        {
+            foreach (AbstractAttribute attribute in columns.Values)
+            {
+                if (!attribute.Valid())
+                {
                     return false;
                 }
             }
             return true;
         }
 
-        public void UndoChanges() {
-            foreach (AbstractAttribute attribute in columns.Values) {
+        public void UndoChanges()
+        {
+            foreach (AbstractAttribute attribute in columns.Values)
+            {
                 attribute.UndoChanges();
             }
         }
@@ -151,8 +176,10 @@ namespace SYMETRO.Entities {
         /// <summary>
         /// Writes the settings into the store's row.
         /// </summary>
-        public void CopyTo(DataRow row) {
-            foreach (KeyValuePair<string, AbstractAttribute> column in columns) {
+        public void CopyTo(DataRow row)
+        {
+            foreach (KeyValuePair<string, AbstractAttribute> column in columns)
+            {
                 CTFAttendanceSource source = column.Value.ObjectValue as CTFAttendanceSource;
                 row[column.Key] = source != null ? source.Code : column.Value.ObjectValue ?? (object)DBNull.Value;
             }

@@ -2,8 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 
-namespace SYMETRO.Entities {
-    public enum CTFDestinationStatus {
+namespace SYMETRO.Entities
+{
+    public enum CTFDestinationStatus
+    {
         Unchanged,
         New,
         Added,
@@ -14,8 +16,10 @@ namespace SYMETRO.Entities {
     /// An alternative destination of a CTF: a code that stands in for a school's LA and
     /// establishment number, with its description.
     /// </summary>
-    public class CTFDestination {
-        public CTFDestination(string code, string description, CTFDestinationStatus status) {
+    public class CTFDestination
+    {
+        public CTFDestination(string code, string description, CTFDestinationStatus status)
+        {
             CodeAttribute = new StringAttribute(code, 7);
             CodeAttribute.Required = true;
             CodeAttribute.Description = "Code";
@@ -28,7 +32,8 @@ namespace SYMETRO.Entities {
         /// <summary>
         /// A copy to edit; it remembers the destination it was copied from.
         /// </summary>
-        public CTFDestination(CTFDestination source) : this(source.CodeAttribute.Value, source.DescriptionAttribute.Value, source.Status) {
+        public CTFDestination(CTFDestination source) : this(source.CodeAttribute.Value, source.DescriptionAttribute.Value, source.Status)
+        {
             Source = source;
         }
 
@@ -43,18 +48,22 @@ namespace SYMETRO.Entities {
         public string StoredCode { get; set; }
         public ValidationErrors ValidationErrors { get; private set; }
 
-        public bool Valid() {
+        public bool Valid()
+        {
             ValidationErrors = new ValidationErrors();
-            foreach (AbstractAttribute attribute in new AbstractAttribute[] { CodeAttribute, DescriptionAttribute }) {
+            foreach (AbstractAttribute attribute in new AbstractAttribute[] { CodeAttribute, DescriptionAttribute })
+            {
                 ValidationError error = attribute.Validate();
-                if (error != null) {
+                if (error != null)
+                {
                     ValidationErrors.Add(error);
                 }
             }
             return ValidationErrors.Count == 0;
         }
 
-        public override string ToString() {
+        public override string ToString()
+        {
             return CodeAttribute.Value;
         }
     }
@@ -62,26 +71,34 @@ namespace SYMETRO.Entities {
     /// <summary>
     /// The alternative destinations, as the attribute a maintained list shows.
     /// </summary>
-    public class CTFDestinationCollection : AbstractAttribute {
+    public class CTFDestinationCollection : AbstractAttribute
+    {
         private readonly List<CTFDestination> deleted = new List<CTFDestination>();
 
-        public CTFDestinationCollection() : base(new List<CTFDestination>(), InformationDomainEnum.DataEntry) {
+        public CTFDestinationCollection() : base(new List<CTFDestination>(), InformationDomainEnum.DataEntry)
+        {
         }
 
-        public List<CTFDestination> Value {
+        public List<CTFDestination> Value
+        {
             get { return (List<CTFDestination>)ObjectValue; }
         }
 
-        public List<CTFDestination> Deleted {
+        public List<CTFDestination> Deleted
+        {
             get { return deleted; }
         }
 
-        public override bool Changed() {
-            if (deleted.Count > 0) {
+        public override bool Changed()
+        {
+            if (deleted.Count > 0)
+            {
                 return true;
             }
-            foreach (CTFDestination destination in Value) {
-                if (destination.Status == CTFDestinationStatus.Added || destination.Status == CTFDestinationStatus.Modified) {
+            foreach (CTFDestination destination in Value)
+            {
+                if (destination.Status == CTFDestinationStatus.Added || destination.Status == CTFDestinationStatus.Modified)
+                {
                     return true;
                 }
             }
@@ -93,24 +110,33 @@ namespace SYMETRO.Entities {
         /// the LA and establishment number of a school in the database, 3 when it is the number of
         /// an LA in the database, 0 when it is free.
         /// </summary>
-        public int UniqueDestination(CTFDestination destination, bool isNew) {
+        public int UniqueDestination(CTFDestination destination, bool isNew)
+        {
             string code = destination.CodeAttribute.Value.Trim();
-            foreach (CTFDestination other in Value) {
+            foreach (CTFDestination other in Value)
+            {
                 bool itself = other == destination || (!isNew && other == destination.Source);
-                if (!itself && other.Status != CTFDestinationStatus.New && string.Equals(other.CodeAttribute.Value.Trim(), code, StringComparison.OrdinalIgnoreCase)) {
+                if (!itself && other.Status != CTFDestinationStatus.New && string.Equals(other.CodeAttribute.Value.Trim(), code, StringComparison.OrdinalIgnoreCase))
+                {
                     return 1;
                 }
             }
-            foreach (string table in new string[] { "School", "FeederSchool" }) {
-                foreach (DataRow school in SYMETRO.Data.Database.Table(table).Rows) {
-                    if (code == Convert.ToString(school["LEA"]) + Convert.ToString(school["Estab"])) {
+            foreach (string table in new string[] { "School", "FeederSchool" })
+            {
+                foreach (DataRow school in SYMETRO.Data.Database.Table(table).Rows)
+                {
+                    if (code == Convert.ToString(school["LEA"]) + Convert.ToString(school["Estab"]))
+                    {
                         return 2;
                     }
                 }
             }
-            foreach (string table in new string[] { "School", "FeederSchool" }) {
-                foreach (DataRow school in SYMETRO.Data.Database.Table(table).Rows) {
-                    if (code == Convert.ToString(school["LEA"])) {
+            foreach (string table in new string[] { "School", "FeederSchool" })
+            {
+                foreach (DataRow school in SYMETRO.Data.Database.Table(table).Rows)
+                {
+                    if (code == Convert.ToString(school["LEA"]))
+                    {
                         return 3;
                     }
                 }

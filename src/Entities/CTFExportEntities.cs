@@ -2,13 +2,16 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 
-namespace SYMETRO.Entities {
+namespace SYMETRO.Entities
+{
     /// <summary>
     /// Which of the school's pupils the export lists: CURRENT (on roll at the effective date),
     /// LEAVERS (left this academic year by the effective date) or ALL (both).
     /// </summary>
-    public class CTFEnrolmentStatus {
-        public CTFEnrolmentStatus(string code, string description) {
+    public class CTFEnrolmentStatus
+    {
+        public CTFEnrolmentStatus(string code, string description)
+        {
             Code = code;
             Description = description;
         }
@@ -16,26 +19,31 @@ namespace SYMETRO.Entities {
         public string Code { get; private set; }
         public string Description { get; private set; }
 
-        public override bool Equals(object other) {
+        public override bool Equals(object other)
+        {
             CTFEnrolmentStatus status = other as CTFEnrolmentStatus;
             return status != null && status.Code == Code;
         }
 
-        public override int GetHashCode() {
+        public override int GetHashCode()
+        {
             return Code.GetHashCode();
         }
 
-        public override string ToString() {
+        public override string ToString()
+        {
             return Description;
         }
     }
 
-    public class CTFEnrolmentStatuses : List<CTFEnrolmentStatus> {
+    public class CTFEnrolmentStatuses : List<CTFEnrolmentStatus>
+    {
         /// <summary>
         /// The status of that code, or null.
         /// </summary>
-        public CTFEnrolmentStatus ItemByCode(string code) {
-            return Find(delegate(CTFEnrolmentStatus status) { return status.Code == code; });
+        public CTFEnrolmentStatus ItemByCode(string code)
+        {
+            return Find(delegate (CTFEnrolmentStatus status) { return status.Code == code; });
         }
     }
 
@@ -43,8 +51,10 @@ namespace SYMETRO.Entities {
     /// The data areas an export writes, the data descriptor of a partial file and the folder the
     /// files go to. The areas start from the configuration's export defaults.
     /// </summary>
-    public class CTFExportSetup {
-        public CTFExportSetup(CTFConfigurationSetting settings) {
+    public class CTFExportSetup
+    {
+        public CTFExportSetup(CTFConfigurationSetting settings)
+        {
             BasicSelectedAttribute = copy(settings.BasicDetailsExportAttribute);
             AddressSelectedAttribute = copy(settings.StudentAddressExportAttribute);
             ContactSelectedAttribute = copy(settings.ContactsExportAttribute);
@@ -63,7 +73,8 @@ namespace SYMETRO.Entities {
             ExportPathAttribute = new StringAttribute(settings.ExportFolderAttribute.Value);
         }
 
-        private static BooleanAttribute copy(BooleanAttribute setting) {
+        private static BooleanAttribute copy(BooleanAttribute setting)
+        {
             return new BooleanAttribute(setting.Value);
         }
 
@@ -84,15 +95,18 @@ namespace SYMETRO.Entities {
         public StringAttribute DataDescriptorAttribute { get; private set; }
         public StringAttribute ExportPathAttribute { get; private set; }
 
-        public bool AssessmentSelected {
+        public bool AssessmentSelected
+        {
             get { return AssessmentSelectedAttribute.Value; }
         }
 
         /// <summary>
         /// Each data area (named as CTFSettings names it) with its flag.
         /// </summary>
-        public Dictionary<string, BooleanAttribute> Areas {
-            get {
+        public Dictionary<string, BooleanAttribute> Areas
+        {
+            get
+            {
                 Dictionary<string, BooleanAttribute> areas = new Dictionary<string, BooleanAttribute>();
                 areas["BasicDetails"] = BasicSelectedAttribute;
                 areas["StudentAddress"] = AddressSelectedAttribute;
@@ -116,11 +130,14 @@ namespace SYMETRO.Entities {
     /// The pupils listed for export, as rows a grid shows: the columns the export screen names,
     /// in the positions it reads them.
     /// </summary>
-    public class CTFStudentsAttribute : AbstractAttribute {
-        public CTFStudentsAttribute() : base(null, InformationDomainEnum.None) {
+    public class CTFStudentsAttribute : AbstractAttribute
+    {
+        public CTFStudentsAttribute() : base(null, InformationDomainEnum.None)
+        {
         }
 
-        public DataView Value {
+        public DataView Value
+        {
             get { return (DataView)ObjectValue; }
             set { ObjectValue = value; }
         }
@@ -135,15 +152,18 @@ namespace SYMETRO.Entities {
     /// <summary>
     /// What the export lists: its pupils and the filters they were chosen by.
     /// </summary>
-    public class CTFExportEntity : IIDEntity {
-        public CTFExportEntity(CTFEnrolmentStatuses statuses) {
+    public class CTFExportEntity : IIDEntity
+    {
+        public CTFExportEntity(CTFEnrolmentStatuses statuses)
+        {
             Students = new CTFStudentsAttribute();
             ExportedAttribute = new BooleanAttribute(false);
             EnrolmentStatusAttribute = new LookupAttribute(statuses);
             EnrolmentStatus = statuses.ItemByCode("CURRENT");
         }
 
-        public int ID {
+        public int ID
+        {
             get { return 0; }
         }
 
@@ -155,7 +175,8 @@ namespace SYMETRO.Entities {
         public BooleanAttribute ExportedAttribute { get; private set; }
         public LookupAttribute EnrolmentStatusAttribute { get; private set; }
 
-        public CTFEnrolmentStatus EnrolmentStatus {
+        public CTFEnrolmentStatus EnrolmentStatus
+        {
             get { return (CTFEnrolmentStatus)EnrolmentStatusAttribute.Value; }
             set { EnrolmentStatusAttribute.Value = value; }
         }
@@ -164,8 +185,10 @@ namespace SYMETRO.Entities {
     /// <summary>
     /// A pupil an export left out, with the reason and the file it was left out of.
     /// </summary>
-    public class CTFExportException {
-        public CTFExportException(string upn, string surname, string forename, string gender, DateTime dob, string errMessage, string fileName) {
+    public class CTFExportException
+    {
+        public CTFExportException(string upn, string surname, string forename, string gender, DateTime dob, string errMessage, string fileName)
+        {
             UPN = upn;
             Surname = surname;
             Forename = forename;

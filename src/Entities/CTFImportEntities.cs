@@ -3,12 +3,14 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 
-namespace SYMETRO.Entities {
+namespace SYMETRO.Entities
+{
     /// <summary>
     /// The state of the import screen: Import and Preview are the post-match import and the
     /// pre-import report.
     /// </summary>
-    public enum CTFEnumScreenAction {
+    public enum CTFEnumScreenAction
+    {
         None,
         Start,
         Restore,
@@ -24,7 +26,8 @@ namespace SYMETRO.Entities {
     /// The lists of a matching record; CTFPupil to MatchedPupil are the matching grid's columns 1
     /// to 4.
     /// </summary>
-    public enum CTFEnumRecordStatus {
+    public enum CTFEnumRecordStatus
+    {
         PotentialMatch,
         CTFPupil,
         PreAdmissionMatches,
@@ -35,7 +38,8 @@ namespace SYMETRO.Entities {
     /// <summary>
     /// The indicator of a matching record.
     /// </summary>
-    public enum CTFEnumRecordColor {
+    public enum CTFEnumRecordColor
+    {
         GreenOnly,
         Green_DefaultedWithAlternatives,
         Red,
@@ -49,14 +53,17 @@ namespace SYMETRO.Entities {
     /// <summary>
     /// Where new pupils go: the blank first entry is no choice.
     /// </summary>
-    public class CTFAdmissionType {
-        public CTFAdmissionType(string description) {
+    public class CTFAdmissionType
+    {
+        public CTFAdmissionType(string description)
+        {
             Description = description;
         }
 
         public string Description { get; private set; }
 
-        public override string ToString() {
+        public override string ToString()
+        {
             return Description;
         }
     }
@@ -64,8 +71,10 @@ namespace SYMETRO.Entities {
     /// <summary>
     /// A pre-admission group new pupils can be placed in.
     /// </summary>
-    public class CTFPreAdmissionGroup {
-        public CTFPreAdmissionGroup(DataRow row) {
+    public class CTFPreAdmissionGroup
+    {
+        public CTFPreAdmissionGroup(DataRow row)
+        {
             GroupId = (int)row["GroupId"];
             GroupName = Convert.ToString(row["GroupName"]);
             AdmitDate = row["AdmitDate"] is DateTime ? (DateTime)row["AdmitDate"] : DateTime.MinValue;
@@ -81,8 +90,10 @@ namespace SYMETRO.Entities {
     /// <summary>
     /// A pupil of a CTF file the import did not take, with the reason.
     /// </summary>
-    public class CTFException {
-        public CTFException(string upn, string surname, string forename, string gender, DateTime dob, string comments) {
+    public class CTFException
+    {
+        public CTFException(string upn, string surname, string forename, string gender, DateTime dob, string comments)
+        {
             UPN = upn;
             Surname = surname;
             Forename = forename;
@@ -106,8 +117,10 @@ namespace SYMETRO.Entities {
     /// <summary>
     /// The counts of one import and its file.
     /// </summary>
-    public class CTFImportLogDetail {
-        public CTFImportLogDetail(string importFileName, int total, int processed) {
+    public class CTFImportLogDetail
+    {
+        public CTFImportLogDetail(string importFileName, int total, int processed)
+        {
             ImportFileName = importFileName;
             TotalPupilAttribute = new IntegerAttribute(total, InformationDomainEnum.None);
             ProcessedPupilAttribute = new IntegerAttribute(processed, InformationDomainEnum.None);
@@ -135,32 +148,39 @@ namespace SYMETRO.Entities {
     /// <summary>
     /// The pupils an import put on roll, as rows of a grid whose enrolment status can be edited.
     /// </summary>
-    public class CTFEnrollments : AbstractAttribute {
+    public class CTFEnrollments : AbstractAttribute
+    {
         public const string EnrolmentStatusColumn = "Enrolment Status";
 
         private readonly Dictionary<DataRow, int> people = new Dictionary<DataRow, int>();
 
-        public CTFEnrollments(IList statuses) : base(table(statuses), InformationDomainEnum.DataEntry) {
+        public CTFEnrollments(IList statuses) : base(table(statuses), InformationDomainEnum.DataEntry)
+        {
         }
 
-        private static DataTable table(IList statuses) {
+        private static DataTable table(IList statuses)
+        {
             DataTable rows = new DataTable("Enrollments");
-            foreach (string column in new string[] { "UPN", "Legal Surname", "Legal Forename", "Gender", "DOB", "Admission No.", EnrolmentStatusColumn }) {
+            foreach (string column in new string[] { "UPN", "Legal Surname", "Legal Forename", "Gender", "DOB", "Admission No.", EnrolmentStatusColumn })
+            {
                 rows.Columns.Add(column, column == "DOB" ? typeof(DateTime) : typeof(string));
             }
             rows.Columns[EnrolmentStatusColumn].ExtendedProperties["Items"] = statuses;
             return rows;
         }
 
-        public DataTable Rows {
+        public DataTable Rows
+        {
             get { return (DataTable)ObjectValue; }
         }
 
-        public ICollection Value {
+        public ICollection Value
+        {
             get { return Rows.Rows; }
         }
 
-        public void Add(int personId, params object[] values) {
+        public void Add(int personId, params object[] values)
+        {
             DataRow row = Rows.Rows.Add(values);
             people[row] = personId;
             row.AcceptChanges();
@@ -169,23 +189,28 @@ namespace SYMETRO.Entities {
         /// <summary>
         /// The store's PersonID of a row.
         /// </summary>
-        public int PersonID(DataRow row) {
+        public int PersonID(DataRow row)
+        {
             return people[row];
         }
 
         /// <summary>
         /// Whether a row was edited, also one still being edited in the grid.
         /// </summary>
-        public override bool Changed() {
-            foreach (DataRow row in Rows.Rows) {
-                if (row.RowState != DataRowState.Unchanged || row.HasVersion(DataRowVersion.Proposed)) {
+        public override bool Changed()
+        {
+            foreach (DataRow row in Rows.Rows)
+            {
+                if (row.RowState != DataRowState.Unchanged || row.HasVersion(DataRowVersion.Proposed))
+                {
                     return true;
                 }
             }
             return false;
         }
 
-        public void ClearChangeFlags() {
+        public void ClearChangeFlags()
+        {
             Rows.AcceptChanges();
         }
     }

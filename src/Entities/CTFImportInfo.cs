@@ -3,13 +3,16 @@ using System.Data;
 using System.IO;
 using System.Xml;
 
-namespace SYMETRO.Entities {
+namespace SYMETRO.Entities
+{
     /// <summary>
     /// What one import takes: the file, where new pupils go and the data areas, which start from
     /// the import defaults of the CTF settings; and the settings the import follows.
     /// </summary>
-    public class CTFImportInfo {
-        public CTFImportInfo(DataRow settings) {
+    public class CTFImportInfo
+    {
+        public CTFImportInfo(DataRow settings)
+        {
             AttendanceAttribute = flag(settings, "Attendance");
             BasicDetailsAttribute = flag(settings, "BasicDetails");
             ContactsAttribute = flag(settings, "Contacts");
@@ -43,7 +46,8 @@ namespace SYMETRO.Entities {
             CurrentVersion = Convert.ToString(settings["CurrentVersion"]);
         }
 
-        private static BooleanAttribute flag(DataRow settings, string column) {
+        private static BooleanAttribute flag(DataRow settings, string column)
+        {
             return new BooleanAttribute(settings[column] is bool && (bool)settings[column]);
         }
 
@@ -117,17 +121,24 @@ namespace SYMETRO.Entities {
         /// The DataDescriptor of a CTF file's header; empty when the file has none or cannot be
         /// read. The descriptor shows only when there is one.
         /// </summary>
-        public string DataDescriptorFromImportFile(string fileName) {
+        public string DataDescriptorFromImportFile(string fileName)
+        {
             string descriptor = "";
-            if (fileName.Length > 0) {
-                try {
+            if (fileName.Length > 0)
+            {
+                try
+                {
                     XmlDocument document = new XmlDocument();
                     document.XmlResolver = null;
                     document.Load(fileName);
                     XmlNode node = document.SelectSingleNode("/*/Header/DataDescriptor");
                     descriptor = node == null ? "" : node.InnerText;
-                } catch (IOException) {
-                } catch (XmlException) {
+                }
+                catch (IOException)
+                {
+                }
+                catch (XmlException)
+                {
                 }
             }
             DataDescriptorAttribute.Visible = descriptor.Length > 0;

@@ -1,13 +1,16 @@
 using System;
 using System.Data;
 
-namespace SYMETRO.Entities {
+namespace SYMETRO.Entities
+{
     /// <summary>
     /// One import in the import history log: when it ran, the school that sent the file, the
     /// file and its counts of pupils.
     /// </summary>
-    public class CTFImportLog : IIDEntity {
-        public CTFImportLog(DataRow row) {
+    public class CTFImportLog : IIDEntity
+    {
+        public CTFImportLog(DataRow row)
+        {
             ID = (int)row["LogID"];
             EventDate = (DateTime)row["EventDate"];
             SchoolName = Convert.ToString(row["SchoolName"]);

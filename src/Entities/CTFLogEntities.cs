@@ -1,12 +1,15 @@
 using System;
 using System.Data;
 
-namespace SYMETRO.Entities {
+namespace SYMETRO.Entities
+{
     /// <summary>
     /// A CTF file the export wrote, as the export log holds it.
     /// </summary>
-    public class CTFLogEvent : IIDEntity {
-        public CTFLogEvent(DataRow file) {
+    public class CTFLogEvent : IIDEntity
+    {
+        public CTFLogEvent(DataRow file)
+        {
             ID = (int)file["FileID"];
             FileName = (string)file["FileName"];
             CreationDate = (DateTime)file["CreationDate"];
@@ -24,11 +27,13 @@ namespace SYMETRO.Entities {
     /// <summary>
     /// A pupil of an exported file, with the details the file was written with.
     /// </summary>
-    public class CTFLogDetail {
+    public class CTFLogDetail
+    {
         /// <summary>
         /// deleted: whether the pupil's record has since left the store.
         /// </summary>
-        public CTFLogDetail(DataRow pupil, bool deleted) {
+        public CTFLogDetail(DataRow pupil, bool deleted)
+        {
             Surname = Convert.ToString(pupil["Surname"]);
             Forename = Convert.ToString(pupil["Forename"]);
             Upn = Convert.ToString(pupil["UPN"]);
@@ -48,7 +53,8 @@ namespace SYMETRO.Entities {
         public string Dob { get; private set; }
         public string Deleted { get; private set; }
 
-        public string Name {
+        public string Name
+        {
             get { return Surname + ", " + Forename; }
         }
     }
@@ -57,8 +63,10 @@ namespace SYMETRO.Entities {
     /// What a report of an exported file says of where it went: the destination's numbers and
     /// name, and the address of this school, which sent it.
     /// </summary>
-    public class CTFLogSchoolDetail {
-        public CTFLogSchoolDetail(DataRow file, DataRow school) {
+    public class CTFLogSchoolDetail
+    {
+        public CTFLogSchoolDetail(DataRow file, DataRow school)
+        {
             LeaNumber = Convert.ToString(file["DestLEA"]);
             SchoolNumber = Convert.ToString(file["DestEstab"]);
             LeaSchoolName = Convert.ToString(file["Destination"]);

@@ -1,13 +1,16 @@
 using System;
 using System.Collections.Generic;
 
-namespace SYMETRO.Entities {
+namespace SYMETRO.Entities
+{
     /// <summary>
     /// A pupil as the matching screen shows it: a pupil of the CTF file or of the school, with
     /// the reason it does not fit where there is one.
     /// </summary>
-    public class CTFPupilErrorInformation {
-        public CTFPupilErrorInformation(string upn, string formerUPN, string surname, string forename, DateTime dateOfBirth, string gender) {
+    public class CTFPupilErrorInformation
+    {
+        public CTFPupilErrorInformation(string upn, string formerUPN, string surname, string forename, DateTime dateOfBirth, string gender)
+        {
             GUID = Guid.NewGuid();
             UPN = upn;
             FormerUPN = formerUPN;
@@ -35,14 +38,16 @@ namespace SYMETRO.Entities {
         /// </summary>
         public int NavigationID { get; set; }
 
-        public string CompleteName {
+        public string CompleteName
+        {
             get { return Surname + ", " + Forename; }
         }
 
         /// <summary>
         /// The pupil's details as name and value rows.
         /// </summary>
-        public List<KeyValuePair<string, string>> GetPupilDetails() {
+        public List<KeyValuePair<string, string>> GetPupilDetails()
+        {
             return new List<KeyValuePair<string, string>> {
                 new KeyValuePair<string, string>("UPN", UPN),
                 new KeyValuePair<string, string>("Former UPN", FormerUPN),
@@ -58,9 +63,11 @@ namespace SYMETRO.Entities {
     /// <summary>
     /// A pupil of the school.
     /// </summary>
-    public class CTFMatchingBasePupilInformation : CTFPupilErrorInformation {
+    public class CTFMatchingBasePupilInformation : CTFPupilErrorInformation
+    {
         public CTFMatchingBasePupilInformation(int personId, string upn, string formerUPN, string surname, string forename, DateTime dateOfBirth, string gender)
-            : base(upn, formerUPN, surname, forename, dateOfBirth, gender) {
+            : base(upn, formerUPN, surname, forename, dateOfBirth, gender)
+        {
             Person_ID = personId;
             NavigationID = personId;
         }
@@ -71,9 +78,11 @@ namespace SYMETRO.Entities {
     /// <summary>
     /// A pupil of the school that a CTF pupil may be.
     /// </summary>
-    public class CTFMatchingPupilInformation : CTFMatchingBasePupilInformation {
+    public class CTFMatchingPupilInformation : CTFMatchingBasePupilInformation
+    {
         public CTFMatchingPupilInformation(int personId, string upn, string formerUPN, string surname, string forename, DateTime dateOfBirth, string gender)
-            : base(personId, upn, formerUPN, surname, forename, dateOfBirth, gender) {
+            : base(personId, upn, formerUPN, surname, forename, dateOfBirth, gender)
+        {
         }
 
         public bool IsPositiveMatchPupil { get; set; }
@@ -83,9 +92,11 @@ namespace SYMETRO.Entities {
     /// <summary>
     /// A pupil of the CTF file.
     /// </summary>
-    public class CTFPupilInformation : CTFPupilErrorInformation {
+    public class CTFPupilInformation : CTFPupilErrorInformation
+    {
         public CTFPupilInformation(string upn, string formerUPN, string surname, string forename, DateTime dateOfBirth, string gender)
-            : base(upn, formerUPN, surname, forename, dateOfBirth, gender) {
+            : base(upn, formerUPN, surname, forename, dateOfBirth, gender)
+        {
         }
 
         public bool IsSelectedPupil { get; set; }
@@ -99,8 +110,10 @@ namespace SYMETRO.Entities {
     /// <summary>
     /// One CTF pupil with the school's pupils it may be and the one chosen.
     /// </summary>
-    public class CTFMatchingPupilValueCollection {
-        public CTFMatchingPupilValueCollection(CTFPupilInformation ctfPupil) {
+    public class CTFMatchingPupilValueCollection
+    {
+        public CTFMatchingPupilValueCollection(CTFPupilInformation ctfPupil)
+        {
             CTFPupil = ctfPupil;
             MatchingPupils = new List<CTFMatchingPupilInformation>();
             ErrorForCTFPupil = new List<CTFPupilErrorInformation>();
@@ -120,16 +133,20 @@ namespace SYMETRO.Entities {
         /// </summary>
         public CTFMatchingBasePupilInformation MatchedPupil { get; private set; }
 
-        public CTFMatchingPupilInformation PositiveMatch {
+        public CTFMatchingPupilInformation PositiveMatch
+        {
             get { return MatchingPupils.Find(pupil => pupil.IsPositiveMatchPupil); }
         }
 
         /// <summary>
         /// The matches of one column: pre-admission or on-roll pupils, the chosen one, or all.
         /// </summary>
-        public List<CTFMatchingPupilInformation> this[CTFEnumRecordStatus status] {
-            get {
-                switch (status) {
+        public List<CTFMatchingPupilInformation> this[CTFEnumRecordStatus status]
+        {
+            get
+            {
+                switch (status)
+                {
                     case CTFEnumRecordStatus.PreAdmissionMatches:
                         return MatchingPupils.FindAll(pupil => !pupil.IsOnRoll);
                     case CTFEnumRecordStatus.OnRollMatches:
@@ -146,17 +163,20 @@ namespace SYMETRO.Entities {
         /// Chooses a pupil of the school, or none: then the CTF pupil is new, or not imported
         /// when doNotImport is set.
         /// </summary>
-        public void AttachMatch(CTFMatchingPupilInformation pupil, bool doNotImport) {
+        public void AttachMatch(CTFMatchingPupilInformation pupil, bool doNotImport)
+        {
             MatchingPupils.ForEach(match => match.IsMatchSelected = match == pupil);
             MatchedPupil = pupil;
             CTFPupil.IsInvalidPupil = doNotImport;
         }
 
-        public CTFMatchingPupilInformation GetMatchingPupilByGUID(Guid guid) {
+        public CTFMatchingPupilInformation GetMatchingPupilByGUID(Guid guid)
+        {
             return MatchingPupils.Find(pupil => pupil.GUID == guid);
         }
 
-        public CTFPupilErrorInformation GetErrorPupilByGUID(Guid guid) {
+        public CTFPupilErrorInformation GetErrorPupilByGUID(Guid guid)
+        {
             return ErrorForCTFPupil.Find(pupil => pupil.GUID == guid);
         }
 
@@ -164,15 +184,19 @@ namespace SYMETRO.Entities {
         /// How a match differs from the CTF pupil: the match with the details that differ as its
         /// message; null when none does.
         /// </summary>
-        public CTFPupilErrorInformation CollectErrorInformationForMatchingPupil(CTFMatchingPupilInformation pupil) {
+        public CTFPupilErrorInformation CollectErrorInformationForMatchingPupil(CTFMatchingPupilInformation pupil)
+        {
             List<KeyValuePair<string, string>> own = CTFPupil.GetPupilDetails();
             List<string> differing = new List<string>();
-            foreach (KeyValuePair<string, string> detail in pupil.GetPupilDetails()) {
-                if (!own.Exists(ctfDetail => ctfDetail.Key == detail.Key && string.Equals(ctfDetail.Value, detail.Value, StringComparison.OrdinalIgnoreCase))) {
+            foreach (KeyValuePair<string, string> detail in pupil.GetPupilDetails())
+            {
+                if (!own.Exists(ctfDetail => ctfDetail.Key == detail.Key && string.Equals(ctfDetail.Value, detail.Value, StringComparison.OrdinalIgnoreCase)))
+                {
                     differing.Add(detail.Key);
                 }
             }
-            if (differing.Count == 0) {
+            if (differing.Count == 0)
+            {
                 return null;
             }
             CTFPupilErrorInformation error = new CTFPupilErrorInformation(pupil.UPN, pupil.FormerUPN, pupil.Surname, pupil.Forename, pupil.DateOfBirth, pupil.Gender);
@@ -186,10 +210,12 @@ namespace SYMETRO.Entities {
     /// The CTF pupils of a file with their matches, in the file's order, as the matching screen
     /// pages through them.
     /// </summary>
-    public class CTFPupilMatchingCombinationCollection {
+    public class CTFPupilMatchingCombinationCollection
+    {
         private readonly List<CTFMatchingPupilValueCollection> records = new List<CTFMatchingPupilValueCollection>();
 
-        public CTFPupilMatchingCombinationCollection() {
+        public CTFPupilMatchingCombinationCollection()
+        {
             PupilReordsGuids = new List<Guid>();
             SelectedPupilUPN = string.Empty;
             ScalePrecision = 1;
@@ -201,20 +227,24 @@ namespace SYMETRO.Entities {
         public string SelectedPupilUPN { get; set; }
         public List<Guid> PupilReordsGuids { get; private set; }
 
-        public void Add(CTFMatchingPupilValueCollection record) {
+        public void Add(CTFMatchingPupilValueCollection record)
+        {
             records.Add(record);
             PupilReordsGuids.Add(record.CTFPupil.GUID);
         }
 
-        public List<CTFMatchingPupilValueCollection> GetRecordValueList() {
+        public List<CTFMatchingPupilValueCollection> GetRecordValueList()
+        {
             return records;
         }
 
-        public CTFMatchingPupilValueCollection this[Guid guid] {
+        public CTFMatchingPupilValueCollection this[Guid guid]
+        {
             get { return records.Find(record => record.CTFPupil.GUID == guid); }
         }
 
-        public List<CTFMatchingPupilValueCollection> AllMatchedPupilsCollection {
+        public List<CTFMatchingPupilValueCollection> AllMatchedPupilsCollection
+        {
             get { return records.FindAll(record => record.MatchedPupil != null); }
         }
     }

@@ -1,12 +1,15 @@
 using System;
 using System.Data;
 
-namespace SYMETRO.Entities {
+namespace SYMETRO.Entities
+{
     /// <summary>
     /// This school: its LA, establishment number, phase and governance.
     /// </summary>
-    public class CTFSchoolDetail {
-        public CTFSchoolDetail(DataRow school) {
+    public class CTFSchoolDetail
+    {
+        public CTFSchoolDetail(DataRow school)
+        {
             LeaNumberAttribute = new StringAttribute(Convert.ToString(school["LEA"]));
             SchoolNumberAttribute = new StringAttribute(Convert.ToString(school["Estab"]));
             SchoolName = Convert.ToString(school["SchoolName"]);
@@ -22,11 +25,13 @@ namespace SYMETRO.Entities {
         public object Governancecode { get; private set; }
         public string Region { get; private set; }
 
-        public object LeaNumber {
+        public object LeaNumber
+        {
             get { return LeaNumberAttribute.Value; }
         }
 
-        public object SchoolNumber {
+        public object SchoolNumber
+        {
             get { return SchoolNumberAttribute.Value; }
         }
     }
@@ -34,18 +39,22 @@ namespace SYMETRO.Entities {
     /// <summary>
     /// The lookups the export keeps between screens.
     /// </summary>
-    public class CTFExportCache {
+    public class CTFExportCache
+    {
         private static bool initialised;
         private static CTFEnrolmentStatuses enrolmentStatuses;
 
         /// <summary>
         /// False makes the next fill of the cache read the store again.
         /// </summary>
-        public static bool Initialised {
+        public static bool Initialised
+        {
             get { return initialised; }
-            set {
+            set
+            {
                 initialised = value;
-                if (!value) {
+                if (!value)
+                {
                     enrolmentStatuses = null;
                 }
             }
@@ -54,10 +63,13 @@ namespace SYMETRO.Entities {
         /// <summary>
         /// The enrolment statuses the export can list pupils by, in the store's order.
         /// </summary>
-        public static CTFEnrolmentStatuses GetCTFEnrolmentStatuses() {
-            if (enrolmentStatuses == null) {
+        public static CTFEnrolmentStatuses GetCTFEnrolmentStatuses()
+        {
+            if (enrolmentStatuses == null)
+            {
                 enrolmentStatuses = new CTFEnrolmentStatuses();
-                foreach (DataRow row in SYMETRO.Data.Database.Table("EnrolmentStatus").Rows) {
+                foreach (DataRow row in SYMETRO.Data.Database.Table("EnrolmentStatus").Rows)
+                {
                     enrolmentStatuses.Add(new CTFEnrolmentStatus((string)row["Code"], row["Description"] as string));
                 }
             }

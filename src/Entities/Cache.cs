@@ -1,8 +1,10 @@
 // Holds a stand-in: Cache.UserInterfaceLabel stands for the program's labels and gives the key's own text.
 using System;
 
-namespace SYMETRO.Entities {
-    public enum UserMessageEventEnum {
+namespace SYMETRO.Entities
+{
+    public enum UserMessageEventEnum
+    {
         OK,
         Okay,
         Normal,
@@ -21,32 +23,39 @@ namespace SYMETRO.Entities {
     /// What the whole program shares: its name, the dates the store can hold, the labels and the
     /// status message.
     /// </summary>
-    public class Cache {
+    public class Cache
+    {
         public static event EventHandler StatusMessageChanged;
 
-        public static string ApplicationName {
+        public static string ApplicationName
+        {
             get { return "Common Transfer File"; }
         }
 
-        public static DateTime DBMinDate {
+        public static DateTime DBMinDate
+        {
             get { return new DateTime(1900, 1, 1); }
         }
 
-        public static DateTime DBMaxDate {
+        public static DateTime DBMaxDate
+        {
             get { return new DateTime(2079, 6, 6); }
         }
 
         public static string LastStatusMessage { get; private set; }
         public static UserMessageEventEnum LastStatusKind { get; private set; }
 
-        public static void StatusMessage(string message) {
+        public static void StatusMessage(string message)
+        {
             StatusMessage(message, UserMessageEventEnum.Message);
         }
 
-        public static void StatusMessage(string message, UserMessageEventEnum kind) {
+        public static void StatusMessage(string message, UserMessageEventEnum kind)
+        {
             LastStatusMessage = message;
             LastStatusKind = kind;
-            if (StatusMessageChanged != null) {
+            if (StatusMessageChanged != null)
+            {
                 StatusMessageChanged(null, EventArgs.Empty);
             }
         }
@@ -54,7 +63,8 @@ namespace SYMETRO.Entities {
         /// <summary>
         /// The text shown for a label key; the keys are the English labels themselves.
         /// </summary>
-        public static string UserInterfaceLabel(string label) {
+        public static string UserInterfaceLabel(string label)
+        {
             return label;
         }
     }

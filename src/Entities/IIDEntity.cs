@@ -1,15 +1,19 @@
 using System;
 
-namespace SYMETRO.Entities {
+namespace SYMETRO.Entities
+{
     /// <summary>
     /// An entity known by its id in the store.
     /// </summary>
-    public interface IIDEntity {
+    public interface IIDEntity
+    {
         int ID { get; }
     }
 
-    public class IIDEntityEventArgs : EventArgs {
-        public IIDEntityEventArgs(IIDEntity entity) {
+    public class IIDEntityEventArgs : EventArgs
+    {
+        public IIDEntityEventArgs(IIDEntity entity)
+        {
             IID = entity;
         }
 

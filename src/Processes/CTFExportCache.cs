@@ -4,12 +4,15 @@ using System.Data;
 using SYMETRO.Data;
 using SYMETRO.Entities;
 
-namespace SYMETRO.Processes {
+namespace SYMETRO.Processes
+{
     /// <summary>
     /// Reads the school's details for the screens; the school's own record must be single.
     /// </summary>
-    public class CTFExportCache {
-        public static void Populate() {
+    public class CTFExportCache
+    {
+        public static void Populate()
+        {
             SchoolDetail();
             SYMETRO.Entities.CTFExportCache.Initialised = true;
         }
@@ -17,16 +20,19 @@ namespace SYMETRO.Processes {
         /// <summary>
         /// The region of this school: ENG, WALES or NI.
         /// </summary>
-        public static string GetSourceSchoolRegion() {
+        public static string GetSourceSchoolRegion()
+        {
             return SchoolDetail().Region;
         }
 
         /// <summary>
         /// This school's record, read from the store.
         /// </summary>
-        public static CTFSchoolDetail SchoolDetail() {
+        public static CTFSchoolDetail SchoolDetail()
+        {
             DataTable schools = Database.Table("School");
-            if (schools.Rows.Count != 1) {
+            if (schools.Rows.Count != 1)
+            {
                 throw new DatabaseExceptionDuplicateSchool(schools.Rows.Count);
             }
             return new CTFSchoolDetail(schools.Rows[0]);

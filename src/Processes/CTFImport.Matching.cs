@@ -9,13 +9,15 @@ using System.Xml.Xsl;
 using SYMETRO.Data;
 using SYMETRO.Entities;
 
-namespace SYMETRO.Processes {
+namespace SYMETRO.Processes
+{
     /// <summary>
     /// The matching import: the file's pupils matched to the school's for the user to check on the
     /// matching screen, then imported as the user decided, with a report of what happens to each.
     /// The reports stand in for the report viewer: HTML files opened with the desktop's opener.
     /// </summary>
-    public partial class CTFImport {
+    public partial class CTFImport
+    {
         private const string MSG_OTHER_BIRTH = "The school's pupil with this UPN has another date of birth or gender.";
         private const string MSG_NOT_TO_IMPORT = "The pupil was marked not to be imported.";
         private const string MSG_CONFLICTING = "The pupil conflicts with pupils of the school and no match was chosen.";
@@ -53,24 +55,28 @@ namespace SYMETRO.Processes {
         /// the selected pupil. isPreMatchImport is not used.
         /// </summary>
         public void UpdatePreMatchTag(bool isPreMatchImport, string updateMatchTag, string sourceSchoolNumber, string sourceSchoolName,
-            string sourceSchoolLea, XPathDocument doc, XslCompiledTransform xslt, string sourceRegion, string region) {
+            string sourceSchoolLea, XPathDocument doc, XslCompiledTransform xslt, string sourceRegion, string region)
+        {
             DataSet file = transformed(doc);
             CTFPupilMatchingCombinationCollection before = matchedFile == ImportInfoEntity.ImportFileAttribute.Value ? CTFPupilMatchingCombinationCollectionData : null;
             CTFPupilMatchingCombinationCollection records = new CTFPupilMatchingCombinationCollection();
             records.IsOnRollImport = updateMatchTag == "T";
             filePupils.Clear();
-            foreach (DataRow pupil in file.Tables["Pupil"].Rows) {
+            foreach (DataRow pupil in file.Tables["Pupil"].Rows)
+            {
                 CTFMatchingPupilValueCollection record = new CTFMatchingPupilValueCollection(filePupil(pupil));
                 matchRecord(record, pupil, ImportInfoEntity.CTFMatchingScale);
                 CTFMatchingPupilValueCollection old = before == null ? null : before.GetRecordValueList().Find(value => value.CTFPupil.UPN == record.CTFPupil.UPN
                     && value.CTFPupil.CompleteName == record.CTFPupil.CompleteName && value.CTFPupil.DateOfBirth == record.CTFPupil.DateOfBirth);
-                if (old != null) {
+                if (old != null)
+                {
                     keep(record, old);
                 }
                 filePupils[record.CTFPupil.GUID] = pupil;
                 records.Add(record);
             }
-            if (before != null && before.SelectedPupilUPN != "" && records.GetRecordValueList().Exists(record => record.CTFPupil.IsSelectedPupil)) {
+            if (before != null && before.SelectedPupilUPN != "" && records.GetRecordValueList().Exists(record => record.CTFPupil.IsSelectedPupil))
+            {
                 records.SelectedPupilUPN = before.SelectedPupilUPN;
                 records.LatestAction = CTFEnumScreenAction.Matching;
             }
@@ -85,8 +91,10 @@ namespace SYMETRO.Processes {
         /// it conflicts with the pupils the classic match found more than one of, or with the
         /// positive match of another date of birth or gender.
         /// </summary>
-        private void matchRecord(CTFMatchingPupilValueCollection record, DataRow pupil, int scale) {
-            if (!complete(pupil)) {
+        private void matchRecord(CTFMatchingPupilValueCollection record, DataRow pupil, int scale)
+        {
+            if (!complete(pupil))
+            {
                 CTFPupilErrorInformation error = filePupil(pupil);
                 error.ErrorMessege = MSG_INCOMPLETE;
                 record.ErrorForCTFPupil.Add(error);
@@ -94,9 +102,11 @@ namespace SYMETRO.Processes {
                 return;
             }
             List<DataRow> found = match(pupil);
-            foreach (DataRow row in Database.Table("Pupil").Rows) {
+            foreach (DataRow row in Database.Table("Pupil").Rows)
+            {
                 bool positive = found.Count == 1 && found[0] == row;
-                if (row.RowState != DataRowState.Deleted && (positive || (sameBirth(row, pupil) && namesFit(pupil, row, scale)))) {
+                if (row.RowState != DataRowState.Deleted && (positive || (sameBirth(row, pupil) && namesFit(pupil, row, scale))))
+                {
                     CTFMatchingPupilInformation candidate = schoolPupil(row);
                     candidate.IsPositiveMatchPupil = positive;
                     CTFPupilErrorInformation mismatch = record.CollectErrorInformationForMatchingPupil(candidate);
@@ -104,8 +114,10 @@ namespace SYMETRO.Processes {
                     record.MatchingPupils.Add(candidate);
                 }
             }
-            foreach (DataRow row in found) {
-                if (found.Count > 1 || !sameBirth(row, pupil)) {
+            foreach (DataRow row in found)
+            {
+                if (found.Count > 1 || !sameBirth(row, pupil))
+                {
                     CTFPupilErrorInformation error = schoolPupil(row);
                     error.ErrorMessege = found.Count > 1 ? MSG_AMBIGUOUS : MSG_OTHER_BIRTH;
                     record.ErrorForCTFPupil.Add(error);
@@ -115,12 +127,17 @@ namespace SYMETRO.Processes {
 
             bool alternatives = record.MatchingPupils.Count > (record.PositiveMatch == null ? 0 : 1);
             bool conflicts = record.ErrorForCTFPupil.Count > 0;
-            if (record.PositiveMatch != null) {
+            if (record.PositiveMatch != null)
+            {
                 record.DisplayItemRecordColor = conflicts ? CTFEnumRecordColor.Green_Red
                     : alternatives ? CTFEnumRecordColor.Green_DefaultedWithAlternatives : CTFEnumRecordColor.GreenOnly;
-            } else if (conflicts) {
+            }
+            else if (conflicts)
+            {
                 record.DisplayItemRecordColor = alternatives ? CTFEnumRecordColor.Red_DefaultedWithAlternatives : CTFEnumRecordColor.Red_Blue;
-            } else {
+            }
+            else
+            {
                 record.DisplayItemRecordColor = alternatives ? CTFEnumRecordColor.Blue_Defaulted_WithAlternatives : CTFEnumRecordColor.Blue;
             }
         }
@@ -130,12 +147,14 @@ namespace SYMETRO.Processes {
         /// pupil while it is still a candidate, a new pupil or one not to import) and whether it
         /// is the selected pupil.
         /// </summary>
-        private static void keep(CTFMatchingPupilValueCollection record, CTFMatchingPupilValueCollection before) {
+        private static void keep(CTFMatchingPupilValueCollection record, CTFMatchingPupilValueCollection before)
+        {
             record.CTFPupil.IsSelectedPupil = before.CTFPupil.IsSelectedPupil;
             CTFMatchingPupilInformation chosen = before.MatchedPupil == null ? null
                 : record.MatchingPupils.Find(pupil => pupil.Person_ID == before.MatchedPupil.Person_ID);
             bool decided = before.MatchedPupil != before.PositiveMatch || before.CTFPupil.IsInvalidPupil;
-            if (decided && (chosen == null) == (before.MatchedPupil == null)) {
+            if (decided && (chosen == null) == (before.MatchedPupil == null))
+            {
                 record.AttachMatch(chosen, before.CTFPupil.IsInvalidPupil);
             }
         }
@@ -147,12 +166,14 @@ namespace SYMETRO.Processes {
         /// names; 2 a similar surname with a similar forename; 3 a similar surname or a similar
         /// forename; 4 a surname and a forename starting with the same letters.
         /// </summary>
-        private static bool namesFit(DataRow pupil, DataRow row, int scale) {
+        private static bool namesFit(DataRow pupil, DataRow row, int scale)
+        {
             string surname = letters(text(pupil, "Surname"));
             string forename = letters(text(pupil, "Forename"));
             string schoolSurname = letters(text(row, "Surname"));
             string schoolForename = letters(text(row, "Forename"));
-            if (surname == schoolSurname && (forename == schoolForename || forename == schoolForename + letters(text(row, "MiddleNames")))) {
+            if (surname == schoolSurname && (forename == schoolForename || forename == schoolForename + letters(text(row, "MiddleNames"))))
+            {
                 return true;
             }
             bool similarSurname = similar(surname, schoolSurname);
@@ -161,7 +182,8 @@ namespace SYMETRO.Processes {
                 || (scale >= 4 && sameInitial(surname, schoolSurname) && sameInitial(forename, schoolForename));
         }
 
-        private static bool sameInitial(string name, string other) {
+        private static bool sameInitial(string name, string other)
+        {
             return name.Length > 0 && other.Length > 0 && name[0] == other[0];
         }
 
@@ -169,19 +191,24 @@ namespace SYMETRO.Processes {
         /// Whether two names are similar: one starts with the other (Ben, Benjamin) or they sound
         /// alike (Abbot, Abott: the same Soundex code).
         /// </summary>
-        private static bool similar(string name, string other) {
+        private static bool similar(string name, string other)
+        {
             return name.Length > 0 && other.Length > 0 && (name.StartsWith(other) || other.StartsWith(name) || soundex(name) == soundex(other));
         }
 
-        private static string soundex(string name) {
+        private static string soundex(string name)
+        {
             StringBuilder code = new StringBuilder().Append(name[0]);
             char last = SoundexDigits[name[0] - 'a'];
-            foreach (char letter in name.Substring(1)) {
+            foreach (char letter in name.Substring(1))
+            {
                 char digit = SoundexDigits[letter - 'a'];
-                if (digit != '0' && digit != last) {
+                if (digit != '0' && digit != last)
+                {
                     code.Append(digit);
                 }
-                if (letter != 'h' && letter != 'w') {
+                if (letter != 'h' && letter != 'w')
+                {
                     last = digit;
                 }
             }
@@ -191,24 +218,29 @@ namespace SYMETRO.Processes {
         /// <summary>
         /// A name's letters a to z, in lower case.
         /// </summary>
-        private static string letters(string name) {
+        private static string letters(string name)
+        {
             StringBuilder kept = new StringBuilder();
-            foreach (char letter in name.ToLowerInvariant()) {
-                if (letter >= 'a' && letter <= 'z') {
+            foreach (char letter in name.ToLowerInvariant())
+            {
+                if (letter >= 'a' && letter <= 'z')
+                {
                     kept.Append(letter);
                 }
             }
             return kept.ToString();
         }
 
-        private static CTFPupilInformation filePupil(DataRow pupil) {
+        private static CTFPupilInformation filePupil(DataRow pupil)
+        {
             CTFPupilInformation information = new CTFPupilInformation(text(pupil, "UPN"), text(pupil, "FormerUPN"), text(pupil, "Surname"),
                 text(pupil, "Forename"), pupil["DOB"] is DateTime ? (DateTime)pupil["DOB"] : DateTime.MinValue, text(pupil, "Gender"));
             information.MiddleNames = text(pupil, "MiddleNames");
             return information;
         }
 
-        private static CTFMatchingPupilInformation schoolPupil(DataRow row) {
+        private static CTFMatchingPupilInformation schoolPupil(DataRow row)
+        {
             CTFMatchingPupilInformation information = new CTFMatchingPupilInformation((int)row["PersonID"], text(row, "UPN"), text(row, "FormerUPN"),
                 text(row, "Surname"), text(row, "Forename"), row["DOB"] is DateTime ? (DateTime)row["DOB"] : DateTime.MinValue, text(row, "Gender"));
             information.MiddleNames = text(row, "MiddleNames");
@@ -225,12 +257,14 @@ namespace SYMETRO.Processes {
         /// is stored: the Pre CTF Import Report tells what the import would do with each pupil.
         /// </summary>
         public void UpdatePostMatchTag(string updateMatchTag, string sourceSchoolNumber, string sourceSchoolName, string sourceSchoolLea,
-            int preAdmissionGroupId, string sourceRegion, string region, bool reportOnly, string ctfTypeCode) {
+            int preAdmissionGroupId, string sourceRegion, string region, bool reportOnly, string ctfTypeCode)
+        {
             begin(ctfTypeCode, sourceSchoolLea, sourceSchoolNumber, sourceSchoolName);
             outcomes.Clear();
             int processed = 0;
             int added = 0;
-            foreach (CTFMatchingPupilValueCollection record in CTFPupilMatchingCombinationCollectionData.GetRecordValueList()) {
+            foreach (CTFMatchingPupilValueCollection record in CTFPupilMatchingCombinationCollectionData.GetRecordValueList())
+            {
                 DataRow pupil = filePupils[record.CTFPupil.GUID];
                 CTFMatchingBasePupilInformation matched = record.MatchedPupil;
                 DataRow existing = matched == null ? null : Database.Table("Pupil").Rows.Find(matched.Person_ID);
@@ -239,18 +273,26 @@ namespace SYMETRO.Processes {
                     : record.CTFPupil.IsInvalidPupil ? MSG_NOT_TO_IMPORT
                     : record.ErrorForCTFPupil.Count > 0 ? MSG_CONFLICTING : refusal(null);
                 string outcome = matched == null ? "" : "Matched to " + matched.CompleteName + (matched.IsOnRoll ? " (on roll)" : " (pre-admission)");
-                if (reason != null) {
+                if (reason != null)
+                {
                     outcome += (matched == null ? "Not imported: " : "; not imported: ") + reason;
-                } else if (matched == null) {
+                }
+                else if (matched == null)
+                {
                     outcome = updateMatchTag == "T" ? "New pupil, placed on roll" : "New pupil, placed in pre-admission group " + groupName(preAdmissionGroupId);
                 }
-                if (record.DisplayItemRecordColor != CTFEnumRecordColor.Red) {
+                if (record.DisplayItemRecordColor != CTFEnumRecordColor.Red)
+                {
                     processed++;
                 }
-                if (!reportOnly) {
-                    if (reason != null) {
+                if (!reportOnly)
+                {
+                    if (reason != null)
+                    {
                         except(pupil, reason);
-                    } else if (take(pupil, existing, updateMatchTag == "T", preAdmissionGroupId)) {
+                    }
+                    else if (take(pupil, existing, updateMatchTag == "T", preAdmissionGroupId))
+                    {
                         added++;
                         record.AttachMatch(schoolPupil(Database.Table("Pupil").Rows.Find(takenPupils[(int)pupil["PersonID"]])), false);
                     }
@@ -258,7 +300,8 @@ namespace SYMETRO.Processes {
                 outcomes.Add(new string[] { record.CTFPupil.UPN, record.CTFPupil.CompleteName,
                     record.CTFPupil.DateOfBirth == DateTime.MinValue ? "" : record.CTFPupil.DateOfBirth.ToShortDateString(), record.CTFPupil.Gender, outcome });
             }
-            if (reportOnly) {
+            if (reportOnly)
+            {
                 openReport("Pre CTF Import Report");
                 return;
             }
@@ -267,7 +310,8 @@ namespace SYMETRO.Processes {
             matchedFile = null;
         }
 
-        private string groupName(int groupId) {
+        private string groupName(int groupId)
+        {
             CTFPreAdmissionGroup group = PreAdmissionGroupsEntitys.Find(candidate => candidate.GroupId == groupId);
             return group == null ? "" : group.GroupName;
         }
@@ -275,7 +319,8 @@ namespace SYMETRO.Processes {
         /// <summary>
         /// Opens the report of the last matched import.
         /// </summary>
-        public void OpenReportInIE() {
+        public void OpenReportInIE()
+        {
             openReport("CTF Import Report");
         }
 
@@ -283,14 +328,17 @@ namespace SYMETRO.Processes {
         /// Writes the outcome of each pupil as an HTML report in the temporary folder and opens it
         /// with the desktop's opener; without one the status bar tells where the report is.
         /// </summary>
-        private void openReport(string title) {
+        private void openReport(string title)
+        {
             StringBuilder html = CTFReport.Page(title).Append("<p>");
             html.Append(CTFReport.Encode("From " + sourceSchoolName + " (" + sourceSchoolCode + "), file "
                 + Path.GetFileName(ImportInfoEntity.ImportFileAttribute.Value) + ", " + DateTime.Now));
             html.Append("</p><table><tr><th>UPN</th><th>Name</th><th>Date of Birth</th><th>Gender</th><th>Outcome</th></tr>");
-            foreach (string[] row in outcomes) {
+            foreach (string[] row in outcomes)
+            {
                 html.Append("<tr>");
-                foreach (string cell in row) {
+                foreach (string cell in row)
+                {
                     html.Append("<td>").Append(CTFReport.Encode(cell)).Append("</td>");
                 }
                 html.Append("</tr>");

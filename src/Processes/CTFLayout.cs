@@ -9,11 +9,13 @@ using System.Xml.XPath;
 using System.Xml.Xsl;
 using SYMETRO.Data;
 
-namespace SYMETRO.Processes {
+namespace SYMETRO.Processes
+{
     /// <summary>
     /// The header of a CTF file, as the export fills it.
     /// </summary>
-    public class CTFHeader {
+    public class CTFHeader
+    {
         public string CTFversion { get; set; }
         /// <summary>
         /// "full" or "partial".
@@ -43,7 +45,8 @@ namespace SYMETRO.Processes {
     /// <summary>
     /// One store table's share of a data area: where its rows and columns sit in a CTF Pupil element.
     /// </summary>
-    public class CTFPart {
+    public class CTFPart
+    {
         /// <summary>
         /// The data area flag name; null for the pupil's identity, which is always written.
         /// </summary>
@@ -64,7 +67,8 @@ namespace SYMETRO.Processes {
         /// </summary>
         public readonly string[] Columns;
 
-        public CTFPart(string area, string table, string rowPath, params string[] paths) {
+        public CTFPart(string area, string table, string rowPath, params string[] paths)
+        {
             Area = area;
             Table = table;
             RowPath = rowPath;
@@ -77,7 +81,8 @@ namespace SYMETRO.Processes {
     /// The CTF file layout shared by the export and the import: the data areas, the writing of a
     /// CTF document from the store and the reading of one into rows of the store.
     /// </summary>
-    public static class CTFLayout {
+    public static class CTFLayout
+    {
         public const string DocumentName = "Common Transfer File";
         public const string PreviousStylesheet = "CTFPrevious.xsl";
         public const string CurrentStylesheet = "CTFCurrent.xsl";
@@ -141,21 +146,24 @@ namespace SYMETRO.Processes {
         /// <summary>
         /// The parts of one data area.
         /// </summary>
-        public static CTFPart[] PartsOf(string area) {
+        public static CTFPart[] PartsOf(string area)
+        {
             return Parts.Where(part => part.Area == area).ToArray();
         }
 
         /// <summary>
         /// The path of a stylesheet in the program folder's Data folder.
         /// </summary>
-        public static string StylesheetPath(string name) {
+        public static string StylesheetPath(string name)
+        {
             return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", name);
         }
 
         /// <summary>
         /// Builds a CTF document holding the given pupils with the named data areas read from the store.
         /// </summary>
-        public static XmlDocument CreateDocument(CTFHeader header, IEnumerable<DataRow> pupils, ICollection<string> areas, bool includeKeyStage1) {
+        public static XmlDocument CreateDocument(CTFHeader header, IEnumerable<DataRow> pupils, ICollection<string> areas, bool includeKeyStage1)
+        {
             XmlDocument document = new XmlDocument();
             document.AppendChild(document.CreateXmlDeclaration("1.0", "UTF-8", null));
             XmlElement root = Append(document, "CTfile");
@@ -164,23 +172,30 @@ namespace SYMETRO.Processes {
 
             CTFPart[] parts = Parts.Where(part => part.Area == null || (areas != null && areas.Contains(part.Area))).ToArray();
             Dictionary<string, ILookup<object, DataRow>> rows = new Dictionary<string, ILookup<object, DataRow>>();
-            foreach (CTFPart part in parts) {
-                if (part.RowPath != null && !rows.ContainsKey(part.Table)) {
+            foreach (CTFPart part in parts)
+            {
+                if (part.RowPath != null && !rows.ContainsKey(part.Table))
+                {
                     rows[part.Table] = Database.Table(part.Table).Rows.Cast<DataRow>()
                         .Where(row => row.RowState != DataRowState.Deleted)
                         .ToLookup(row => row["PersonID"]);
                 }
             }
 
-            foreach (DataRow pupil in pupils) {
+            foreach (DataRow pupil in pupils)
+            {
                 XmlElement element = Append(pupilData, "Pupil");
-                foreach (CTFPart part in parts) {
-                    if (part.RowPath == null) {
+                foreach (CTFPart part in parts)
+                {
+                    if (part.RowPath == null)
+                    {
                         WriteColumns(element, part, pupil);
                         continue;
                     }
-                    foreach (DataRow row in rows[part.Table][pupil["PersonID"]]) {
-                        if (!includeKeyStage1 && part.Table == "StageAssessment" && Text(row, "Stage") == "KS1") {
+                    foreach (DataRow row in rows[part.Table][pupil["PersonID"]])
+                    {
+                        if (!includeKeyStage1 && part.Table == "StageAssessment" && Text(row, "Stage") == "KS1")
+                        {
                             continue;
                         }
                         WriteColumns(RowElement(element, part, row), part, row);
@@ -194,8 +209,10 @@ namespace SYMETRO.Processes {
         /// Turns a CTF document into rows of the store (not added to it) with the given stylesheet.
         /// Each row's PersonID is its pupil's 1-based position in the file.
         /// </summary>
-        public static DataSet ReadPupils(XPathDocument document, string stylesheetPath) {
-            if (!File.Exists(stylesheetPath)) {
+        public static DataSet ReadPupils(XPathDocument document, string stylesheetPath)
+        {
+            if (!File.Exists(stylesheetPath))
+            {
                 throw new FileNotFoundException("Stylesheet not found.", stylesheetPath);
             }
             XslCompiledTransform transform = new XslCompiledTransform();
@@ -208,12 +225,14 @@ namespace SYMETRO.Processes {
             return rows;
         }
 
-        private static void WriteHeader(XmlElement header, CTFHeader values) {
+        private static void WriteHeader(XmlElement header, CTFHeader values)
+        {
             Append(header, "DocumentName", DocumentName);
             Append(header, "CTFversion", values.CTFversion);
             Append(header, "DateTime", DateTime.Now.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture));
             Append(header, "DocumentQualifier", values.DocumentQualifier);
-            if (!string.IsNullOrEmpty(values.DataDescriptor)) {
+            if (!string.IsNullOrEmpty(values.DataDescriptor))
+            {
                 Append(header, "DataDescriptor", values.DataDescriptor);
             }
             Append(header, "SupplierID", values.SupplierID);
@@ -223,14 +242,16 @@ namespace SYMETRO.Processes {
             Append(source, "Estab", values.SourceEstab);
             Append(source, "SchoolName", values.SourceSchoolName);
             Append(source, "AcademicYear", values.AcademicYear);
-            if (!string.IsNullOrEmpty(values.SourceDENInumber)) {
+            if (!string.IsNullOrEmpty(values.SourceDENInumber))
+            {
                 Append(Append(source, "SuppInfo"), "DENInumber", values.SourceDENInumber);
             }
 
             XmlElement dest = Append(header, "DestSchool");
             Append(dest, "LEA", values.DestLEA);
             Append(dest, "Estab", values.DestEstab);
-            if (!string.IsNullOrEmpty(values.DestDENInumber)) {
+            if (!string.IsNullOrEmpty(values.DestDENInumber))
+            {
                 Append(Append(dest, "SuppInfo"), "DENInumber", values.DestDENInumber);
             }
         }
@@ -238,20 +259,25 @@ namespace SYMETRO.Processes {
         /// <summary>
         /// Appends the element of one row, under a parent shared with the rows of the same "../" values.
         /// </summary>
-        private static XmlElement RowElement(XmlElement pupil, CTFPart part, DataRow row) {
+        private static XmlElement RowElement(XmlElement pupil, CTFPart part, DataRow row)
+        {
             string[] steps = part.RowPath.Split('/');
             XmlElement parent = pupil;
-            for (int i = 0; i < steps.Length - 2; i++) {
+            for (int i = 0; i < steps.Length - 2; i++)
+            {
                 parent = Child(parent, steps[i]);
             }
-            if (steps.Length > 1) {
+            if (steps.Length > 1)
+            {
                 string name = steps[steps.Length - 2];
                 int[] shared = Enumerable.Range(0, part.Paths.Length).Where(i => part.Paths[i].StartsWith("../")).ToArray();
                 XmlElement match = parent.ChildNodes.OfType<XmlElement>().FirstOrDefault(element => element.Name == name
                     && shared.All(i => Value(element, part.Columns[i]) == Text(row, part.Columns[i])));
-                if (match == null) {
+                if (match == null)
+                {
                     match = Append(parent, name);
-                    foreach (int i in shared) {
+                    foreach (int i in shared)
+                    {
                         AppendValue(match, part.Columns[i], Text(row, part.Columns[i]));
                     }
                 }
@@ -260,9 +286,12 @@ namespace SYMETRO.Processes {
             return Append(parent, steps[steps.Length - 1]);
         }
 
-        private static void WriteColumns(XmlElement element, CTFPart part, DataRow row) {
-            for (int i = 0; i < part.Paths.Length; i++) {
-                if (!part.Paths[i].StartsWith("../")) {
+        private static void WriteColumns(XmlElement element, CTFPart part, DataRow row)
+        {
+            for (int i = 0; i < part.Paths.Length; i++)
+            {
+                if (!part.Paths[i].StartsWith("../"))
+                {
                     AppendValue(element, part.Paths[i], Text(row, part.Columns[i]));
                 }
             }
@@ -271,12 +300,15 @@ namespace SYMETRO.Processes {
         /// <summary>
         /// Appends a value at a path, reusing the elements on its way; an empty value is left out.
         /// </summary>
-        private static void AppendValue(XmlElement element, string path, string value) {
-            if (value == null) {
+        private static void AppendValue(XmlElement element, string path, string value)
+        {
+            if (value == null)
+            {
                 return;
             }
             string[] steps = path.Split('/');
-            for (int i = 0; i < steps.Length - 1; i++) {
+            for (int i = 0; i < steps.Length - 1; i++)
+            {
                 element = Child(element, steps[i]);
             }
             Append(element, steps[steps.Length - 1], value);
@@ -285,8 +317,10 @@ namespace SYMETRO.Processes {
         /// <summary>
         /// A column's value as the CTF writes it (dates yyyy-MM-dd); null when empty.
         /// </summary>
-        private static string Text(DataRow row, string column) {
-            if (!row.Table.Columns.Contains(column) || row.IsNull(column)) {
+        private static string Text(DataRow row, string column)
+        {
+            if (!row.Table.Columns.Contains(column) || row.IsNull(column))
+            {
                 return null;
             }
             object value = row[column];
@@ -296,18 +330,22 @@ namespace SYMETRO.Processes {
             return text.Trim().Length == 0 ? null : text;
         }
 
-        private static string Value(XmlElement element, string name) {
+        private static string Value(XmlElement element, string name)
+        {
             return element[name] == null ? null : element[name].InnerText;
         }
 
-        private static XmlElement Child(XmlElement parent, string name) {
+        private static XmlElement Child(XmlElement parent, string name)
+        {
             return parent[name] ?? Append(parent, name);
         }
 
-        private static XmlElement Append(XmlNode parent, string name, string value = null) {
+        private static XmlElement Append(XmlNode parent, string name, string value = null)
+        {
             XmlDocument document = parent as XmlDocument ?? parent.OwnerDocument;
             XmlElement element = document.CreateElement(name);
-            if (value != null) {
+            if (value != null)
+            {
                 element.InnerText = value;
             }
             parent.AppendChild(element);

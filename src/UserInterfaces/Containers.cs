@@ -9,25 +9,29 @@ using SWF = System.Windows.Forms;
 using SYMETRO.Data;
 using SYMETRO.Entities;
 
-namespace SYMETRO.UserInterfaces {
+namespace SYMETRO.UserInterfaces
+{
     public delegate void CloseDelegate(AbstractContainerControl control);
     public delegate void UnpinDelegate(AbstractContainerControl control);
 
     /// <summary>
     /// The source entity types a links menu can follow; NONE means the screen has no pupil.
     /// </summary>
-    public static class ContextMenuLinkSources {
+    public static class ContextMenuLinkSources
+    {
         public const int NONE = -1;
     }
 
     /// <summary>
     /// The links menu of a screen: the entity on show and the routes to the pupil screens.
     /// </summary>
-    public class ContextMenuLink : SWF.ContextMenu {
+    public class ContextMenuLink : SWF.ContextMenu
+    {
         public IIDEntity CurrentEntity { get; set; }
         public int SourceEntityType { get; set; }
 
-        public void ExecuteRecommendedNavigationRoute(int navigationContext, int navigationId, DateTime date, Type caller, bool flag) {
+        public void ExecuteRecommendedNavigationRoute(int navigationContext, int navigationId, DateTime date, Type caller, bool flag)
+        {
             ExecuteRecommendedNavigationRoute(navigationContext, navigationId, caller, flag);
         }
 
@@ -35,10 +39,12 @@ namespace SYMETRO.UserInterfaces {
         /// Stand-in for the pupil screens and browsers of the larger program, which are not part of
         /// this module: it names the route and shows the pupil's record from the store.
         /// </summary>
-        public void ExecuteRecommendedNavigationRoute(int navigationContext, int navigationId, Type caller, bool flag) {
+        public void ExecuteRecommendedNavigationRoute(int navigationContext, int navigationId, Type caller, bool flag)
+        {
             string record = navigationId == ContextMenuLinkSources.NONE ? "The browser opens with no pupil chosen." : "No pupil record " + navigationId + " is held.";
             DataRow pupil = Database.Table("Pupil").Rows.Find(navigationId);
-            if (pupil != null) {
+            if (pupil != null)
+            {
                 record = pupil["Surname"] + ", " + pupil["Forename"] + "\nUPN: " + pupil["UPN"] + "\nDate of birth: "
                     + (pupil["DOB"] is DateTime ? ((DateTime)pupil["DOB"]).ToShortDateString() : "") + "\nGender: " + pupil["Gender"];
             }
@@ -50,22 +56,28 @@ namespace SYMETRO.UserInterfaces {
     /// <summary>
     /// The bar of links to the group boxes of a detail screen.
     /// </summary>
-    public class LinkBar : SWF.FlowLayoutPanel {
-        public LinkBar() {
+    public class LinkBar : SWF.FlowLayoutPanel
+    {
+        public LinkBar()
+        {
             WrapContents = false;
         }
 
         /// <summary>
         /// Offers a link to each visible group box of the screen's client panel.
         /// </summary>
-        public void Configure() {
+        public void Configure()
+        {
             Controls.Clear();
             BasicDetailControl screen = Parent as BasicDetailControl;
-            if (screen == null) {
+            if (screen == null)
+            {
                 return;
             }
-            foreach (SWF.Control control in screen.pnlClient.Controls) {
-                if (control is SWF.GroupBox && control.Visible && control.Text.Length > 0) {
+            foreach (SWF.Control control in screen.pnlClient.Controls)
+            {
+                if (control is SWF.GroupBox && control.Visible && control.Text.Length > 0)
+                {
                     SWF.Control target = control;
                     SWF.LinkLabel link = new SWF.LinkLabel();
                     link.Text = control.Text;
@@ -79,10 +91,13 @@ namespace SYMETRO.UserInterfaces {
         /// <summary>
         /// Scrolls the target into view and puts the focus on it.
         /// </summary>
-        public void NavigateTo(SWF.Control target) {
-            for (SWF.Control parent = target.Parent; parent != null; parent = parent.Parent) {
+        public void NavigateTo(SWF.Control target)
+        {
+            for (SWF.Control parent = target.Parent; parent != null; parent = parent.Parent)
+            {
                 SWF.ScrollableControl scrollable = parent as SWF.ScrollableControl;
-                if (scrollable != null && scrollable.AutoScroll) {
+                if (scrollable != null && scrollable.AutoScroll)
+                {
                     scrollable.ScrollControlIntoView(target);
                     break;
                 }
@@ -96,7 +111,8 @@ namespace SYMETRO.UserInterfaces {
     /// Close and Unpin are what the host does when the screen asks to close or to leave its
     /// container; CloseRequest lets the screen refuse to close.
     /// </summary>
-    public class AbstractContainerControl : SWF.UserControl {
+    public class AbstractContainerControl : SWF.UserControl
+    {
         public CloseDelegate Close;
         public UnpinDelegate Unpin;
 
@@ -115,7 +131,8 @@ namespace SYMETRO.UserInterfaces {
         protected SWF.ToolBarButton toolBarButtonTools;
         protected SWF.ToolBarButton toolBarButtonLinks;
 
-        public AbstractContainerControl() {
+        public AbstractContainerControl()
+        {
             ContextMenuLink = new ContextMenuLink();
             labelTitle = new SWF.Label();
             labelTitle.Font = new Font(SWF.Control.DefaultFont, FontStyle.Bold);
@@ -137,7 +154,8 @@ namespace SYMETRO.UserInterfaces {
             toolBarRight.ButtonClick += toolBarRight_ButtonClick;
         }
 
-        private static SWF.ToolBar newToolBar() {
+        private static SWF.ToolBar newToolBar()
+        {
             SWF.ToolBar toolBar = new SWF.ToolBar();
             toolBar.Dock = SWF.DockStyle.None;
             toolBar.Appearance = SWF.ToolBarAppearance.Flat;
@@ -153,12 +171,17 @@ namespace SYMETRO.UserInterfaces {
         /// <summary>
         /// The screen's title, which its title label shows.
         /// </summary>
-        public override string Text {
+        public override string Text
+        {
             get { return labelTitle == null ? base.Text : labelTitle.Text; }
-            set {
-                if (labelTitle == null) {
+            set
+            {
+                if (labelTitle == null)
+                {
                     base.Text = value;
-                } else {
+                }
+                else
+                {
                     labelTitle.Text = value;
                 }
             }
@@ -170,7 +193,8 @@ namespace SYMETRO.UserInterfaces {
         /// <summary>
         /// Whether the screen may close; a screen with unsaved data asks the user.
         /// </summary>
-        public virtual bool QueryCloseContainer() {
+        public virtual bool QueryCloseContainer()
+        {
             return true;
         }
 
@@ -178,34 +202,45 @@ namespace SYMETRO.UserInterfaces {
         /// Asks the screen whether it may close: through CloseRequest when someone listens,
         /// else through QueryCloseContainer.
         /// </summary>
-        public bool RequestClose() {
+        public bool RequestClose()
+        {
             CancelEventArgs args = new CancelEventArgs();
-            if (CloseRequest != null) {
+            if (CloseRequest != null)
+            {
                 CloseRequest(this, args);
-            } else {
+            }
+            else
+            {
                 args.Cancel = !QueryCloseContainer();
             }
             return !args.Cancel;
         }
 
-        protected void closeControl() {
-            if (Close != null) {
+        protected void closeControl()
+        {
+            if (Close != null)
+            {
                 Close(this);
             }
         }
 
-        protected void unpinControl() {
+        protected void unpinControl()
+        {
             CancelEventArgs args = new CancelEventArgs();
-            if (UnpinRequest != null) {
+            if (UnpinRequest != null)
+            {
                 UnpinRequest(this, args);
             }
-            if (!args.Cancel && Unpin != null) {
+            if (!args.Cancel && Unpin != null)
+            {
                 Unpin(this);
             }
         }
 
-        protected virtual void toolBarRight_ButtonClick(object sender, SWF.ToolBarButtonClickEventArgs e) {
-            if (e.Button == toolBarButtonClose) {
+        protected virtual void toolBarRight_ButtonClick(object sender, SWF.ToolBarButtonClickEventArgs e)
+        {
+            if (e.Button == toolBarButtonClose)
+            {
                 closeControl();
             }
         }
@@ -215,7 +250,8 @@ namespace SYMETRO.UserInterfaces {
     /// A detail screen: title, tool bars, link bar and the client panel holding the screen's
     /// group boxes.
     /// </summary>
-    public class BasicDetailControl : AbstractContainerControl {
+    public class BasicDetailControl : AbstractContainerControl
+    {
         public LinkBar LinkBar;
         protected internal SWF.Panel pnlClient;
         protected SWF.Panel linksPanel;
@@ -225,7 +261,8 @@ namespace SYMETRO.UserInterfaces {
         protected SWF.ToolBarButton toolBarButtonSeperator;
         protected SWF.ToolBarButton toolBarButtonAddToFavourites;
 
-        public BasicDetailControl() {
+        public BasicDetailControl()
+        {
             SuspendLayout();
             labelTitle.Location = new Point(0, 0);
             labelTitle.Size = new Size(744, 24);
@@ -261,18 +298,22 @@ namespace SYMETRO.UserInterfaces {
         public UserInterfaceManager InterfaceManager { get; set; }
         public bool ExtendWindowDynamicallyForLinkBarHyperlinks { get; set; }
 
-        public bool HasLinkPanel {
+        public bool HasLinkPanel
+        {
             get { return linksPanel.Visible; }
             set { linksPanel.Visible = value; }
         }
 
-        public bool LinkBarVisible {
+        public bool LinkBarVisible
+        {
             get { return LinkBar.Visible; }
             set { LinkBar.Visible = value; }
         }
 
-        protected override void toolBarRight_ButtonClick(object sender, SWF.ToolBarButtonClickEventArgs e) {
-            if (e.Button == toolBarButtonPinned) {
+        protected override void toolBarRight_ButtonClick(object sender, SWF.ToolBarButtonClickEventArgs e)
+        {
+            if (e.Button == toolBarButtonPinned)
+            {
                 unpinControl();
             }
             base.toolBarRight_ButtonClick(sender, e);
@@ -282,7 +323,8 @@ namespace SYMETRO.UserInterfaces {
     /// <summary>
     /// A browser: the search tool bar on top and the list of what was found below.
     /// </summary>
-    public class BasicBrowserControl : AbstractContainerControl {
+    public class BasicBrowserControl : AbstractContainerControl
+    {
         protected SWF.Panel panelTop;
         protected SWF.Panel panelBottom;
         protected SYMETRO.ListView listViewBrowser;
@@ -296,7 +338,8 @@ namespace SYMETRO.UserInterfaces {
         protected SWF.ToolBarButton toolBarButtonMinimize;
         protected SWF.ToolBarButton toolBarButtonHelp;
 
-        public BasicBrowserControl() {
+        public BasicBrowserControl()
+        {
             SuspendLayout();
             panelTop = new SWF.Panel();
             panelTop.Dock = SWF.DockStyle.Top;
@@ -345,8 +388,10 @@ namespace SYMETRO.UserInterfaces {
         /// <summary>
         /// Hides the browser after a choice, unless it is told never to hide.
         /// </summary>
-        protected void AutoHideBrowser() {
-            if (!NeverHideBrowser && UserInterfaceConfiguration.AutohideBrowsers) {
+        protected void AutoHideBrowser()
+        {
+            if (!NeverHideBrowser && UserInterfaceConfiguration.AutohideBrowsers)
+            {
                 Minimised = true;
             }
         }
@@ -357,12 +402,15 @@ namespace SYMETRO.UserInterfaces {
     /// the desktop's working area, as wide as that and no higher, closes when the screen asks to,
     /// and asks the screen before it closes.
     /// </summary>
-    public class AbstractComponentWindow : SWF.Form {
+    public class AbstractComponentWindow : SWF.Form
+    {
         private readonly AbstractContainerControl control;
 
-        public AbstractComponentWindow(AbstractContainerControl control) {
+        public AbstractComponentWindow(AbstractContainerControl control)
+        {
             this.control = control;
-            if (control.Parent != null) {
+            if (control.Parent != null)
+            {
                 control.Parent.Controls.Remove(control);
             }
             Text = control.Text.Length > 0 ? control.Text : Cache.ApplicationName;
@@ -379,8 +427,10 @@ namespace SYMETRO.UserInterfaces {
             Show();
         }
 
-        protected override void OnFormClosing(SWF.FormClosingEventArgs e) {
-            if (!e.Cancel && !control.RequestClose()) {
+        protected override void OnFormClosing(SWF.FormClosingEventArgs e)
+        {
+            if (!e.Cancel && !control.RequestClose())
+            {
                 e.Cancel = true;
             }
             base.OnFormClosing(e);
@@ -391,7 +441,8 @@ namespace SYMETRO.UserInterfaces {
     /// A dialog: a workspace holding the client panel and the panel of OK and Cancel buttons,
     /// over a status bar. The dialogs place them.
     /// </summary>
-    public class AbstractDialogWindow : SWF.Form {
+    public class AbstractDialogWindow : SWF.Form
+    {
         protected SWF.Panel pnlClient;
         protected SWF.Panel panelWorkspace;
         protected SWF.Panel pnlButtons;
@@ -399,7 +450,8 @@ namespace SYMETRO.UserInterfaces {
         protected SWF.Button btnCancel;
         protected SWF.StatusBar statusBar;
 
-        public AbstractDialogWindow() {
+        public AbstractDialogWindow()
+        {
             SuspendLayout();
             FormBorderStyle = SWF.FormBorderStyle.FixedDialog;
             MaximizeBox = false;

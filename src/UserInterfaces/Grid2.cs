@@ -10,11 +10,13 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using SYMETRO.Entities;
 
-namespace SYMETRO.UserInterfaces {
+namespace SYMETRO.UserInterfaces
+{
     /// <summary>
     /// How a grid shows its attribute: as a list to choose rows from, or as rows to edit.
     /// </summary>
-    public enum PopulateMode {
+    public enum PopulateMode
+    {
         ListOnly,
         Full,
         CurrentItem
@@ -23,10 +25,12 @@ namespace SYMETRO.UserInterfaces {
     /// <summary>
     /// Copies a grid's attribute into the grid.
     /// </summary>
-    public class GridAttributeEditor2 {
+    public class GridAttributeEditor2
+    {
         private readonly Grid2 grid;
 
-        public GridAttributeEditor2(Grid2 grid) {
+        public GridAttributeEditor2(Grid2 grid)
+        {
             this.grid = grid;
             Mode = PopulateMode.Full;
         }
@@ -38,20 +42,25 @@ namespace SYMETRO.UserInterfaces {
         /// A column whose ExtendedProperties hold "Items" (a list) is edited with a drop-down
         /// of those items, after an empty one.
         /// </summary>
-        public void CopyAttributeToControl() {
+        public void CopyAttributeToControl()
+        {
             object rows = grid.Attribute == null ? null : grid.Attribute.ObjectValue;
             grid.gridViewMain.Columns.Clear();
             grid.DataSource = rows;
             DataTable table = rows is DataView ? ((DataView)rows).Table : rows as DataTable;
-            if (table == null) {
+            if (table == null)
+            {
                 return;
             }
-            foreach (GridColumn column in grid.gridViewMain.Columns) {
+            foreach (GridColumn column in grid.gridViewMain.Columns)
+            {
                 IList items = table.Columns.Contains(column.FieldName) ? table.Columns[column.FieldName].ExtendedProperties["Items"] as IList : null;
-                if (items != null) {
+                if (items != null)
+                {
                     RepositoryItemComboBox combo = new RepositoryItemComboBox();
                     combo.Properties.Items.Add(new ComboBoxItem(null));
-                    foreach (object item in items) {
+                    foreach (object item in items)
+                    {
                         combo.Properties.Items.Add(new ComboBoxItem(item));
                     }
                     column.ColumnEdit = combo;
@@ -63,15 +72,19 @@ namespace SYMETRO.UserInterfaces {
     /// <summary>
     /// A grid bound to an attribute that holds rows.
     /// </summary>
-    public class Grid2 : GridControl, ISIMSControl, ISupportInitialize {
+    public class Grid2 : GridControl, ISIMSControl, ISupportInitialize
+    {
         private AbstractAttribute attribute;
 
-        public Grid2() {
+        public Grid2()
+        {
             Editor = new GridAttributeEditor2(this);
             Description = "";
             gridViewMain.BehaviorOptions |= BehaviorOptionsFlags.AutoPopulateColumns;
-            InnerGrid.CellValueChanged += delegate {
-                if (CellValueChanged != null) {
+            InnerGrid.CellValueChanged += delegate
+            {
+                if (CellValueChanged != null)
+                {
                     CellValueChanged(this, EventArgs.Empty);
                 }
             };
@@ -86,11 +99,13 @@ namespace SYMETRO.UserInterfaces {
         public bool HideInactiveValues { get; set; }
         public GridAttributeEditor2 Editor { get; private set; }
 
-        public GridView gridViewMain {
+        public GridView gridViewMain
+        {
             get { return (GridView)MainView; }
         }
 
-        public bool MultiRowSelect {
+        public bool MultiRowSelect
+        {
             get { return InnerGrid.MultiSelect; }
             set { InnerGrid.MultiSelect = value; }
         }
@@ -98,11 +113,14 @@ namespace SYMETRO.UserInterfaces {
         /// <summary>
         /// Setting an attribute shows its rows; null leaves the grid's columns as they are.
         /// </summary>
-        public AbstractAttribute Attribute {
+        public AbstractAttribute Attribute
+        {
             get { return attribute; }
-            set {
+            set
+            {
                 attribute = value;
-                if (attribute != null) {
+                if (attribute != null)
+                {
                     Editor.CopyAttributeToControl();
                 }
             }

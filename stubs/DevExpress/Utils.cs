@@ -4,12 +4,15 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 
-namespace DevExpress.Utils {
-    public enum HorzAlignment {
+namespace DevExpress.Utils
+{
+    public enum HorzAlignment
+    {
         Default
     }
 
-    public enum VertAlignment {
+    public enum VertAlignment
+    {
         Default,
         Center
     }
@@ -18,7 +21,8 @@ namespace DevExpress.Utils {
     /// Which parts of a style are in force.
     /// </summary>
     [Flags]
-    public enum StyleOptions {
+    public enum StyleOptions
+    {
         None = 0,
         StyleEnabled = 1,
         UseBackColor = 2,
@@ -36,10 +40,12 @@ namespace DevExpress.Utils {
     /// A named look for cells. The grid applies the back colour, fore colour and font of the
     /// style a column names (GridColumn.StyleName); the rest is only held.
     /// </summary>
-    public class ViewStyle {
+    public class ViewStyle
+    {
         public ViewStyle(string name, string parentName, Font font, string backImageName, StyleOptions options,
             bool flag1, bool flag2, bool flag3, HorzAlignment horzAlignment, VertAlignment vertAlignment,
-            Image image, Color backColor, Color foreColor) {
+            Image image, Color backColor, Color foreColor)
+        {
             Name = name;
             ParentName = parentName;
             Font = font;
@@ -70,7 +76,8 @@ namespace DevExpress.Utils {
         public Color BackColor { get; private set; }
         public Color ForeColor { get; private set; }
 
-        internal bool Uses(StyleOptions option) {
+        internal bool Uses(StyleOptions option)
+        {
             return (Options & StyleOptions.StyleEnabled) != 0 && (Options & option) != 0;
         }
     }
@@ -78,7 +85,8 @@ namespace DevExpress.Utils {
     /// <summary>
     /// The styles of a grid, by name.
     /// </summary>
-    public class ViewStyleCollection {
+    public class ViewStyleCollection
+    {
         private readonly Dictionary<string, ViewStyle> styles = new Dictionary<string, ViewStyle>();
 
         internal event EventHandler Changed;
@@ -86,7 +94,8 @@ namespace DevExpress.Utils {
         /// <summary>
         /// Adds the style under the name, replacing one already there.
         /// </summary>
-        public void AddReplace(string name, ViewStyle style) {
+        public void AddReplace(string name, ViewStyle style)
+        {
             styles[name ?? ""] = style;
             Changed?.Invoke(this, EventArgs.Empty);
         }
@@ -94,8 +103,10 @@ namespace DevExpress.Utils {
         /// <summary>
         /// The style of that name, or null.
         /// </summary>
-        public ViewStyle this[string name] {
-            get {
+        public ViewStyle this[string name]
+        {
+            get
+            {
                 ViewStyle style;
                 return name != null && styles.TryGetValue(name, out style) ? style : null;
             }

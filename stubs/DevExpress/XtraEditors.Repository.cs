@@ -6,21 +6,27 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using DevExpress.XtraEditors.Controls;
 
-namespace DevExpress.XtraEditors.Repository {
+namespace DevExpress.XtraEditors.Repository
+{
     /// <summary>
     /// A set of editors kept together for a form.
     /// </summary>
-    public class PersistentRepository : Component {
+    public class PersistentRepository : Component
+    {
         private readonly RepositoryItemCollection items = new RepositoryItemCollection();
 
-        public RepositoryItemCollection Items {
+        public RepositoryItemCollection Items
+        {
             get { return items; }
         }
     }
 
-    public class RepositoryItemCollection : Collection<RepositoryItem> {
-        public void AddRange(RepositoryItem[] items) {
-            foreach (RepositoryItem item in items) {
+    public class RepositoryItemCollection : Collection<RepositoryItem>
+    {
+        public void AddRange(RepositoryItem[] items)
+        {
+            foreach (RepositoryItem item in items)
+            {
                 Add(item);
             }
         }
@@ -29,7 +35,8 @@ namespace DevExpress.XtraEditors.Repository {
     /// <summary>
     /// An editor a grid column edits its cells with.
     /// </summary>
-    public class RepositoryItem : Component {
+    public class RepositoryItem : Component
+    {
         public string Name { get; set; }
 
         /// <summary>
@@ -37,60 +44,74 @@ namespace DevExpress.XtraEditors.Repository {
         /// </summary>
         internal event EventHandler Changed;
 
-        internal void OnChanged() {
+        internal void OnChanged()
+        {
             Changed?.Invoke(this, EventArgs.Empty);
         }
     }
 
-    public class RepositoryItemTextEditProperties {
+    public class RepositoryItemTextEditProperties
+    {
         public bool AllowFocused { get; set; }
         public bool AutoHeight { get; set; }
         public BorderStyles BorderStyle { get; set; }
     }
 
-    public class RepositoryItemTextEdit : RepositoryItem, ISupportInitialize {
+    public class RepositoryItemTextEdit : RepositoryItem, ISupportInitialize
+    {
         private readonly RepositoryItemTextEditProperties properties;
 
-        public RepositoryItemTextEdit() {
+        public RepositoryItemTextEdit()
+        {
             properties = CreateProperties();
         }
 
-        internal virtual RepositoryItemTextEditProperties CreateProperties() {
+        internal virtual RepositoryItemTextEditProperties CreateProperties()
+        {
             return new RepositoryItemTextEditProperties();
         }
 
-        public RepositoryItemTextEditProperties Properties {
+        public RepositoryItemTextEditProperties Properties
+        {
             get { return properties; }
         }
 
-        public void BeginInit() {
+        public void BeginInit()
+        {
         }
 
-        public void EndInit() {
+        public void EndInit()
+        {
         }
     }
 
-    public class RepositoryItemLookUpEditProperties : RepositoryItemTextEditProperties {
+    public class RepositoryItemLookUpEditProperties : RepositoryItemTextEditProperties
+    {
         public BorderStyles ButtonsBorderStyle { get; set; }
         public PopupBorderStyles PopupBorderStyle { get; set; }
         public BorderStyles PopupControlsBorderStyle { get; set; }
         public TextEditStyles TextEditStyle { get; set; }
     }
 
-    public class RepositoryItemLookUpEdit : RepositoryItemTextEdit {
-        internal override RepositoryItemTextEditProperties CreateProperties() {
+    public class RepositoryItemLookUpEdit : RepositoryItemTextEdit
+    {
+        internal override RepositoryItemTextEditProperties CreateProperties()
+        {
             return new RepositoryItemLookUpEditProperties();
         }
 
-        public new RepositoryItemLookUpEditProperties Properties {
+        public new RepositoryItemLookUpEditProperties Properties
+        {
             get { return (RepositoryItemLookUpEditProperties)base.Properties; }
         }
     }
 
-    public class RepositoryItemComboBoxProperties {
+    public class RepositoryItemComboBoxProperties
+    {
         private readonly ComboBoxItemCollection items = new ComboBoxItemCollection();
 
-        public ComboBoxItemCollection Items {
+        public ComboBoxItemCollection Items
+        {
             get { return items; }
         }
     }
@@ -99,14 +120,17 @@ namespace DevExpress.XtraEditors.Repository {
     /// A drop-down list editor: a grid column using it shows its cells as a combo box of the
     /// items' values.
     /// </summary>
-    public class RepositoryItemComboBox : RepositoryItem {
+    public class RepositoryItemComboBox : RepositoryItem
+    {
         private readonly RepositoryItemComboBoxProperties properties = new RepositoryItemComboBoxProperties();
 
-        public RepositoryItemComboBox() {
+        public RepositoryItemComboBox()
+        {
             properties.Items.Changed += delegate { OnChanged(); };
         }
 
-        public RepositoryItemComboBoxProperties Properties {
+        public RepositoryItemComboBoxProperties Properties
+        {
             get { return properties; }
         }
     }

@@ -5,14 +5,16 @@ using System.Collections.ObjectModel;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Views.Grid;
 
-namespace DevExpress.XtraGrid.Columns {
+namespace DevExpress.XtraGrid.Columns
+{
     /// <summary>
     /// What a column allows. A cell can be edited only when its column has CanFocused and has
     /// neither ReadOnly nor NonEditable; FixedWidth stops the user resizing it; CanSorted lets a
     /// click on its header sort the rows. CanMoved and CanDragged are only held.
     /// </summary>
     [Flags]
-    public enum ColumnOptions {
+    public enum ColumnOptions
+    {
         CanFocused = 1,
         CanSorted = 2,
         CanMoved = 4,
@@ -26,7 +28,8 @@ namespace DevExpress.XtraGrid.Columns {
     /// A column of a grid view: which field of the rows it shows (FieldName), its header
     /// (Caption), its place among the shown columns (VisibleIndex; negative hides it) and width.
     /// </summary>
-    public class GridColumn {
+    public class GridColumn
+    {
         internal const ColumnOptions DefaultOptions = ColumnOptions.CanFocused | ColumnOptions.CanSorted
             | ColumnOptions.CanMoved | ColumnOptions.CanDragged;
 
@@ -50,16 +53,19 @@ namespace DevExpress.XtraGrid.Columns {
         /// </summary>
         internal long VisibleIndexStamp { get; private set; }
 
-        internal GridView View {
+        internal GridView View
+        {
             get { return Collection == null ? null : Collection.View; }
         }
 
-        public string Name {
+        public string Name
+        {
             get { return name; }
             set { name = value ?? ""; }
         }
 
-        public string Caption {
+        public string Caption
+        {
             get { return caption; }
             set { caption = value ?? ""; Changed(false); }
         }
@@ -67,7 +73,8 @@ namespace DevExpress.XtraGrid.Columns {
         /// <summary>
         /// The name of the field of the data source the column shows.
         /// </summary>
-        public string FieldName {
+        public string FieldName
+        {
             get { return fieldName; }
             set { fieldName = value ?? ""; Changed(true); }
         }
@@ -75,22 +82,26 @@ namespace DevExpress.XtraGrid.Columns {
         /// <summary>
         /// The position of the column among the shown columns; negative hides the column.
         /// </summary>
-        public int VisibleIndex {
+        public int VisibleIndex
+        {
             get { return visibleIndex; }
             set { visibleIndex = value; VisibleIndexStamp = ++stamps; Changed(false); }
         }
 
-        public int Width {
+        public int Width
+        {
             get { return width; }
             set { width = value; Changed(false); }
         }
 
-        public int MinWidth {
+        public int MinWidth
+        {
             get { return minWidth; }
             set { minWidth = value; Changed(false); }
         }
 
-        public ColumnOptions Options {
+        public ColumnOptions Options
+        {
             get { return options; }
             set { options = value; Changed(false); }
         }
@@ -98,7 +109,8 @@ namespace DevExpress.XtraGrid.Columns {
         /// <summary>
         /// The name of a style of the grid's Styles whose colours and font the cells take.
         /// </summary>
-        public string StyleName {
+        public string StyleName
+        {
             get { return styleName; }
             set { styleName = value ?? ""; Changed(false); }
         }
@@ -107,14 +119,18 @@ namespace DevExpress.XtraGrid.Columns {
         /// The editor of the column's cells; a RepositoryItemComboBox shows them as a drop-down
         /// list of its items.
         /// </summary>
-        public RepositoryItem ColumnEdit {
+        public RepositoryItem ColumnEdit
+        {
             get { return columnEdit; }
-            set {
-                if (columnEdit != null) {
+            set
+            {
+                if (columnEdit != null)
+                {
                     columnEdit.Changed -= ColumnEditChanged;
                 }
                 columnEdit = value;
-                if (columnEdit != null) {
+                if (columnEdit != null)
+                {
                     columnEdit.Changed += ColumnEditChanged;
                 }
                 Changed(true);
@@ -125,35 +141,43 @@ namespace DevExpress.XtraGrid.Columns {
         /// The position of the column in the view's Columns; -1 when it is in none. Columns made
         /// from a data source are in the order of its fields.
         /// </summary>
-        public int AbsoluteIndex {
+        public int AbsoluteIndex
+        {
             get { return Collection == null ? -1 : Collection.IndexOf(this); }
         }
 
         /// <summary>
         /// True when the user may edit the column's cells.
         /// </summary>
-        internal bool Editable {
-            get {
+        internal bool Editable
+        {
+            get
+            {
                 return (options & ColumnOptions.CanFocused) != 0
                     && (options & (ColumnOptions.ReadOnly | ColumnOptions.NonEditable)) == 0;
             }
         }
 
-        internal void SetWidthQuietly(int value) {
+        internal void SetWidthQuietly(int value)
+        {
             width = value;
         }
 
-        private void ColumnEditChanged(object sender, EventArgs e) {
+        private void ColumnEditChanged(object sender, EventArgs e)
+        {
             Changed(true);
         }
 
-        private void Changed(bool rebuild) {
-            if (Collection != null) {
+        private void Changed(bool rebuild)
+        {
+            if (Collection != null)
+            {
                 Collection.OnColumnChanged(this, rebuild);
             }
         }
 
-        public override string ToString() {
+        public override string ToString()
+        {
             return name;
         }
     }
@@ -161,8 +185,10 @@ namespace DevExpress.XtraGrid.Columns {
     /// <summary>
     /// The columns of a grid view.
     /// </summary>
-    public class GridColumnCollection : Collection<GridColumn> {
-        internal GridColumnCollection(GridView view) {
+    public class GridColumnCollection : Collection<GridColumn>
+    {
+        internal GridColumnCollection(GridView view)
+        {
             View = view;
         }
 
@@ -171,20 +197,26 @@ namespace DevExpress.XtraGrid.Columns {
         /// <summary>
         /// Creates a column, adds it at the end and returns it.
         /// </summary>
-        public GridColumn Add() {
+        public GridColumn Add()
+        {
             GridColumn column = new GridColumn();
             column.VisibleIndex = Count;
             Add(column);
             return column;
         }
 
-        public void AddRange(GridColumn[] columns) {
+        public void AddRange(GridColumn[] columns)
+        {
             View.BeginColumnsUpdate();
-            try {
-                foreach (GridColumn column in columns) {
+            try
+            {
+                foreach (GridColumn column in columns)
+                {
                     Add(column);
                 }
-            } finally {
+            }
+            finally
+            {
                 View.EndColumnsUpdate();
             }
         }
@@ -192,20 +224,26 @@ namespace DevExpress.XtraGrid.Columns {
         /// <summary>
         /// The column whose Name is name, or null.
         /// </summary>
-        public GridColumn ColumnByName(string name) {
-            foreach (GridColumn column in this) {
-                if (column.Name == name) {
+        public GridColumn ColumnByName(string name)
+        {
+            foreach (GridColumn column in this)
+            {
+                if (column.Name == name)
+                {
                     return column;
                 }
             }
             return null;
         }
 
-        protected override void InsertItem(int index, GridColumn item) {
-            if (item == null) {
+        protected override void InsertItem(int index, GridColumn item)
+        {
+            if (item == null)
+            {
                 throw new ArgumentNullException("item");
             }
-            if (item.Collection != null && item.Collection != this) {
+            if (item.Collection != null && item.Collection != this)
+            {
                 item.Collection.Remove(item);
             }
             base.InsertItem(index, item);
@@ -213,31 +251,39 @@ namespace DevExpress.XtraGrid.Columns {
             View.OnColumnsChanged();
         }
 
-        protected override void SetItem(int index, GridColumn item) {
+        protected override void SetItem(int index, GridColumn item)
+        {
             this[index].Collection = null;
             base.SetItem(index, item);
             item.Collection = this;
             View.OnColumnsChanged();
         }
 
-        protected override void RemoveItem(int index) {
+        protected override void RemoveItem(int index)
+        {
             this[index].Collection = null;
             base.RemoveItem(index);
             View.OnColumnsChanged();
         }
 
-        protected override void ClearItems() {
-            foreach (GridColumn column in this) {
+        protected override void ClearItems()
+        {
+            foreach (GridColumn column in this)
+            {
                 column.Collection = null;
             }
             base.ClearItems();
             View.OnColumnsChanged();
         }
 
-        internal void OnColumnChanged(GridColumn column, bool rebuild) {
-            if (rebuild) {
+        internal void OnColumnChanged(GridColumn column, bool rebuild)
+        {
+            if (rebuild)
+            {
                 View.OnColumnsChanged();
-            } else {
+            }
+            else
+            {
                 View.OnColumnPropertyChanged(column);
             }
         }

@@ -5,11 +5,13 @@ using System.ComponentModel;
 using System.Drawing;
 using DevExpress.XtraGrid.Columns;
 
-namespace DevExpress.XtraGrid.Views.Base {
+namespace DevExpress.XtraGrid.Views.Base
+{
     /// <summary>
     /// A way of showing a grid's rows; GridControl.MainView holds one.
     /// </summary>
-    public class BaseView : Component {
+    public class BaseView : Component
+    {
         public string Name { get; set; }
 
         /// <summary>
@@ -23,8 +25,10 @@ namespace DevExpress.XtraGrid.Views.Base {
     /// <summary>
     /// A cell's value being changed by the user: the row, the column and the new value.
     /// </summary>
-    public class CellValueChangedEventArgs : EventArgs {
-        public CellValueChangedEventArgs(int rowHandle, GridColumn column, object value) {
+    public class CellValueChangedEventArgs : EventArgs
+    {
+        public CellValueChangedEventArgs(int rowHandle, GridColumn column, object value)
+        {
             RowHandle = rowHandle;
             Column = column;
             Value = value;
@@ -41,8 +45,10 @@ namespace DevExpress.XtraGrid.Views.Base {
     /// A cell about to be drawn. Its background and grid lines are already drawn; a handler
     /// that draws the content itself sets Handled, otherwise the grid draws the value.
     /// </summary>
-    public class RowCellCustomDrawEventArgs : EventArgs {
-        public RowCellCustomDrawEventArgs(Graphics graphics, Rectangle bounds, object cellValue, GridColumn column, int rowHandle) {
+    public class RowCellCustomDrawEventArgs : EventArgs
+    {
+        public RowCellCustomDrawEventArgs(Graphics graphics, Rectangle bounds, object cellValue, GridColumn column, int rowHandle)
+        {
             Graphics = graphics;
             Bounds = bounds;
             CellValue = cellValue;

@@ -2,13 +2,16 @@
 // screens make: what lies under a point of a grid view.
 using DevExpress.XtraGrid.Columns;
 
-namespace DevExpress.XtraGrid.Views.Grid.ViewInfo {
+namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
+{
     /// <summary>
     /// The answer of GridView.CalcHitInfo: whether the point is on a data cell, and the row and
     /// column under it (GridControl.InvalidRowHandle and null when there is none).
     /// </summary>
-    public class GridHitInfo {
-        internal GridHitInfo(bool inRowCell, int rowHandle, GridColumn column) {
+    public class GridHitInfo
+    {
+        internal GridHitInfo(bool inRowCell, int rowHandle, GridColumn column)
+        {
             InRowCell = inRowCell;
             RowHandle = rowHandle;
             Column = column;

@@ -11,14 +11,16 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 
-namespace DevExpress.XtraGrid.Views.Grid {
+namespace DevExpress.XtraGrid.Views.Grid
+{
     /// <summary>
     /// How the view behaves. AutoPopulateColumns makes columns from the data source when the
     /// view has none; AutoSelectAllInEditor selects the text of a cell when its editing starts;
     /// FocusLeaveOnTab lets Tab leave the grid. The rest are only held.
     /// </summary>
     [Flags]
-    public enum BehaviorOptionsFlags {
+    public enum BehaviorOptionsFlags
+    {
         AllowIncrementalSearch = 1,
         AutoMoveRowFocus = 2,
         AutoPopulateColumns = 4,
@@ -29,7 +31,8 @@ namespace DevExpress.XtraGrid.Views.Grid {
         SmartVertScrollBar = 128
     }
 
-    public enum GroupFooterShowMode {
+    public enum GroupFooterShowMode
+    {
         Hidden
     }
 
@@ -37,7 +40,8 @@ namespace DevExpress.XtraGrid.Views.Grid {
     /// Which menus the view offers; only held.
     /// </summary>
     [Flags]
-    public enum MenuOptionsFlags {
+    public enum MenuOptionsFlags
+    {
         ShowColumnsMenu = 1,
         ShowFooterMenu = 2
     }
@@ -47,7 +51,8 @@ namespace DevExpress.XtraGrid.Views.Grid {
     /// ShowDetailButtons and ShowFilterPanel are only held.
     /// </summary>
     [Flags]
-    public enum ViewOptionsFlags {
+    public enum ViewOptionsFlags
+    {
         ShowColumns = 1,
         ShowDetailButtons = 2,
         ShowFilterPanel = 4,
@@ -63,7 +68,8 @@ namespace DevExpress.XtraGrid.Views.Grid {
     /// row among the rows as the grid shows them (after sorting); GridControl.InvalidRowHandle
     /// stands for no row.
     /// </summary>
-    public class GridView : BaseView, ISupportInitialize {
+    public class GridView : BaseView, ISupportInitialize
+    {
         private readonly GridColumnCollection columns;
         private BehaviorOptionsFlags behaviorOptions = BehaviorOptionsFlags.AutoPopulateColumns;
         private ViewOptionsFlags viewOptions = ViewOptionsFlags.ShowColumns | ViewOptionsFlags.ShowIndicator
@@ -72,7 +78,8 @@ namespace DevExpress.XtraGrid.Views.Grid {
         private int columnsUpdate;
         private bool columnsChanged;
 
-        public GridView() {
+        public GridView()
+        {
             columns = new GridColumnCollection(this);
         }
 
@@ -92,16 +99,19 @@ namespace DevExpress.XtraGrid.Views.Grid {
         /// </summary>
         public event MouseEventHandler MouseDown;
 
-        public GridColumnCollection Columns {
+        public GridColumnCollection Columns
+        {
             get { return columns; }
         }
 
-        public BehaviorOptionsFlags BehaviorOptions {
+        public BehaviorOptionsFlags BehaviorOptions
+        {
             get { return behaviorOptions; }
             set { behaviorOptions = value; OptionsChanged(); }
         }
 
-        public ViewOptionsFlags ViewOptions {
+        public ViewOptionsFlags ViewOptions
+        {
             get { return viewOptions; }
             set { viewOptions = value; OptionsChanged(); }
         }
@@ -111,21 +121,26 @@ namespace DevExpress.XtraGrid.Views.Grid {
         public RepositoryItem DefaultEdit { get; set; }
         public string VertScrollTipFieldName { get; set; }
 
-        public void BeginInit() {
+        public void BeginInit()
+        {
         }
 
-        public void EndInit() {
+        public void EndInit()
+        {
         }
 
         /// <summary>
         /// Replaces the columns with one for each field name: Name is "gridColumn" and the field
         /// name, FieldName and Caption the field name, in the fields' order.
         /// </summary>
-        internal void PopulateColumns(string[] fieldNames) {
+        internal void PopulateColumns(string[] fieldNames)
+        {
             BeginColumnsUpdate();
-            try {
+            try
+            {
                 columns.Clear();
-                for (int i = 0; i < fieldNames.Length; i++) {
+                for (int i = 0; i < fieldNames.Length; i++)
+                {
                     GridColumn column = new GridColumn();
                     column.Name = "gridColumn" + fieldNames[i];
                     column.FieldName = fieldNames[i];
@@ -133,7 +148,9 @@ namespace DevExpress.XtraGrid.Views.Grid {
                     column.VisibleIndex = i;
                     columns.Add(column);
                 }
-            } finally {
+            }
+            finally
+            {
                 EndColumnsUpdate();
             }
         }
@@ -141,13 +158,15 @@ namespace DevExpress.XtraGrid.Views.Grid {
         /// <summary>
         /// The DataRow behind the row, or null when there is no such row or it is not a DataRow.
         /// </summary>
-        public DataRow GetDataRow(int rowHandle) {
+        public DataRow GetDataRow(int rowHandle)
+        {
             object item = GetRow(rowHandle);
             DataRowView view = item as DataRowView;
             return view != null ? view.Row : item as DataRow;
         }
 
-        private object GetRow(int rowHandle) {
+        private object GetRow(int rowHandle)
+        {
             DataGridView grid = Grid;
             return IsValid(grid, rowHandle) ? grid.Rows[rowHandle].DataBoundItem : null;
         }
@@ -155,23 +174,32 @@ namespace DevExpress.XtraGrid.Views.Grid {
         /// <summary>
         /// Stores the value in the row's field of the column and redraws the row.
         /// </summary>
-        public void SetRowCellValue(int rowHandle, GridColumn column, object value) {
+        public void SetRowCellValue(int rowHandle, GridColumn column, object value)
+        {
             DataGridView grid = Grid;
-            if (!IsValid(grid, rowHandle) || column == null) {
+            if (!IsValid(grid, rowHandle) || column == null)
+            {
                 return;
             }
             object item = grid.Rows[rowHandle].DataBoundItem;
             DataRow row = GetDataRow(rowHandle);
-            if (row != null && column.FieldName.Length > 0 && row.Table.Columns.Contains(column.FieldName)) {
+            if (row != null && column.FieldName.Length > 0 && row.Table.Columns.Contains(column.FieldName))
+            {
                 row[column.FieldName] = value ?? DBNull.Value;
-            } else if (item != null && !(item is DataRowView) && column.FieldName.Length > 0) {
+            }
+            else if (item != null && !(item is DataRowView) && column.FieldName.Length > 0)
+            {
                 PropertyDescriptor property = TypeDescriptor.GetProperties(item).Find(column.FieldName, true);
-                if (property != null && !property.IsReadOnly) {
+                if (property != null && !property.IsReadOnly)
+                {
                     property.SetValue(item, value);
                 }
-            } else {
+            }
+            else
+            {
                 DataGridViewColumn gridColumn = FindColumn(column);
-                if (gridColumn != null) {
+                if (gridColumn != null)
+                {
                     grid.Rows[rowHandle].Cells[gridColumn.Index].Value = value;
                 }
             }
@@ -181,12 +209,16 @@ namespace DevExpress.XtraGrid.Views.Grid {
         /// <summary>
         /// The handles of the selected rows, lowest first; an empty array when none is selected.
         /// </summary>
-        public int[] GetSelectedRows() {
+        public int[] GetSelectedRows()
+        {
             List<int> rows = new List<int>();
             DataGridView grid = Grid;
-            if (grid != null) {
-                foreach (DataGridViewRow row in grid.Rows) {
-                    if (row.Selected && !row.IsNewRow) {
+            if (grid != null)
+            {
+                foreach (DataGridViewRow row in grid.Rows)
+                {
+                    if (row.Selected && !row.IsNewRow)
+                    {
                         rows.Add(row.Index);
                     }
                 }
@@ -194,21 +226,26 @@ namespace DevExpress.XtraGrid.Views.Grid {
             return rows.ToArray();
         }
 
-        public bool IsRowSelected(int rowHandle) {
+        public bool IsRowSelected(int rowHandle)
+        {
             DataGridView grid = Grid;
             return IsValid(grid, rowHandle) && grid.Rows[rowHandle].Selected;
         }
 
-        public void SelectRow(int rowHandle) {
+        public void SelectRow(int rowHandle)
+        {
             DataGridView grid = Grid;
-            if (IsValid(grid, rowHandle)) {
+            if (IsValid(grid, rowHandle))
+            {
                 grid.Rows[rowHandle].Selected = true;
             }
         }
 
-        public void UnselectRow(int rowHandle) {
+        public void UnselectRow(int rowHandle)
+        {
             DataGridView grid = Grid;
-            if (IsValid(grid, rowHandle)) {
+            if (IsValid(grid, rowHandle))
+            {
                 grid.Rows[rowHandle].Selected = false;
             }
         }
@@ -217,33 +254,43 @@ namespace DevExpress.XtraGrid.Views.Grid {
         /// The row of the current cell. Setting it moves the current cell to that row; with
         /// multiple selection the selected rows stay as they were.
         /// </summary>
-        public int FocusedRowHandle {
-            get {
+        public int FocusedRowHandle
+        {
+            get
+            {
                 DataGridView grid = Grid;
-                if (grid == null || grid.CurrentCell == null) {
+                if (grid == null || grid.CurrentCell == null)
+                {
                     return GridControl.InvalidRowHandle;
                 }
                 return grid.CurrentCell.RowIndex;
             }
-            set {
+            set
+            {
                 DataGridView grid = Grid;
-                if (!IsValid(grid, value) || (grid.CurrentCell != null && grid.CurrentCell.RowIndex == value)) {
+                if (!IsValid(grid, value) || (grid.CurrentCell != null && grid.CurrentCell.RowIndex == value))
+                {
                     return;
                 }
                 DataGridViewColumn first = null;
-                foreach (DataGridViewColumn gridColumn in grid.Columns) {
-                    if (gridColumn.Visible && (first == null || gridColumn.DisplayIndex < first.DisplayIndex)) {
+                foreach (DataGridViewColumn gridColumn in grid.Columns)
+                {
+                    if (gridColumn.Visible && (first == null || gridColumn.DisplayIndex < first.DisplayIndex))
+                    {
                         first = gridColumn;
                     }
                 }
-                if (first == null) {
+                if (first == null)
+                {
                     return;
                 }
                 int[] selected = GetSelectedRows();
                 grid.CurrentCell = grid.Rows[value].Cells[first.Index];
-                if (grid.MultiSelect) {
+                if (grid.MultiSelect)
+                {
                     grid.ClearSelection();
-                    foreach (int handle in selected) {
+                    foreach (int handle in selected)
+                    {
                         grid.Rows[handle].Selected = true;
                     }
                 }
@@ -253,17 +300,24 @@ namespace DevExpress.XtraGrid.Views.Grid {
         /// <summary>
         /// The first row shown at the top of the grid.
         /// </summary>
-        public int TopRowIndex {
-            get {
+        public int TopRowIndex
+        {
+            get
+            {
                 DataGridView grid = Grid;
                 return grid == null || grid.FirstDisplayedScrollingRowIndex < 0 ? 0 : grid.FirstDisplayedScrollingRowIndex;
             }
-            set {
+            set
+            {
                 DataGridView grid = Grid;
-                if (IsValid(grid, value)) {
-                    try {
+                if (IsValid(grid, value))
+                {
+                    try
+                    {
                         grid.FirstDisplayedScrollingRowIndex = value;
-                    } catch (InvalidOperationException) {
+                    }
+                    catch (InvalidOperationException)
+                    {
                         // The grid has no room to show rows yet.
                     }
                 }
@@ -273,7 +327,8 @@ namespace DevExpress.XtraGrid.Views.Grid {
         /// <summary>
         /// Moves the current cell to the first row and scrolls to it.
         /// </summary>
-        public void MoveFirst() {
+        public void MoveFirst()
+        {
             FocusedRowHandle = 0;
             TopRowIndex = 0;
         }
@@ -281,14 +336,18 @@ namespace DevExpress.XtraGrid.Views.Grid {
         /// <summary>
         /// Sizes the shown columns, except fixed-width ones, to their headers and values.
         /// </summary>
-        public void BestFitColumns() {
+        public void BestFitColumns()
+        {
             DataGridView grid = Grid;
-            if (grid == null) {
+            if (grid == null)
+            {
                 return;
             }
-            foreach (DataGridViewColumn gridColumn in grid.Columns) {
+            foreach (DataGridViewColumn gridColumn in grid.Columns)
+            {
                 GridColumn column = gridColumn.Tag as GridColumn;
-                if (column != null && gridColumn.Visible && (column.Options & ColumnOptions.FixedWidth) == 0) {
+                if (column != null && gridColumn.Visible && (column.Options & ColumnOptions.FixedWidth) == 0)
+                {
                     grid.AutoResizeColumn(gridColumn.Index, DataGridViewAutoSizeColumnMode.AllCells);
                     column.SetWidthQuietly(gridColumn.Width);
                 }
@@ -298,9 +357,11 @@ namespace DevExpress.XtraGrid.Views.Grid {
         /// <summary>
         /// What lies under the point, given in the grid's client coordinates.
         /// </summary>
-        public GridHitInfo CalcHitInfo(Point point) {
+        public GridHitInfo CalcHitInfo(Point point)
+        {
             DataGridView grid = Grid;
-            if (grid == null) {
+            if (grid == null)
+            {
                 return new GridHitInfo(false, GridControl.InvalidRowHandle, null);
             }
             DataGridView.HitTestInfo hit = grid.HitTest(point.X, point.Y);
@@ -310,77 +371,99 @@ namespace DevExpress.XtraGrid.Views.Grid {
             return new GridHitInfo(inRowCell, rowHandle, column);
         }
 
-        internal bool HasCustomDrawCell {
+        internal bool HasCustomDrawCell
+        {
             get { return CustomDrawCell != null; }
         }
 
-        internal void RaiseCellValueChanging(CellValueChangedEventArgs e) {
+        internal void RaiseCellValueChanging(CellValueChangedEventArgs e)
+        {
             CellValueChanging?.Invoke(this, e);
         }
 
-        internal void RaiseCustomDrawCell(RowCellCustomDrawEventArgs e) {
+        internal void RaiseCustomDrawCell(RowCellCustomDrawEventArgs e)
+        {
             CustomDrawCell?.Invoke(this, e);
         }
 
-        internal void RaiseMouseDown(MouseEventArgs e) {
+        internal void RaiseMouseDown(MouseEventArgs e)
+        {
             MouseDown?.Invoke(this, e);
         }
 
-        internal bool Has(BehaviorOptionsFlags flag) {
+        internal bool Has(BehaviorOptionsFlags flag)
+        {
             return (behaviorOptions & flag) != 0;
         }
 
-        internal bool Has(ViewOptionsFlags flag) {
+        internal bool Has(ViewOptionsFlags flag)
+        {
             return (viewOptions & flag) != 0;
         }
 
-        internal void BeginColumnsUpdate() {
+        internal void BeginColumnsUpdate()
+        {
             columnsUpdate++;
         }
 
-        internal void EndColumnsUpdate() {
+        internal void EndColumnsUpdate()
+        {
             columnsUpdate--;
-            if (columnsUpdate == 0 && columnsChanged) {
+            if (columnsUpdate == 0 && columnsChanged)
+            {
                 OnColumnsChanged();
             }
         }
 
-        internal void OnColumnsChanged() {
-            if (columnsUpdate > 0) {
+        internal void OnColumnsChanged()
+        {
+            if (columnsUpdate > 0)
+            {
                 columnsChanged = true;
                 return;
             }
             columnsChanged = false;
-            if (GridControl != null) {
+            if (GridControl != null)
+            {
                 GridControl.OnColumnsChanged(this);
             }
         }
 
-        internal void OnColumnPropertyChanged(GridColumn column) {
-            if (columnsUpdate > 0) {
+        internal void OnColumnPropertyChanged(GridColumn column)
+        {
+            if (columnsUpdate > 0)
+            {
                 columnsChanged = true;
                 return;
             }
-            if (GridControl != null) {
+            if (GridControl != null)
+            {
                 GridControl.OnColumnChanged(this, column);
             }
         }
 
-        private void OptionsChanged() {
-            if (GridControl != null) {
+        private void OptionsChanged()
+        {
+            if (GridControl != null)
+            {
                 GridControl.OnViewOptionsChanged(this);
             }
         }
 
-        private DataGridView Grid {
+        private DataGridView Grid
+        {
             get { return GridControl != null && GridControl.MainView == this ? GridControl.InnerGrid : null; }
         }
 
-        private DataGridViewColumn FindColumn(GridColumn column) {
+        private DataGridViewColumn FindColumn(GridColumn column)
+        {
             DataGridView grid = Grid;
-            if (grid != null && column != null) {
-                foreach (DataGridViewColumn gridColumn in grid.Columns) {
-                    if (gridColumn.Tag == column) {
+            if (grid != null && column != null)
+            {
+                foreach (DataGridViewColumn gridColumn in grid.Columns)
+                {
+                    if (gridColumn.Tag == column)
+                    {
                         return gridColumn;
                     }
                 }
@@ -388,7 +471,8 @@ namespace DevExpress.XtraGrid.Views.Grid {
             return null;
         }
 
-        private static bool IsValid(DataGridView grid, int rowHandle) {
+        private static bool IsValid(DataGridView grid, int rowHandle)
+        {
             return grid != null && rowHandle >= 0 && rowHandle < grid.Rows.Count && !grid.Rows[rowHandle].IsNewRow;
         }
     }

@@ -12,7 +12,8 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 
-namespace DevExpress.XtraGrid {
+namespace DevExpress.XtraGrid
+{
     /// <summary>
     /// Shows the rows of its DataSource (a DataTable, DataView or IList) through its MainView, a
     /// GridView whose columns say which fields are shown and how. A DataGridView fills the
@@ -21,7 +22,8 @@ namespace DevExpress.XtraGrid {
     /// fields if the view has none and AutoPopulateColumns is set, or if no column of the view
     /// names a field. Changes to the view's columns show at once.
     /// </summary>
-    public class GridControl : UserControl, ISupportInitialize {
+    public class GridControl : UserControl, ISupportInitialize
+    {
         /// <summary>
         /// The row handle that stands for no row.
         /// </summary>
@@ -37,7 +39,8 @@ namespace DevExpress.XtraGrid {
         private Control editingControl;
         private object editingValue;
 
-        public GridControl() {
+        public GridControl()
+        {
             grid = new GridTable();
             grid.Dock = DockStyle.Fill;
             grid.AutoGenerateColumns = false;
@@ -67,9 +70,11 @@ namespace DevExpress.XtraGrid {
         /// The rows shown: a DataTable, DataView or IList, or null.
         /// </summary>
         [DefaultValue(null)]
-        public virtual object DataSource {
+        public virtual object DataSource
+        {
             get { return dataSource; }
-            set {
+            set
+            {
                 dataSource = value;
                 RefreshDataSource();
             }
@@ -78,18 +83,24 @@ namespace DevExpress.XtraGrid {
         /// <summary>
         /// The view the rows are shown through; a new grid has a GridView of its own.
         /// </summary>
-        public BaseView MainView {
+        public BaseView MainView
+        {
             get { return mainView; }
-            set {
-                if (mainView == value) {
+            set
+            {
+                if (mainView == value)
+                {
                     return;
                 }
-                if (mainView != null && mainView.GridControl == this) {
+                if (mainView != null && mainView.GridControl == this)
+                {
                     mainView.GridControl = null;
                 }
                 mainView = value;
-                if (mainView != null) {
-                    if (mainView.GridControl != null && mainView.GridControl != this) {
+                if (mainView != null)
+                {
+                    if (mainView.GridControl != null && mainView.GridControl != this)
+                    {
                         mainView.GridControl.MainView = null;
                     }
                     mainView.GridControl = this;
@@ -102,14 +113,16 @@ namespace DevExpress.XtraGrid {
         /// The named cell styles; a column takes the back colour, fore colour and font of the
         /// style its StyleName names.
         /// </summary>
-        public ViewStyleCollection Styles {
+        public ViewStyleCollection Styles
+        {
             get { return styles; }
         }
 
         /// <summary>
         /// The DataGridView that shows the rows.
         /// </summary>
-        protected internal DataGridView InnerGrid {
+        protected internal DataGridView InnerGrid
+        {
             get { return grid; }
         }
 
@@ -118,22 +131,30 @@ namespace DevExpress.XtraGrid {
         /// AutoPopulateColumns is set) or none of them names a field, then shows the rows
         /// through the view's columns.
         /// </summary>
-        public void RefreshDataSource() {
+        public void RefreshDataSource()
+        {
             GridView view = mainView as GridView;
-            if (view != null) {
+            if (view != null)
+            {
                 string[] fields = FieldNames(dataSource);
                 bool noColumns = view.Columns.Count == 0;
                 bool noFields = true;
-                foreach (GridColumn column in view.Columns) {
-                    if (column.FieldName.Length > 0) {
+                foreach (GridColumn column in view.Columns)
+                {
+                    if (column.FieldName.Length > 0)
+                    {
                         noFields = false;
                     }
                 }
-                if (fields.Length > 0 && ((noColumns && view.Has(BehaviorOptionsFlags.AutoPopulateColumns)) || (!noColumns && noFields))) {
+                if (fields.Length > 0 && ((noColumns && view.Has(BehaviorOptionsFlags.AutoPopulateColumns)) || (!noColumns && noFields)))
+                {
                     rebuilding = true;
-                    try {
+                    try
+                    {
                         view.PopulateColumns(fields);
-                    } finally {
+                    }
+                    finally
+                    {
                         rebuilding = false;
                     }
                 }
@@ -145,58 +166,74 @@ namespace DevExpress.XtraGrid {
         /// Holds the grid's layout until the matching EndUpdate, which lays it out and redraws it.
         /// Changes made in between take effect at once.
         /// </summary>
-        public void BeginUpdate() {
-            if (updateCount++ == 0) {
+        public void BeginUpdate()
+        {
+            if (updateCount++ == 0)
+            {
                 grid.SuspendLayout();
             }
         }
 
-        public void EndUpdate() {
-            if (updateCount > 0 && --updateCount == 0) {
+        public void EndUpdate()
+        {
+            if (updateCount > 0 && --updateCount == 0)
+            {
                 grid.ResumeLayout();
                 grid.Invalidate();
             }
         }
 
-        public void BeginInit() {
+        public void BeginInit()
+        {
             BeginUpdate();
         }
 
-        public void EndInit() {
+        public void EndInit()
+        {
             EndUpdate();
         }
 
-        protected override void OnBackColorChanged(EventArgs e) {
+        protected override void OnBackColorChanged(EventArgs e)
+        {
             base.OnBackColorChanged(e);
             grid.BackgroundColor = BackColor;
         }
 
-        internal string[] FieldNames(object source) {
-            if (source == null) {
+        internal string[] FieldNames(object source)
+        {
+            if (source == null)
+            {
                 return new string[0];
             }
             PropertyDescriptorCollection properties = ListBindingHelper.GetListItemProperties(source);
             string[] names = new string[properties.Count];
-            for (int i = 0; i < names.Length; i++) {
+            for (int i = 0; i < names.Length; i++)
+            {
                 names[i] = properties[i].Name;
             }
             return names;
         }
 
-        internal void OnColumnsChanged(GridView view) {
-            if (view == mainView && !rebuilding) {
+        internal void OnColumnsChanged(GridView view)
+        {
+            if (view == mainView && !rebuilding)
+            {
                 Rebuild(true);
             }
         }
 
-        internal void OnColumnChanged(GridView view, GridColumn column) {
-            if (view == mainView && !rebuilding) {
+        internal void OnColumnChanged(GridView view, GridColumn column)
+        {
+            if (view == mainView && !rebuilding)
+            {
                 ApplyColumns();
             }
         }
 
-        internal void OnViewOptionsChanged(GridView view) {
-            if (view == mainView) {
+        internal void OnViewOptionsChanged(GridView view)
+        {
+            if (view == mainView)
+            {
                 ApplyViewOptions(view);
             }
         }
@@ -205,19 +242,23 @@ namespace DevExpress.XtraGrid {
         /// Makes the DataGridView's columns again from the view's and binds the data source.
         /// When only the columns changed, the selection, current row and scroll position stay.
         /// </summary>
-        private void Rebuild(bool keepRows) {
+        private void Rebuild(bool keepRows)
+        {
             GridView view = mainView as GridView;
             int[] selected = null;
             int focused = InvalidRowHandle;
             int top = 0;
-            if (keepRows && view != null) {
+            if (keepRows && view != null)
+            {
                 selected = view.GetSelectedRows();
                 focused = view.FocusedRowHandle;
                 top = view.TopRowIndex;
             }
             rebuilding = true;
-            try {
-                if (grid.IsCurrentCellInEditMode && !grid.EndEdit()) {
+            try
+            {
+                if (grid.IsCurrentCellInEditMode && !grid.EndEdit())
+                {
                     grid.CancelEdit();
                 }
                 // A DataGridView scrolled to the right keeps its scroll position when its columns
@@ -225,39 +266,51 @@ namespace DevExpress.XtraGrid {
                 grid.ScrollHome();
                 grid.DataSource = null;
                 grid.Columns.Clear();
-                if (view != null) {
-                    foreach (GridColumn column in DisplayOrder(view)) {
+                if (view != null)
+                {
+                    foreach (GridColumn column in DisplayOrder(view))
+                    {
                         grid.Columns.Add(CreateColumn(column));
                     }
                     ApplyViewOptions(view);
                 }
                 grid.DataSource = dataSource;
                 ApplyColumns();
-            } finally {
+            }
+            finally
+            {
                 rebuilding = false;
             }
-            if (selected != null) {
+            if (selected != null)
+            {
                 view.FocusedRowHandle = focused;
                 view.TopRowIndex = top;
                 grid.ClearSelection();
-                foreach (int handle in selected) {
+                foreach (int handle in selected)
+                {
                     view.SelectRow(handle);
                 }
             }
         }
 
-        private static DataGridViewColumn CreateColumn(GridColumn column) {
+        private static DataGridViewColumn CreateColumn(GridColumn column)
+        {
             DataGridViewColumn gridColumn;
             RepositoryItemComboBox comboBox = column.ColumnEdit as RepositoryItemComboBox;
-            if (comboBox != null) {
+            if (comboBox != null)
+            {
                 DataGridViewComboBoxColumn comboColumn = new DataGridViewComboBoxColumn();
-                foreach (ComboBoxItem item in comboBox.Properties.Items) {
-                    if (item.Value != null && !(item.Value is DBNull)) {
+                foreach (ComboBoxItem item in comboBox.Properties.Items)
+                {
+                    if (item.Value != null && !(item.Value is DBNull))
+                    {
                         comboColumn.Items.Add(item.Value);
                     }
                 }
                 gridColumn = comboColumn;
-            } else {
+            }
+            else
+            {
                 gridColumn = new DataGridViewTextBoxColumn();
             }
             gridColumn.Tag = column;
@@ -269,13 +322,17 @@ namespace DevExpress.XtraGrid {
         /// The view's columns in the order they are shown: the shown ones by VisibleIndex (on a
         /// tie the one placed last first), then the hidden ones in the order of Columns.
         /// </summary>
-        private static List<GridColumn> DisplayOrder(GridView view) {
+        private static List<GridColumn> DisplayOrder(GridView view)
+        {
             List<GridColumn> order = new List<GridColumn>(view.Columns);
-            order.Sort(delegate(GridColumn x, GridColumn y) {
+            order.Sort(delegate (GridColumn x, GridColumn y)
+            {
                 int result = (x.VisibleIndex < 0).CompareTo(y.VisibleIndex < 0);
-                if (result == 0 && x.VisibleIndex >= 0) {
+                if (result == 0 && x.VisibleIndex >= 0)
+                {
                     result = x.VisibleIndex.CompareTo(y.VisibleIndex);
-                    if (result == 0) {
+                    if (result == 0)
+                    {
                         result = y.VisibleIndexStamp.CompareTo(x.VisibleIndexStamp);
                     }
                 }
@@ -289,31 +346,41 @@ namespace DevExpress.XtraGrid {
         /// its view column. The DataGridView's columns are made in the order they are shown, so
         /// when a VisibleIndex changes that order they are made again.
         /// </summary>
-        private void ApplyColumns() {
+        private void ApplyColumns()
+        {
             List<GridColumn> shown = new List<GridColumn>();
             applying = true;
-            try {
+            try
+            {
                 ApplyColumns(shown);
-            } finally {
+            }
+            finally
+            {
                 applying = false;
             }
             GridView view = mainView as GridView;
-            if (view != null && !rebuilding) {
-                List<GridColumn> order = DisplayOrder(view).FindAll(delegate(GridColumn column) { return column.VisibleIndex >= 0; });
+            if (view != null && !rebuilding)
+            {
+                List<GridColumn> order = DisplayOrder(view).FindAll(delegate (GridColumn column) { return column.VisibleIndex >= 0; });
                 bool same = order.Count == shown.Count;
-                for (int i = 0; same && i < shown.Count; i++) {
+                for (int i = 0; same && i < shown.Count; i++)
+                {
                     same = order[i] == shown[i];
                 }
-                if (!same) {
+                if (!same)
+                {
                     Rebuild(true);
                 }
             }
         }
 
-        private void ApplyColumns(List<GridColumn> shown) {
-            foreach (DataGridViewColumn gridColumn in grid.Columns) {
+        private void ApplyColumns(List<GridColumn> shown)
+        {
+            foreach (DataGridViewColumn gridColumn in grid.Columns)
+            {
                 GridColumn column = gridColumn.Tag as GridColumn;
-                if (column == null) {
+                if (column == null)
+                {
                     continue;
                 }
                 gridColumn.HeaderText = column.Caption;
@@ -324,7 +391,8 @@ namespace DevExpress.XtraGrid {
                 gridColumn.ReadOnly = !column.Editable;
                 gridColumn.DefaultCellStyle = CellStyle(column.StyleName);
                 gridColumn.Visible = column.VisibleIndex >= 0;
-                if (gridColumn.Visible) {
+                if (gridColumn.Visible)
+                {
                     shown.Add(column);
                 }
             }
@@ -333,31 +401,39 @@ namespace DevExpress.XtraGrid {
         /// <summary>
         /// A column the user resizes keeps its new width.
         /// </summary>
-        private void GridColumnWidthChanged(object sender, DataGridViewColumnEventArgs e) {
+        private void GridColumnWidthChanged(object sender, DataGridViewColumnEventArgs e)
+        {
             GridColumn column = e.Column.Tag as GridColumn;
-            if (!applying && column != null) {
+            if (!applying && column != null)
+            {
                 column.SetWidthQuietly(e.Column.Width);
             }
         }
 
-        private DataGridViewCellStyle CellStyle(string styleName) {
+        private DataGridViewCellStyle CellStyle(string styleName)
+        {
             DataGridViewCellStyle cellStyle = new DataGridViewCellStyle();
             ViewStyle style = styles[styleName];
-            if (style != null) {
-                if (style.Uses(StyleOptions.UseBackColor) && !style.BackColor.IsEmpty) {
+            if (style != null)
+            {
+                if (style.Uses(StyleOptions.UseBackColor) && !style.BackColor.IsEmpty)
+                {
                     cellStyle.BackColor = style.BackColor;
                 }
-                if (style.Uses(StyleOptions.UseForeColor) && !style.ForeColor.IsEmpty) {
+                if (style.Uses(StyleOptions.UseForeColor) && !style.ForeColor.IsEmpty)
+                {
                     cellStyle.ForeColor = style.ForeColor;
                 }
-                if (style.Uses(StyleOptions.UseFont) && style.Font != null) {
+                if (style.Uses(StyleOptions.UseFont) && style.Font != null)
+                {
                     cellStyle.Font = style.Font;
                 }
             }
             return cellStyle;
         }
 
-        private void ApplyViewOptions(GridView view) {
+        private void ApplyViewOptions(GridView view)
+        {
             grid.ColumnHeadersVisible = view.Has(ViewOptionsFlags.ShowColumns);
             grid.RowHeadersVisible = view.Has(ViewOptionsFlags.ShowIndicator);
             bool horz = view.Has(ViewOptionsFlags.ShowHorzScrollBar);
@@ -371,29 +447,35 @@ namespace DevExpress.XtraGrid {
             grid.StandardTab = view.Has(BehaviorOptionsFlags.FocusLeaveOnTab);
         }
 
-        private GridColumn ColumnAt(int columnIndex) {
+        private GridColumn ColumnAt(int columnIndex)
+        {
             return columnIndex >= 0 && columnIndex < grid.Columns.Count ? grid.Columns[columnIndex].Tag as GridColumn : null;
         }
 
-        private void GridCellPainting(object sender, DataGridViewCellPaintingEventArgs e) {
+        private void GridCellPainting(object sender, DataGridViewCellPaintingEventArgs e)
+        {
             GridView view = mainView as GridView;
             GridColumn column = ColumnAt(e.ColumnIndex);
-            if (view == null || !view.HasCustomDrawCell || e.RowIndex < 0 || column == null) {
+            if (view == null || !view.HasCustomDrawCell || e.RowIndex < 0 || column == null)
+            {
                 return;
             }
             e.PaintBackground(e.ClipBounds, true);
             Rectangle bounds = new Rectangle(e.CellBounds.X, e.CellBounds.Y, e.CellBounds.Width - 1, e.CellBounds.Height - 1);
             RowCellCustomDrawEventArgs args = new RowCellCustomDrawEventArgs(e.Graphics, bounds, e.Value ?? DBNull.Value, column, e.RowIndex);
             view.RaiseCustomDrawCell(args);
-            if (!args.Handled) {
+            if (!args.Handled)
+            {
                 e.PaintContent(e.ClipBounds);
             }
             e.Handled = true;
         }
 
-        private void GridMouseDown(object sender, MouseEventArgs e) {
+        private void GridMouseDown(object sender, MouseEventArgs e)
+        {
             GridView view = mainView as GridView;
-            if (view != null) {
+            if (view != null)
+            {
                 view.RaiseMouseDown(e);
             }
         }
@@ -402,39 +484,48 @@ namespace DevExpress.XtraGrid {
         /// Follows the editor of the cell being edited, so that CellValueChanging is raised as its
         /// value changes.
         /// </summary>
-        private void GridEditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e) {
+        private void GridEditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
+        {
             DetachEditor();
             editingControl = e.Control;
             editingControl.KeyDown += EditorKeyDown;
             System.Windows.Forms.ComboBox comboBox = editingControl as System.Windows.Forms.ComboBox;
-            if (comboBox != null) {
+            if (comboBox != null)
+            {
                 editingValue = grid.CurrentCell == null ? null : grid.CurrentCell.Value;
                 comboBox.SelectedIndexChanged += EditorValueChanged;
-            } else {
+            }
+            else
+            {
                 editingValue = editingControl.Text;
                 editingControl.TextChanged += EditorValueChanged;
                 GridView view = mainView as GridView;
                 System.Windows.Forms.TextBox textBox = editingControl as System.Windows.Forms.TextBox;
-                if (textBox != null && view != null && view.Has(BehaviorOptionsFlags.AutoSelectAllInEditor)) {
+                if (textBox != null && view != null && view.Has(BehaviorOptionsFlags.AutoSelectAllInEditor))
+                {
                     textBox.SelectAll();
                 }
             }
         }
 
-        private void EditorValueChanged(object sender, EventArgs e) {
+        private void EditorValueChanged(object sender, EventArgs e)
+        {
             GridView view = mainView as GridView;
             DataGridViewCell cell = grid.CurrentCell;
-            if (view == null || cell == null || editingControl == null) {
+            if (view == null || cell == null || editingControl == null)
+            {
                 return;
             }
             System.Windows.Forms.ComboBox comboBox = editingControl as System.Windows.Forms.ComboBox;
             object value = comboBox != null ? comboBox.SelectedItem : editingControl.Text;
-            if (Equals(value, editingValue)) {
+            if (Equals(value, editingValue))
+            {
                 return;
             }
             editingValue = value;
             GridColumn column = ColumnAt(cell.ColumnIndex);
-            if (column != null) {
+            if (column != null)
+            {
                 view.RaiseCellValueChanging(new CellValueChangedEventArgs(cell.RowIndex, column, value));
             }
         }
@@ -443,24 +534,32 @@ namespace DevExpress.XtraGrid {
         /// Enter stores the value being edited, also where the editor gets the key itself rather
         /// than the grid.
         /// </summary>
-        private void EditorKeyDown(object sender, KeyEventArgs e) {
-            if (e.KeyData == Keys.Enter && grid.IsCurrentCellInEditMode) {
+        private void EditorKeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyData == Keys.Enter && grid.IsCurrentCellInEditMode)
+            {
                 e.Handled = true;
                 grid.EndEdit();
             }
         }
 
-        private void GridCellEndEdit(object sender, DataGridViewCellEventArgs e) {
+        private void GridCellEndEdit(object sender, DataGridViewCellEventArgs e)
+        {
             DetachEditor();
         }
 
-        private void DetachEditor() {
-            if (editingControl != null) {
+        private void DetachEditor()
+        {
+            if (editingControl != null)
+            {
                 editingControl.KeyDown -= EditorKeyDown;
                 System.Windows.Forms.ComboBox comboBox = editingControl as System.Windows.Forms.ComboBox;
-                if (comboBox != null) {
+                if (comboBox != null)
+                {
                     comboBox.SelectedIndexChanged -= EditorValueChanged;
-                } else {
+                }
+                else
+                {
                     editingControl.TextChanged -= EditorValueChanged;
                 }
                 editingControl = null;
@@ -471,8 +570,10 @@ namespace DevExpress.XtraGrid {
         /// <summary>
         /// A choice made in a drop-down list is stored at once.
         /// </summary>
-        private void GridCurrentCellDirtyStateChanged(object sender, EventArgs e) {
-            if (grid.IsCurrentCellDirty && grid.CurrentCell is DataGridViewComboBoxCell) {
+        private void GridCurrentCellDirtyStateChanged(object sender, EventArgs e)
+        {
+            if (grid.IsCurrentCellDirty && grid.CurrentCell is DataGridViewComboBoxCell)
+            {
                 grid.CommitEdit(DataGridViewDataErrorContexts.Commit);
             }
         }
@@ -481,15 +582,19 @@ namespace DevExpress.XtraGrid {
         /// A click on an editable drop-down cell opens its editor; a double click opens the
         /// editor of any editable cell.
         /// </summary>
-        private void GridCellClick(object sender, DataGridViewCellEventArgs e) {
+        private void GridCellClick(object sender, DataGridViewCellEventArgs e)
+        {
             if (e.RowIndex >= 0 && e.ColumnIndex >= 0 && Control.ModifierKeys == Keys.None
-                && grid.Columns[e.ColumnIndex] is DataGridViewComboBoxColumn && !grid.Columns[e.ColumnIndex].ReadOnly) {
+                && grid.Columns[e.ColumnIndex] is DataGridViewComboBoxColumn && !grid.Columns[e.ColumnIndex].ReadOnly)
+            {
                 grid.BeginEdit(false);
             }
         }
 
-        private void GridCellDoubleClick(object sender, DataGridViewCellEventArgs e) {
-            if (e.RowIndex >= 0 && e.ColumnIndex >= 0 && !grid.Columns[e.ColumnIndex].ReadOnly) {
+        private void GridCellDoubleClick(object sender, DataGridViewCellEventArgs e)
+        {
+            if (e.RowIndex >= 0 && e.ColumnIndex >= 0 && !grid.Columns[e.ColumnIndex].ReadOnly)
+            {
                 grid.BeginEdit(true);
             }
         }
@@ -498,7 +603,8 @@ namespace DevExpress.XtraGrid {
         /// A value the grid cannot show or store (such as one missing from a drop-down list)
         /// leaves the cell as it was rather than raising an error dialog.
         /// </summary>
-        private void GridDataError(object sender, DataGridViewDataErrorEventArgs e) {
+        private void GridDataError(object sender, DataGridViewDataErrorEventArgs e)
+        {
             e.ThrowException = false;
         }
 
@@ -508,35 +614,45 @@ namespace DevExpress.XtraGrid {
         /// a click on the current cell opens no editor, so each click reaches the view's
         /// MouseDown handlers; Enter stores the value being edited.
         /// </summary>
-        private class GridTable : DataGridView {
+        private class GridTable : DataGridView
+        {
             /// <summary>
             /// Mono opens the editor of the current cell when it is clicked again, whatever the
             /// edit mode; here a click only makes the cell current.
             /// </summary>
-            protected override bool SetCurrentCellAddressCore(int columnIndex, int rowIndex, bool setAnchorCellAddress, bool validateCurrentCell, bool throughMouseClick) {
+            protected override bool SetCurrentCellAddressCore(int columnIndex, int rowIndex, bool setAnchorCellAddress, bool validateCurrentCell, bool throughMouseClick)
+            {
                 return base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, false);
             }
 
-            protected override void OnMouseDown(MouseEventArgs e) {
+            protected override void OnMouseDown(MouseEventArgs e)
+            {
                 HitTestInfo hit = HitTest(e.X, e.Y);
                 List<int> selected = null;
                 if (MultiSelect && e.Button == MouseButtons.Left && (ModifierKeys & Keys.Control) != 0 && hit.RowIndex >= 0
-                    && (hit.Type == DataGridViewHitTestType.Cell || hit.Type == DataGridViewHitTestType.RowHeader)) {
+                    && (hit.Type == DataGridViewHitTestType.Cell || hit.Type == DataGridViewHitTestType.RowHeader))
+                {
                     selected = new List<int>();
-                    foreach (DataGridViewRow row in Rows) {
-                        if (row.Selected) {
+                    foreach (DataGridViewRow row in Rows)
+                    {
+                        if (row.Selected)
+                        {
                             selected.Add(row.Index);
                         }
                     }
-                    if (!selected.Remove(hit.RowIndex)) {
+                    if (!selected.Remove(hit.RowIndex))
+                    {
                         selected.Add(hit.RowIndex);
                     }
                 }
                 base.OnMouseDown(e);
-                if (selected != null) {
-                    foreach (DataGridViewRow row in Rows) {
+                if (selected != null)
+                {
+                    foreach (DataGridViewRow row in Rows)
+                    {
                         bool select = selected.Contains(row.Index);
-                        if (row.Selected != select) {
+                        if (row.Selected != select)
+                        {
                             row.Selected = select;
                         }
                     }
@@ -546,17 +662,22 @@ namespace DevExpress.XtraGrid {
             /// <summary>
             /// Makes the first cell current, which scrolls the grid back to its first column.
             /// </summary>
-            internal void ScrollHome() {
-                foreach (DataGridViewColumn column in Columns) {
-                    if (column.Visible && Rows.Count > 0) {
+            internal void ScrollHome()
+            {
+                foreach (DataGridViewColumn column in Columns)
+                {
+                    if (column.Visible && Rows.Count > 0)
+                    {
                         ProcessHomeKey(Keys.Control | Keys.Home);
                         return;
                     }
                 }
             }
 
-            protected override bool ProcessCmdKey(ref Message msg, Keys keyData) {
-                if (keyData == Keys.Enter && IsCurrentCellInEditMode) {
+            protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+            {
+                if (keyData == Keys.Enter && IsCurrentCellInEditMode)
+                {
                     EndEdit();
                     return true;
                 }
