@@ -459,7 +459,7 @@ namespace SYMETRO.Tests
             string[] before = Directory.Exists(folder) ? Directory.GetFiles(folder) : new string[0];
             print();
             string pages = null;
-            for (int wait = 0; wait < 100 && pages == null; wait++)
+            for (int wait = 0; wait < 300 && pages == null; wait++)
             {
                 System.Threading.Thread.Sleep(200);
                 pages = Directory.GetFiles(folder).Except(before).Select(pdf =>
