@@ -237,7 +237,7 @@ namespace SYMETRO.Tests
                 string printed = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "PDF");
                 int before = Directory.Exists(printed) ? Directory.GetFiles(printed).Length : 0;
                 Screen.Click(log.toolBarVertical, log.toolBarButtonEdit);
-                for (int wait = 0; wait < 300 && (!Directory.Exists(printed) || Directory.GetFiles(printed).Length == before); wait++)
+                for (int wait = 0; wait < 100 && (!Directory.Exists(printed) || Directory.GetFiles(printed).Length == before); wait++)
                 {
                     System.Threading.Thread.Sleep(200);
                 }

@@ -459,13 +459,14 @@ namespace SYMETRO.Tests
             string[] before = Directory.Exists(folder) ? Directory.GetFiles(folder) : new string[0];
             print();
             string pages = null;
-            for (int wait = 0; wait < 300 && pages == null; wait++)
+            for (int wait = 0; wait < 100 && pages == null; wait++)
             {
                 System.Threading.Thread.Sleep(200);
                 pages = Directory.GetFiles(folder).Except(before).Select(pdf =>
                 {
                     System.Diagnostics.Process reader = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("pdftotext", "-layout \"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
-                    return reader.StandardOutput.ReadToEnd();
+                    // pdftotext gives the letters "ff" as their one-character ligature.
+                    return reader.StandardOutput.ReadToEnd().Replace("\uFB00", "ff");
                 }).FirstOrDefault(page => page.Contains(text));
             }
             return pages;
