@@ -218,7 +218,7 @@ namespace SYMETRO.Tests
             {
                 TestDatabase.Fresh();
                 string folder = configured();
-                Pupils.Add("A123456789012", "Smith", "OnRoll");
+                Pupils.Add("A123456789012", "Montgomery-Fotheringham", "OnRoll");
                 CTFExport screen = open("GEN");
                 export(screen);
                 MaintainedListView log = Screen.Get<MaintainedListView>(screen, "maintainedListViewExceptionLog");
@@ -232,7 +232,9 @@ namespace SYMETRO.Tests
                 Assert.Equal("-- CTF Export Exception Log -- ", lines[0]);
                 Assert.Equal("This report contains sensitive information.", lines[1]);
                 Assert.StartsWith("No.   UPN               Name                        Gender", lines[4]);
-                Assert.Equal("  1   A123456789012     Smith, Sam                  F        03/04/2015   No destination given", lines[6]);
+                // The name is wider than its column and wraps whole onto the next line.
+                Assert.Equal("  1   A123456789012     Montgomery-Fotheringham,    F        03/04/2015   No destination given", lines[6]);
+                Assert.Equal("                        Sam", lines[7]);
 
                 string printed = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "PDF");
                 int before = Directory.Exists(printed) ? Directory.GetFiles(printed).Length : 0;

@@ -38,13 +38,13 @@ namespace SYMETRO.Entities
         public string ColValue { get; set; }
 
         /// <summary>
-        /// The value cut to MaxLength and split into lines of Length characters; without
-        /// WrapText only the first line is kept.
+        /// With WrapText the whole value split into lines of Length characters; without it the
+        /// value cut to MaxLength and its first line alone.
         /// </summary>
         internal List<string> Lines(string value)
         {
             value = (value ?? "").Trim();
-            if (MaxLength > 0 && value.Length > MaxLength)
+            if (!WrapText && MaxLength > 0 && value.Length > MaxLength)
             {
                 value = value.Substring(0, MaxLength);
             }
