@@ -313,15 +313,16 @@ namespace SYMETRO.Tests
                 };
                 TestDatabase.Fresh();
                 string folder = configured();
-                school("005", "2104", "1", "2");
-                Pupils.GoesTo(Pupils.Add("A123456789012", "Smith", "OnRoll"), "000", "2222", "Lough School");
-                TestDatabase.Set("NextSchool", "DENInumber", "0032222");
+                school("5", "5555", "1", "2");
+                Pupils.GoesTo(Pupils.Add("A123456789012", "Smith", "OnRoll"), "004", "2104", "Lough School");
+                TestDatabase.Set("NextSchool", "DENInumber", "4132104");
                 export(open("GEN"));
                 string file = Directory.GetFiles(folder).Single();
-                Assert.Equal(new[] { "5122104", "0032222" }, XDocument.Load(file).Descendants("DENInumber").Select(deni => deni.Value));
+                Assert.Equal("0515555_CTF_0412104_001.xml", Path.GetFileName(file));
+                Assert.Equal(new[] { "5125555", "4132104" }, XDocument.Load(file).Descendants("DENInumber").Select(deni => deni.Value));
 
                 TestDatabase.Fresh();
-                school("0", "2222", "0", "3");
+                school("4", "2104", "1", "3");
                 TestDatabase.Set("CTFSettings", "ImportFolder", folder);
                 CTFImportDetail import = new CTFImportDetail("GEN", "Full CTF import");
                 Ui.Show(import);
@@ -384,8 +385,8 @@ namespace SYMETRO.Tests
             Assert.Equal(new[] { "KS1", "KS2" }, stages(ni));
             Assert.Equal("U1", ni.Descendants("UCI").Single().Value);
             Assert.Equal("Y", export("WALES", "GEN", process => { }).Descendants("SpeakWelsh").Single().Value);
-            Assert.Equal(new[] { "8232104_CTF_8232105_001.xml", "8232104_CTF_8232105_002.xml", "8232104_CTF_8232105_003.xml", "8232104_CTF_8232105_004.xml" },
-                Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(name => name));
+            Assert.Equal(new[] { "8232104_CTF_8232105_001.xml", "8232104_CTF_8232105_002.xml", "8232104_CTF_8232105_003.xml" },
+                Directory.GetFiles(folder).Select(Path.GetFileName).Where(name => name.StartsWith("8232104")).OrderBy(name => name));
 
             XElement request = export("ENG", "RULN", process => { });
             Assert.Equal("LLLL", request.Element("Header").Element("DestSchool").Element("Estab").Value);

@@ -435,7 +435,28 @@ namespace SYMETRO.Processes
             {
                 (problemOf(pupil) == null ? valid : invalid).Add(pupil);
             }
-            string fileName = valid.Count == 0 ? "" : nextFileName(folder, school, type == "RULN" ? "ULN" : "CTF", destination[0] + destination[1]);
+            string source = school.LeaNumber + "" + school.SchoolNumber;
+            string target = destination[0] + destination[1];
+            string destinationDENI = null;
+            if (region == N_IRELAND)
+            {
+                // In Northern Ireland a school's part of the file name is 0, its LA digit, its phase
+                // digit and its school number, as the import reads it; the destination's LA and phase
+                // are the first two digits of the DENI number its next school records.
+                source = "0" + Convert.ToInt32(school.LeaNumber) + school.Phasecode + school.SchoolNumber;
+                foreach (DataRow next in Database.Table("NextSchool").Rows)
+                {
+                    if (next["LEA"] + "" + next["Estab"] == target && valid.Contains(Database.Table("Pupil").Rows.Find(next["PersonID"])))
+                    {
+                        destinationDENI = next["DENInumber"] as string ?? destinationDENI;
+                    }
+                }
+                if (destinationDENI != null)
+                {
+                    target = "0" + destinationDENI.Substring(0, 2) + destination[1];
+                }
+            }
+            string fileName = valid.Count == 0 ? "" : nextFileName(folder, source, type == "RULN" ? "ULN" : "CTF", target);
             foreach (DataRow pupil in invalid)
             {
                 Exceptions.Add(exceptionOf(pupil, problemOf(pupil), fileName));
@@ -482,13 +503,9 @@ namespace SYMETRO.Processes
                 // DENI numbers as the import reads them: this school's LA (as a number), phase,
                 // governance and school number; the destination's where its next school records one.
                 header.SourceDENInumber = Convert.ToInt32(school.LeaNumber) + "" + school.Phasecode + school.Governancecode + school.SchoolNumber;
-                foreach (DataRow next in Database.Table("NextSchool").Rows)
-                {
-                    if (next["LEA"] + "" + next["Estab"] == destination[0] + destination[1] && valid.Contains(Database.Table("Pupil").Rows.Find(next["PersonID"])))
-                    {
-                        header.DestDENInumber = next["DENInumber"] as string ?? header.DestDENInumber;
-                    }
-                }
+                // The import knows a Northern Ireland source by an LA of three digits that starts 00.
+                header.SourceLEA = Convert.ToInt32(school.LeaNumber).ToString("000");
+                header.DestDENInumber = destinationDENI ?? header.DestDENInumber;
             }
             bool ks1 = region == N_IRELAND ? !Setup.KS1TestsSelectedAttribute.Value : Setup.KS1TestsSelectedAttribute.Value;
             XmlDocument document = CTFLayout.CreateDocument(header, valid, areas, ks1);
@@ -546,11 +563,11 @@ namespace SYMETRO.Processes
         /// <summary>
         /// LLLSSSS_TTT_LLLSSSS_NNN.xml with the first sequence number not in the folder or the log.
         /// </summary>
-        private static string nextFileName(string folder, CTFSchoolDetail school, string fileType, string destination)
+        private static string nextFileName(string folder, string source, string fileType, string destination)
         {
             for (int number = 1; ; number++)
             {
-                string name = school.LeaNumber + "" + school.SchoolNumber + "_" + fileType + "_" + destination + "_" + number.ToString("000") + ".xml";
+                string name = source + "_" + fileType + "_" + destination + "_" + number.ToString("000") + ".xml";
                 bool logged = false;
                 foreach (DataRow file in Database.Table("CTFExportLog").Rows)
                 {
