@@ -1800,8 +1800,8 @@ namespace SYMETRO.UserInterfaces
 			// has been changed
 			if (hostedProcess.Changed())
 			{
-				// Cancel keeps the current record; Yes passes only when the data validates; any
-				// other answer leaves clear as true.
+				// Cancel keeps the current record; Yes saves and passes only when the data validates;
+				// any other answer leaves clear as true.
 				switch ( Utilities.AskUnsavedData() )
 				{
 					case DialogResult.Cancel:
@@ -1820,6 +1820,10 @@ namespace SYMETRO.UserInterfaces
 							// Only the first validation error is shown in the status bar.
 							Cache.StatusMessage(InterfaceManager.Validate()[0].Message, UserMessageEventEnum.Erroneous);
 							clear = false;
+						}
+						else
+						{
+							hostedProcess.Save();
 						}
 						break;
 					}
@@ -1905,8 +1909,8 @@ namespace SYMETRO.UserInterfaces
 			// nothing to ask about.
 			if (hostedProcess == null )
 				return okToClose;
-			// The prompt depends only on the configuration settings entity reporting changes.
-			if ( hostedProcess.ConfigurationSettingEntity.Changed() )
+			// The prompt depends on the settings entity or the destinations reporting changes.
+			if ( hostedProcess.Changed() )
 			{
 				string questionMessage = Cache.UserInterfaceLabel(SAVEMESSAGE);
 				DialogResult question = MessageBox.Show(this, questionMessage, Cache.ApplicationName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);

@@ -295,6 +295,10 @@ namespace SYMETRO.UserInterfaces
             {
                 components.Dispose();
             }
+            if (disposing && wingdings16Font != null)
+            {
+                wingdings16Font.Dispose();
+            }
             base.Dispose(disposing);
         }
 
@@ -1565,6 +1569,11 @@ namespace SYMETRO.UserInterfaces
                 {
                     buttonRunExport.Enabled = true;
                     gridEditStudents.Enabled = true;
+                }
+                else
+                {
+                    buttonRunExport.Enabled = false;
+                    gridEditStudents.Enabled = false;
                 }
             }
         }

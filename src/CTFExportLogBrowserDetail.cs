@@ -99,6 +99,7 @@ namespace SYMETRO.UserInterfaces
                 CTFExportLogDetail exportBasicInnerControl = new CTFExportLogDetail("Export Log Details");
                 // Remove the old control.
                 this.Controls.Remove(this.exportBasic);
+                this.exportBasic.Dispose();
                 // Add the new one.
                 this.Controls.Add(exportBasicInnerControl);
                 // Replace the old reference.

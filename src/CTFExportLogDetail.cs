@@ -241,13 +241,12 @@ namespace SYMETRO.UserInterfaces
             // After a preview the help topic stays at this index; only the constructors set the
             // other one.
             this.HelpIndex = 9003;
-            // An unset date (DateTime.MinValue) is replaced by today. The test compares text, so
-            // it matches only where the current culture prints MinValue as 01/01/0001.
-            if ((this.startDateAttribute.Value).ToShortDateString() == "01/01/0001")
+            // An unset date (DateTime.MinValue) is replaced by today.
+            if (this.startDateAttribute.Value == DateTime.MinValue)
             {
                 startDateAttribute.Value = DateTime.Today;
             }
-            if ((this.endDateAttribute.Value).ToShortDateString() == "01/01/0001")
+            if (this.endDateAttribute.Value == DateTime.MinValue)
             {
                 endDateAttribute.Value = DateTime.Today;
             }

@@ -454,10 +454,11 @@ namespace SYMETRO.UserInterfaces
 		#endregion
 		public void Search()
 		{
-			// The list is cleared and the contacts report disabled before validation, so a
+			// The list is cleared and the contacts report and print disabled before validation, so a
 			// rejected date range leaves no rows from an earlier search.
 			listViewBrowser.Items.Clear();
             toolBarButtonContactReport.Enabled = false;
+            toolBarButtonPrintLog.Enabled = false;
             // validate the date
 			ValidationError validationError1 = textBoxStartDate.ValidateAttribute();
 			ValidationError validationError2 = textBoxEndDate.ValidateAttribute();

@@ -479,7 +479,10 @@ namespace SYMETRO.UserInterfaces
             // handlers run.
             Cursor oldcursor = Cursor;
             Cursor = Cursors.WaitCursor;
-            this.StudentSelectEventHandlers(this, args);
+            if (this.StudentSelectEventHandlers != null)
+            {
+                this.StudentSelectEventHandlers(this, args);
+            }
             Cursor = oldcursor;
         }
 
@@ -689,6 +692,7 @@ namespace SYMETRO.UserInterfaces
             if (!cff.CreateColumns(7))
             {
                 Cache.StatusMessage(Cache.UserInterfaceLabel(MESSAGE_COLUMNERROR), UserMessageEventEnum.ErrorEvent);
+                sw.Close();
                 return false;
             }
 
@@ -732,28 +736,33 @@ namespace SYMETRO.UserInterfaces
             // The delimiter between the columns
             cff.DeLimiter = "   ";
 
-            // Write the file so far
-            sw.WriteLine(cff.Header);
-            sw.WriteLine(cff.GetColumnHeaderString());
-
-            // The details of the log
-            foreach (CTFLogEvent cLog in hostedProcess.LogEventCollection)
+            try
             {
-                // The same four column objects are reused for every row; each pass overwrites
-                // ColValue before GetColumnString formats the line.
-                cff[0].ColValue = cLog.FileName.ToString().Trim();
-                DateTime dt = cLog.CreationDate;
-                // ToShortDateString follows the current culture, so the saved date format depends
-                // on the user's regional settings.
-                string date = dt.ToShortDateString();
-                cff[1].ColValue = date;
-                cff[2].ColValue = cLog.DestinationSch.ToString().Trim();
-                cff[3].ColValue = cLog.PupilCnt.ToString().Trim();
-              
-                sw.WriteLine(cff.GetColumnString());
-            }
+                // Write the file so far
+                sw.WriteLine(cff.Header);
+                sw.WriteLine(cff.GetColumnHeaderString());
 
-            sw.Close();            
+                // The details of the log
+                foreach (CTFLogEvent cLog in hostedProcess.LogEventCollection)
+                {
+                    // The same four column objects are reused for every row; each pass overwrites
+                    // ColValue before GetColumnString formats the line.
+                    cff[0].ColValue = cLog.FileName.ToString().Trim();
+                    DateTime dt = cLog.CreationDate;
+                    // ToShortDateString follows the current culture, so the saved date format depends
+                    // on the user's regional settings.
+                    string date = dt.ToShortDateString();
+                    cff[1].ColValue = date;
+                    cff[2].ColValue = cLog.DestinationSch.ToString().Trim();
+                    cff[3].ColValue = cLog.PupilCnt.ToString().Trim();
+              
+                    sw.WriteLine(cff.GetColumnString());
+                }
+            }
+            finally
+            {
+                sw.Close();
+            }
             return true;
         }
         #endregion
@@ -860,7 +869,10 @@ namespace SYMETRO.UserInterfaces
             System.Windows.Forms.ListViewItem selectListViewItem = listViewBrowser.SelectedItems[0];
             // Populate stores the CTFLogEvent in Tag, and this cast relies on it.
             SYMETRO.Entities.IIDEntity aIID = (SYMETRO.Entities.IIDEntity)item.Tag;
-            StudentSelectEventHandlers(this, new SYMETRO.Entities.IIDEntityEventArgs(aIID));
+            if (StudentSelectEventHandlers != null)
+            {
+                StudentSelectEventHandlers(this, new SYMETRO.Entities.IIDEntityEventArgs(aIID));
+            }
         }
         #endregion
 

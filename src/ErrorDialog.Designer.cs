@@ -208,8 +208,14 @@ namespace SYMETRO.UserInterfaces
 			{
 				FileInfo fInfo = new FileInfo (saveFileDialogErrorMessage.FileName);
 				StreamWriter sw = fInfo.CreateText();
-				sw.Write (richTextBoxErrorMessage.Text);
-				sw.Close();
+				try
+				{
+					sw.Write (richTextBoxErrorMessage.Text);
+				}
+				finally
+				{
+					sw.Close();
+				}
 			}
 		}
 

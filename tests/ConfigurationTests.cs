@@ -177,7 +177,7 @@ namespace SYMETRO.Tests
         }
 
         [Fact]
-        public void ClosingWithUnsavedChangesAsksToSave()
+        public void ClosingOrSearchingWithUnsavedChangesAsksToSave()
         {
             Ui.Run(delegate
             {
@@ -199,6 +199,34 @@ namespace SYMETRO.Tests
                 Assert.False(window.Visible);
                 TestDatabase.Reload();
                 Assert.Equal(folder, Database.Table("CTFSettings").Rows[0]["ExportFolder"]);
+
+                screen = new CTFConfiguration();
+                window = new AbstractComponentWindow(screen);
+                SWF.Application.DoEvents();
+                MaintainedListView list = Screen.Get<MaintainedListView>(screen, "maintainedListViewDestinations");
+                using (new Answer("OK", delegate (SWF.Form dialog)
+                {
+                    Screen.Get<SWF.TextBox>(dialog, "textBoxCode").Text = "ABROAD";
+                    Screen.Get<SWF.TextBox>(dialog, "textBoxDescription").Text = "Moved abroad";
+                }))
+                {
+                    Screen.Click(list.toolBarVertical, list.toolBarButtonAdd);
+                }
+                using (new Answer("Yes"))
+                {
+                    window.Close();
+                }
+                TestDatabase.Reload();
+                Assert.Equal("ABROAD", Database.Table("CTFDestination").Rows[0]["Code"]);
+
+                screen = open();
+                Screen.Get<SWF.TextBox>(screen, "textBoxExport").Text = Path.GetTempPath();
+                using (new Answer("Yes"))
+                {
+                    screen.Search(null);
+                }
+                TestDatabase.Reload();
+                Assert.Equal(Path.GetTempPath(), Database.Table("CTFSettings").Rows[0]["ExportFolder"]);
             });
         }
 
