@@ -556,10 +556,9 @@ namespace SYMETRO.UserInterfaces
                         // This must run after InsertImportLogEntry, so that the exception grid
                         // reads detail rows that are linked to the new log id.
                         populateExceptionGrid();
-                        // This assumes an admission type is selected. A null SelectedItem throws
-                        // NullReferenceException here, because the classic path skips
-                        // validateMandataryFields.
-                        if (((CTFAdmissionType)comboBoxAdmissionType.SelectedItem).Description == "On-Roll")
+                        // The classic path skips validateMandataryFields, so no admission type may be
+                        // selected here.
+                        if (comboBoxAdmissionType.SelectedItem != null && ((CTFAdmissionType)comboBoxAdmissionType.SelectedItem).Description == "On-Roll")
                         {
                             groupBoxEditOnRoll.Visible = true;
                             this.LinkBar.Configure();
@@ -673,11 +672,10 @@ namespace SYMETRO.UserInterfaces
                             groupBoxMatch.Visible = false;
                             return;
                         }
-                        // The list of type codes here includes "PupFSP" and "EXR", but the KeyUp
-                        // handler does not. A GEN or PupAdd file enables import only with On-Roll,
-                        // or with Pre-Admission and a selected pre-admission record.
-                        if ((maintainedListViewPreAdmission.SelectedItems.Count > 0 && ((CTFAdmissionType)comboBoxAdmissionType.SelectedItem).Description == "Pre-Admission")
-                            || ((CTFAdmissionType)comboBoxAdmissionType.SelectedItem).Description == "On-Roll"
+                        // A GEN or PupAdd file enables import only with On-Roll, or with
+                        // Pre-Admission and a selected pre-admission record.
+                        if ((maintainedListViewPreAdmission.SelectedItems.Count > 0 && comboBoxAdmissionType.SelectedItem != null && ((CTFAdmissionType)comboBoxAdmissionType.SelectedItem).Description == "Pre-Admission")
+                            || (comboBoxAdmissionType.SelectedItem != null && ((CTFAdmissionType)comboBoxAdmissionType.SelectedItem).Description == "On-Roll")
                             || ctfelectedTypeCode == "PupExt" || ctfelectedTypeCode == "PupRULN"
                             || ctfelectedTypeCode == "PupKS1" || ctfelectedTypeCode == "PupKS2" || ctfelectedTypeCode == "PupKS3"
                             || ctfelectedTypeCode == "PupPHO" || ctfelectedTypeCode == "PupFSP" || ctfelectedTypeCode == "PupWNT" || ctfelectedTypeCode == "EXR")
@@ -721,7 +719,7 @@ namespace SYMETRO.UserInterfaces
                 if ((maintainedListViewPreAdmission.SelectedItems.Count > 0 && ((CTFAdmissionType)comboBoxAdmissionType.SelectedItem).Description == "Pre-Admission")
                     || ((CTFAdmissionType)comboBoxAdmissionType.SelectedItem).Description == "On-Roll"
                     || ctfelectedTypeCode == "PupExt" || ctfelectedTypeCode == "PupRULN" || ctfelectedTypeCode == "PupKS1" || ctfelectedTypeCode == "PupKS2"
-                    || ctfelectedTypeCode == "PupKS3" || ctfelectedTypeCode == "PupPHO" || ctfelectedTypeCode == "PupWNT")
+                    || ctfelectedTypeCode == "PupKS3" || ctfelectedTypeCode == "PupPHO" || ctfelectedTypeCode == "PupFSP" || ctfelectedTypeCode == "PupWNT" || ctfelectedTypeCode == "EXR")
                 {
                     enableDisableImportControls(true);
                     setDataDescriptorControl(hostedProcess.ImportInfoEntity.ImportFileAttribute.Value);

@@ -135,13 +135,17 @@ namespace SYMETRO.UserInterfaces
 
                 switch (clickedButton)
                 {
-                    // Yes runs validation only and does not save; the first validation message is
-                    // shown, and the search stops while the data is invalid.
+                    // Yes saves valid data; the first validation message is shown, and the search
+                    // stops while the data is invalid.
                     case DialogResult.Yes:
                         if (!Valid())
                         {
                             Cache.StatusMessage(InterfaceManager.Validate().Item(0).Message, UserMessageEventEnum.ImportantInformation);
                             result = false;
+                        }
+                        else
+                        {
+                            hostedProcess.SaveEnrollmentDetails();
                         }
                         break;
                     case DialogResult.Cancel:
@@ -331,18 +335,16 @@ namespace SYMETRO.UserInterfaces
                 ListViewItem item = new ListViewItem(row);
                 item.Tag = preadmission;
                 maintainedListViewPreAdmission.Items.Add(item);
+            }
 
-                // The check is inside the loop, so it runs only when there is at least one group;
-                // the first item is selected again on each pass, and with no groups the list view
-                // is never disabled here.
-                if (maintainedListViewPreAdmission.Items.Count > 0)
-                {
-                    maintainedListViewPreAdmission.Items[0].Selected = true;
-                }
-                else
-                {
-                    maintainedListViewPreAdmission.Enabled = false;
-                }
+            // The first group is selected; with no groups the list view is disabled.
+            if (maintainedListViewPreAdmission.Items.Count > 0)
+            {
+                maintainedListViewPreAdmission.Items[0].Selected = true;
+            }
+            else
+            {
+                maintainedListViewPreAdmission.Enabled = false;
             }
         }
 
@@ -664,8 +666,9 @@ namespace SYMETRO.UserInterfaces
                 // settings before the user starts matching.
                 cTFPupilMathchingUserControl.DataSource = hostedProcess.CTFPupilMatchingCombinationCollectionData;
                 cTFPupilMathchingUserControl.DataSource.ScalePrecision = hostedProcess.ImportInfoEntity.CTFMatchingScale;
-                // A handler is added on every pre-match run, so repeated runs on the same control
-                // attach the handler again each time.
+                // The handler is removed before it is added, so repeated runs on the same control
+                // attach it once.
+                cTFPupilMathchingUserControl.NavigateToBrowsers -= new EventHandler(cTFPupilMathchingUserControl_NavigateToBrowsers);
                 cTFPupilMathchingUserControl.NavigateToBrowsers += new EventHandler(cTFPupilMathchingUserControl_NavigateToBrowsers);                
             }
         }

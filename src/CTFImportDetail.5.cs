@@ -451,30 +451,35 @@ namespace SYMETRO.UserInterfaces
 
                 // File.CreateText overwrites any existing file at the chosen path.
                 StreamWriter writeToTextFile = File.CreateText(saveFileDialogCTFException.FileName);
-                writeToTextFile.WriteLine(writeHeaderLine);
-                writeToTextFile.WriteLine(wrtSecurityMessageHdr);
-                writeToTextFile.WriteLine("");
-                writeToTextFile.WriteLine("Import File: " + hostedProcess.ImportLogDetailEntity.ImportFileName);
-                writeToTextFile.WriteLine("");
-                writeToTextFile.WriteLine(expFormat.Header);
-                writeToTextFile.WriteLine(expFormat.GetColumnHeaderString());
-
-                i = 1;
-                foreach (CTFException exException in hostedProcess.ExceptionsEntitys)
+                try
                 {
-                    expFormat[0].ColValue = (i).ToString().Trim();
-                    expFormat[1].ColValue = exException.UPN;
-                    expFormat[2].ColValue = exException.Surname.ToString().Trim() + ", " + exException.Forename.ToString().Trim();
-                    expFormat[3].ColValue = exException.Gender.ToString().Trim();
-                    // Unlike the on-screen list, the saved file prints the placeholder DOB dates
-                    // as they are.
-                    expFormat[4].ColValue = exException.DOB.ToShortDateString().Trim();
-                    expFormat[5].ColValue = exException.Comments.ToString().Trim();
-                    i++;
-                    writeToTextFile.WriteLine(expFormat.GetColumnString());
-                }
+                    writeToTextFile.WriteLine(writeHeaderLine);
+                    writeToTextFile.WriteLine(wrtSecurityMessageHdr);
+                    writeToTextFile.WriteLine("");
+                    writeToTextFile.WriteLine("Import File: " + hostedProcess.ImportLogDetailEntity.ImportFileName);
+                    writeToTextFile.WriteLine("");
+                    writeToTextFile.WriteLine(expFormat.Header);
+                    writeToTextFile.WriteLine(expFormat.GetColumnHeaderString());
 
-                writeToTextFile.Close();
+                    i = 1;
+                    foreach (CTFException exException in hostedProcess.ExceptionsEntitys)
+                    {
+                        expFormat[0].ColValue = (i).ToString().Trim();
+                        expFormat[1].ColValue = exException.UPN;
+                        expFormat[2].ColValue = exException.Surname.ToString().Trim() + ", " + exException.Forename.ToString().Trim();
+                        expFormat[3].ColValue = exException.Gender.ToString().Trim();
+                        // Unlike the on-screen list, the saved file prints the placeholder DOB dates
+                        // as they are.
+                        expFormat[4].ColValue = exException.DOB.ToShortDateString().Trim();
+                        expFormat[5].ColValue = exException.Comments.ToString().Trim();
+                        i++;
+                        writeToTextFile.WriteLine(expFormat.GetColumnString());
+                    }
+                }
+                finally
+                {
+                    writeToTextFile.Close();
+                }
             }
         }
 
@@ -549,25 +554,34 @@ namespace SYMETRO.UserInterfaces
             StreamWriter writeToTextFile;
             string fileNameTemp = System.IO.Path.GetTempFileName();
             writeToTextFile = File.CreateText(fileNameTemp);
-            writeToTextFile.WriteLine(writeHeaderLine);
-            writeToTextFile.WriteLine(wrtSecurityMessageHdr);
-            writeToTextFile.WriteLine("");
-            writeToTextFile.WriteLine("Import File: " + hostedProcess.ImportLogDetailEntity.ImportFileName);
-            writeToTextFile.WriteLine("");
-            writeToTextFile.WriteLine(expFormat.Header);
-            writeToTextFile.WriteLine(expFormat.GetColumnHeaderString());
-
-            i = 1;
-            foreach (CTFException exException in hostedProcess.ExceptionsEntitys)
+            try
             {
-                expFormat[0].ColValue = (i).ToString().Trim();
-                expFormat[1].ColValue = exException.UPN;
-                expFormat[2].ColValue = exException.Surname.ToString().Trim() + ", " + exException.Forename.ToString().Trim();
-                expFormat[3].ColValue = exException.Gender.ToString().Trim();
-                expFormat[4].ColValue = exException.DOB.ToShortDateString().Trim();
-                expFormat[5].ColValue = exException.Comments.ToString().Trim();
-                i++;
-                writeToTextFile.WriteLine(expFormat.GetColumnString());
+                writeToTextFile.WriteLine(writeHeaderLine);
+                writeToTextFile.WriteLine(wrtSecurityMessageHdr);
+                writeToTextFile.WriteLine("");
+                writeToTextFile.WriteLine("Import File: " + hostedProcess.ImportLogDetailEntity.ImportFileName);
+                writeToTextFile.WriteLine("");
+                writeToTextFile.WriteLine(expFormat.Header);
+                writeToTextFile.WriteLine(expFormat.GetColumnHeaderString());
+
+                i = 1;
+                foreach (CTFException exException in hostedProcess.ExceptionsEntitys)
+                {
+                    expFormat[0].ColValue = (i).ToString().Trim();
+                    expFormat[1].ColValue = exException.UPN;
+                    expFormat[2].ColValue = exException.Surname.ToString().Trim() + ", " + exException.Forename.ToString().Trim();
+                    expFormat[3].ColValue = exException.Gender.ToString().Trim();
+                    expFormat[4].ColValue = exException.DOB.ToShortDateString().Trim();
+                    expFormat[5].ColValue = exException.Comments.ToString().Trim();
+                    i++;
+                    writeToTextFile.WriteLine(expFormat.GetColumnString());
+                }
+            }
+            catch
+            {
+                writeToTextFile.Close();
+                File.Delete(fileNameTemp);
+                throw;
             }
 
             writeToTextFile.Close();
@@ -599,7 +613,7 @@ namespace SYMETRO.UserInterfaces
             // Only the part after the last directory separator is checked.
             string ctfName = filename.Substring((filename.LastIndexOf(Path.DirectorySeparatorChar) + 1));
                 // Sets the expected type code for the selected import type. For PupPHO the type is
-                // taken from positions 9 to 11 of the name. If none of those match, fileType keeps
+                // taken from positions 8 to 10 of the name. If none of those match, fileType keeps
                 // its earlier value.
                 if (ctfelectedTypeCode == "PupKS1")
                 {
@@ -625,13 +639,13 @@ namespace SYMETRO.UserInterfaces
                                 {
                                     if (ctfName != null && ctfName.Length >= 12)
                                     {
-                                        if (ctfName.Substring(9, 3) == "PHO")
+                                        if (ctfName.Substring(8, 3) == "PHO")
                                             fileType = this.fileType1_for_PHO;
                                         else
-                                            if (ctfName.Substring(9, 3) == "OTH")
+                                            if (ctfName.Substring(8, 3) == "OTH")
                                                 fileType = this.fileType2_for_PHO;
                                             else
-                                                if (ctfName.Substring(9, 3) == "CTF")
+                                                if (ctfName.Substring(8, 3) == "CTF")
                                                     fileType = "CTF";
                                     }
                                 }
@@ -889,7 +903,7 @@ namespace SYMETRO.UserInterfaces
             populateExceptionGrid();
             // Enrolment editing is shown only for On-Roll admissions. Change flags are cleared
             // after loading so the freshly loaded rows do not count as user edits.
-            if (((CTFAdmissionType)comboBoxAdmissionType.SelectedItem).Description == "On-Roll")
+            if (comboBoxAdmissionType.SelectedItem != null && ((CTFAdmissionType)comboBoxAdmissionType.SelectedItem).Description == "On-Roll")
             {
                 groupBoxEditOnRoll.Visible = true;
 

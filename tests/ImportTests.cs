@@ -416,6 +416,14 @@ namespace SYMETRO.Tests
                 Assert.Equal("Students enrolment status updated.", Cache.LastStatusMessage);
                 TestDatabase.Reload();
                 Assert.Equal("G", stored("Smith")["EnrolStatus"]);
+
+                cells.Rows[0].Cells[6].Value = "Single registration";
+                using (new Answer("Yes"))
+                {
+                    screen.Search(null);
+                }
+                TestDatabase.Reload();
+                Assert.Equal("C", stored("Smith")["EnrolStatus"]);
             });
         }
 

@@ -594,6 +594,7 @@ namespace SYMETRO.Tests
                     painted(prompt);
                 }
                 CTFImportDetail screen = (CTFImportDetail)main.OwnedForms.OfType<AbstractComponentWindow>().Single().Controls[0];
+                proceed(screen, path);
                 CTFPupilMathchingUserControl matching = proceed(screen, path);
                 SWF.LinkLabel link = get<SWF.LinkLabel>(matching, "linkLabelNavigate");
                 click(matching, 4, 3);
