@@ -115,6 +115,7 @@ namespace SYMETRO.UserInterfaces
             informationForm.ScreenLocation = sender.PointToScreen(p);
 
             informationForm.ShowDialog();
+            informationForm.Dispose();
         } // InvokeDetails
 
 		protected override void Dispose( bool disposing )

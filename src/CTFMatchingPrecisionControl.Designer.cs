@@ -115,7 +115,7 @@ namespace SYMETRO.UserInterfaces
                 m_SetAnimation = true;
                 Point p = parentControl.Location;
                 Control parent = parentControl.Parent;
-                while (!(parent is GroupBox))
+                while (parent != null && !(parent is GroupBox))
                 {
                     p.X = p.X + parent.Location.X;
                     p.Y = p.Y + parent.Location.Y;
@@ -135,7 +135,9 @@ namespace SYMETRO.UserInterfaces
             scalePrecisionDlg.SetPrecision += setScaleEvent;
             scalePrecisionDlg.ShowDialog();
 
-            return scalePrecisionDlg.SelectedScale;
+            int selectedScale = scalePrecisionDlg.SelectedScale;
+            scalePrecisionDlg.Dispose();
+            return selectedScale;
         } // InvokeScale
 
         /// <summary>

@@ -54,9 +54,12 @@ namespace SYMETRO.UserInterfaces
             get { return m_ControlType; }
             set
             {
-                // Recomputes the icon and OriginalBackColor from the new type, then repaints.
+                // Recomputes the icon, OriginalBackColor and, unless the button shows the selection,
+                // the back and hover colours from the new type, then repaints.
                 m_ControlType = value;
                 setControlDetailsAsPerControlType();
+                if (BackColor != s_SelectionBackColor)
+                    BackColor = m_ControlColor;
                 Refresh();
             }
         }

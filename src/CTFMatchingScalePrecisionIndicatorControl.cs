@@ -73,6 +73,7 @@ namespace SYMETRO.UserInterfaces
             brush.GammaCorrection = true;
 
             e.Graphics.FillRectangle(brush, 0, 0, Width, Height);
+            brush.Dispose();
         } // OnPaintBackground
     }
 }

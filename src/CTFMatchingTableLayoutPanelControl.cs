@@ -251,7 +251,10 @@ namespace SYMETRO.UserInterfaces
             {
                 Control targetControl = GetControlFromPosition(colIndex, index);
                 if (Controls.Contains(targetControl))
+                {
                     Controls.Remove(targetControl);
+                    targetControl.Dispose();
+                }
             }
             if (RowCount > 0)
                 RowCount -= 1;

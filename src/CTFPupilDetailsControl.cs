@@ -206,7 +206,14 @@ namespace SYMETRO.UserInterfaces
                     break;
             }
 
-            setListView(listViewItems);
+            if (listViewItems.Count > 0)
+            {
+                setListView(listViewItems);
+            }
+            else
+            {
+                SetDataSource();
+            }
         }
         #endregion
         /// <summary>

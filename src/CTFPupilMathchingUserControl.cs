@@ -791,6 +791,8 @@ namespace SYMETRO.UserInterfaces
                         if (cellPosition.Column == 1)
                         {
                             ctfPupilRelatedInformationControl.ListViewDetails.
+                            SelectedIndexChanged -= ListViewDetails_SelectedIndexChanged;
+                            ctfPupilRelatedInformationControl.ListViewDetails.
                             SelectedIndexChanged += ListViewDetails_SelectedIndexChanged;
                         }
                         else
@@ -955,6 +957,7 @@ namespace SYMETRO.UserInterfaces
                     if (ctfMatchingTableLayoutPanelControl.Controls.IndexOf(removeControl) > 0)
                     {
                         ctfMatchingTableLayoutPanelControl.Controls.Remove(removeControl);
+                        removeControl.Dispose();
                     }
 
                     setEmptyCell(tableLayoutPanelPosition.Row, COLUMN_SELECTED_PUPIL);
@@ -973,6 +976,7 @@ namespace SYMETRO.UserInterfaces
                     if (ctfMatchingTableLayoutPanelControl.Controls.IndexOf(removeControl) > 0)
                     {
                         ctfMatchingTableLayoutPanelControl.Controls.Remove(removeControl);
+                        removeControl.Dispose();
                     }
 
                     m_DataSource[ctfGUID].AttachMatch(selectedPupil, false);
@@ -1085,7 +1089,7 @@ namespace SYMETRO.UserInterfaces
         private void autoSize()
         {
             Int32 groupBoxHeightOld = groupBoxSelectMatch.Size.Height;
-            Control parent = headerCTFMatchingTableLayoutPanelControl;
+            Control parent = headerCTFMatchingTableLayoutPanelControl.Parent;
             Int32 yLocationOfOUC = headerCTFMatchingTableLayoutPanelControl.Location.Y;
             // Adds up Y offsets from the header up to, but not including, the first UserControl.
             // This gives the header's offset inside it.
@@ -1444,6 +1448,7 @@ namespace SYMETRO.UserInterfaces
             {
                 components.Dispose();
             }
+            SystemEvents.DisplaySettingsChanged -= systemEvents_DisplaySettingsChanged;
             base.Dispose(disposing);
         }
 
