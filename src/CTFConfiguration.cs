@@ -1448,7 +1448,7 @@ namespace SYMETRO.UserInterfaces
 
 		}
 
-		#endregion WindowsFormDesignerCenteredCode code
+		#endregion Windows Form Designer generated code
 	
 		/// <summary>
 		/// Called when the user attempts to close the <see cref="CTFConfiguration"/> user control.

@@ -30,7 +30,7 @@ namespace SYMETRO.UserInterfaces {
 		private SYMETRO.Entities.CTFDestination destlocal;
 		private bool flagNewButtonClicked = false;
 		private SYMETRO.Processes.CTFConfiguration editProcess;
-		private ValidationError error1;
+		private ValidationError codeError;
 
 		private System.ComponentModel.Container components = null;
 
@@ -45,12 +45,12 @@ namespace SYMETRO.UserInterfaces {
 		
 		/// <summary>
 		/// Must be called before the dialog loads, since OnLoad binds the controls to destlocal's
-		/// attributes; flag tells the uniqueness check whether this is a new destination.
+		/// attributes; isNew tells the uniqueness check whether this is a new destination.
 		/// </summary>
-		public void Display(CTFDestination destparent, SYMETRO.Processes.CTFConfiguration processparent, bool flag) {
+		public void Display(CTFDestination destparent, SYMETRO.Processes.CTFConfiguration processparent, bool isNew) {
 			this.destlocal		 = destparent;
 			this.editProcess	 = processparent;
-			this.flagNewButtonClicked = flag;
+			this.flagNewButtonClicked = isNew;
 		}
 
 		public CTFDestinationDialog()  {
@@ -277,10 +277,9 @@ namespace SYMETRO.UserInterfaces {
 		// event handlers
 		/// <summary>Event handler for OK button, checks the user input and keeps the dialog open if it is not valid</summary>
 		private void btnOk_Click(object sender, EventArgs args) {
-			bool valid	=destlocal.Valid();
 			// Only the first validation error is shown; if Valid() fails with an empty error list
 			// the code goes on to the uniqueness check.
-			if(!valid && destlocal.ValidationErrors.Count>0) {
+			if(!destlocal.Valid() && destlocal.ValidationErrors.Count>0) {
 				Cache.StatusMessage(destlocal.ValidationErrors.Item(0).Message,UserMessageEventEnum.Error);
 				// Setting DialogResult to None keeps the dialog open so the user can correct the
 				// entry shown in the status bar.
@@ -288,25 +287,25 @@ namespace SYMETRO.UserInterfaces {
 			    return;
 			}
 
-			error1 =textBoxCode.ValidateAttribute();
+			codeError =textBoxCode.ValidateAttribute();
 			// The uniqueness check runs only when the code field itself validates, so a field
 			// error is left for the Closing handler to catch.
-			if(error1==null) {
+			if(codeError==null) {
 				// UniqueDestination returns 1 for a clash with another destination, 2 for an LEA
 				// and school code clash, 3 for an LEA code clash; any other value lets the dialog
 				// close with OK.
-				int flag	=editProcess.CTFDestinationCollection.UniqueDestination(destlocal,flagNewButtonClicked);
-				if(flag==1) {
+				int clash	=editProcess.CTFDestinationCollection.UniqueDestination(destlocal,flagNewButtonClicked);
+				if(clash==1) {
 					base.DialogResult = DialogResult.None;
 					Cache.StatusMessage(MSG_WARN_DUPLICATE, UserMessageEventEnum.Error);
 					return;
 				}
-				else if(flag==2) {
+				else if(clash==2) {
 					base.DialogResult = DialogResult.None;
 					Cache.StatusMessage(MSG_WARN_DUPLICATE2, UserMessageEventEnum.Error);
 					return;
 				}
-				else if(flag==3) {
+				else if(clash==3) {
 					base.DialogResult = DialogResult.None;
 					Cache.StatusMessage(MSG_WARN_DUPLICATE3, UserMessageEventEnum.Error);
 					return;
@@ -334,8 +333,8 @@ namespace SYMETRO.UserInterfaces {
 			// OK is checked again at closing, and an invalid code cancels the close without a
 			// message of its own.
 			if(base.DialogResult == DialogResult.OK) {
-				error1 =textBoxCode.ValidateAttribute();
-				if(error1!=null) {
+				codeError =textBoxCode.ValidateAttribute();
+				if(codeError!=null) {
 					e.Cancel = true;
 					return;
 				}

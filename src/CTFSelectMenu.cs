@@ -16,8 +16,7 @@ namespace SYMETRO.UserInterfaces {
         public bool IsWindowClosed { get; set; }
 
         public static string[] HostedProcessName() {
-            string[] processArray = { typeof(SYMETRO.Processes.CTFConfiguration).Name};
-            return processArray;
+            return new string[] { typeof(SYMETRO.Processes.CTFConfiguration).Name};
         }
 
         public string CTFSelectedTypeCode = "";
@@ -76,10 +75,10 @@ namespace SYMETRO.UserInterfaces {
             //Populate Extracts
             ListViewItem listViewItem;
             foreach (System.Collections.Generic.KeyValuePair<string, string> pair in hostedProcess.HashTableCTFTypes) {
-                listViewItem = new ListViewItem(pair.Value.ToString());
+                listViewItem = new ListViewItem(pair.Value);
                 // The key is kept in Tag as the type code, and the value is shown as the
                 // description. selectCTFTypeandClose reads both back.
-                listViewItem.Tag = pair.Key.ToString();
+                listViewItem.Tag = pair.Key;
                 this.listViewSelects.Items.Add(listViewItem);
             }
             this.listViewSelects.EndUpdate();
