@@ -1288,7 +1288,7 @@ namespace SYMETRO.UserInterfaces
                 }
 
                 ContextMenuLink.CurrentEntity = hostedProcess.Export;
-                ContextMenuLink.SourceEntityType = - 1;
+                ContextMenuLink.SourceEntityType = ContextMenuLinkSources.NONE;
 
                 bindControlsToAttributes();
                 toolBarButtonLinks.Enabled = true;
@@ -1408,7 +1408,7 @@ namespace SYMETRO.UserInterfaces
             Cache.StatusMessage("", UserMessageEventEnum.OK);
             thisView = gridViewExportStudents;
             int selectedRow = thisView.FocusedRowHandle;
-            int focusedrow = thisView.TopRowIndex;
+            int topRowIndex = thisView.TopRowIndex;
             thisView.IsRowSelected(0);
             // With nothing selected, the focused row is selected so the loop below still has a row
             // to update.
@@ -1447,7 +1447,7 @@ namespace SYMETRO.UserInterfaces
                 // rows are edited.
                 thisView.SelectRow(selectedRow);
                 thisView.FocusedRowHandle = selectedRow;
-                thisView.TopRowIndex = focusedrow;
+                thisView.TopRowIndex = topRowIndex;
             }
             UserInputEvent(sender, null);
         }
@@ -1517,8 +1517,8 @@ namespace SYMETRO.UserInterfaces
                     {
                         // The value is read by data-row position rather than by the clicked
                         // column. Any value other than "1" toggles to "1", and "1" toggles to "0".
-                        object obj = gridViewExportStudents.GetDataRow(hitInfo.RowHandle).ItemArray[10];
-                        if (obj.ToString() == "1")
+                        object notRequiredValue = gridViewExportStudents.GetDataRow(hitInfo.RowHandle).ItemArray[10];
+                        if (notRequiredValue.ToString() == "1")
                         {
                             gridViewExportStudents.SetRowCellValue(hitInfo.RowHandle, gridColumn, "0");
                         }
@@ -1534,8 +1534,8 @@ namespace SYMETRO.UserInterfaces
                     {
                         // The same toggle applies here, on data-row position 13. This branch runs
                         // for every type except CMEL.
-                        object obj = gridViewExportStudents.GetDataRow(hitInfo.RowHandle).ItemArray[13];
-                        if (obj.ToString() == "1")
+                        object notRequiredValue = gridViewExportStudents.GetDataRow(hitInfo.RowHandle).ItemArray[13];
+                        if (notRequiredValue.ToString() == "1")
                         {
                             gridViewExportStudents.SetRowCellValue(hitInfo.RowHandle, gridColumn, "0");
                         }
@@ -1608,9 +1608,9 @@ namespace SYMETRO.UserInterfaces
             if (hostedProcess.CreateXMLforSYMETRO(region, ctfelectedTypeCode) == null)
             {
                 string strFilesCreated = "";
-                foreach (string strTemp in hostedProcess.ExportedFiles)
+                foreach (string exportedFile in hostedProcess.ExportedFiles)
                 {
-                    strFilesCreated = strFilesCreated + strTemp + "\n";
+                    strFilesCreated = strFilesCreated + exportedFile + "\n";
                 }
                 // A box with only an OK button returns OK even when closed, so the follow-up below
                 // always runs after a successful export.
@@ -1703,8 +1703,7 @@ namespace SYMETRO.UserInterfaces
                         // A tooltip appears only over the Error Description sub-item. It is found
                         // by matching the sub-item text against the exception stored in the item's
                         // Tag.
-                        bool queryShowExceptionLog = (((CTFExportException)item.Tag).ErrMessage.Trim() == subItem.Text.Trim());
-                        if (queryShowExceptionLog)
+                        if (((CTFExportException)item.Tag).ErrMessage.Trim() == subItem.Text.Trim())
                         {
                             // The tooltip is shown again only when the row or text changes, so
                             // mouse moves within the same cell do not restart its 5000 ms timer.
@@ -1782,7 +1781,7 @@ namespace SYMETRO.UserInterfaces
             checkBoxExported.Attribute = hostedProcess.Export.ExportedAttribute;
             // The default enrolment status "CURRENT" is set before the combo is bound, so the
             // combo opens showing it.
-            hostedProcess.Export.EnrolmentStatus = (CTFEnrolmentStatus)CTFExportCache.GetCTFEnrolmentStatuses().ItemByCode("CURRENT");
+            hostedProcess.Export.EnrolmentStatus = CTFExportCache.GetCTFEnrolmentStatuses().ItemByCode("CURRENT");
             comboBoxEnrolStatus.Attribute = hostedProcess.Export.EnrolmentStatusAttribute;
 
             //Added for N.Ireland
@@ -1961,13 +1960,13 @@ namespace SYMETRO.UserInterfaces
             
             int headerCount = gridEditStudents.gridViewMain.Columns.Count;
 
-            int rowCount = (gridEditStudents.MainView as DevExpress.XtraGrid.Views.Grid.GridView).Columns.Count;
+            int columnCount = (gridEditStudents.MainView as DevExpress.XtraGrid.Views.Grid.GridView).Columns.Count;
 
             DevExpress.XtraGrid.Views.Grid.GridView gridView = gridEditStudents.MainView as DevExpress.XtraGrid.Views.Grid.GridView;
             // Columns used below without a null check must exist in every non-empty list. The
             // CML/CMJ, Previous Destination and LA columns are tested first because they may be
             // absent.
-            if (hostedProcess.Export.Students.Value.Count > 0 && rowCount > 0)
+            if (hostedProcess.Export.Students.Value.Count > 0 && columnCount > 0)
             {
                 gridView.Columns.ColumnByName(COL_REG_GRP).Options |= DevExpress.XtraGrid.Columns.ColumnOptions.ReadOnly; //Ensure column is not editable
                 gridView.Columns.ColumnByName(COL_REG_GRP).Options |= DevExpress.XtraGrid.Columns.ColumnOptions.NonEditable; //Ensure column is not editable
@@ -2410,42 +2409,42 @@ namespace SYMETRO.UserInterfaces
 
         private void addColumnToGrid(string columnCaption, string fieldName, bool readOnly, bool allowMove, bool hideColumn, int minWidth, int width)
         {
-            DevExpress.XtraGrid.Columns.GridColumn gridColumn1 = new DevExpress.XtraGrid.Columns.GridColumn();
-            gridColumn1.Caption = columnCaption;
+            DevExpress.XtraGrid.Columns.GridColumn gridColumn = new DevExpress.XtraGrid.Columns.GridColumn();
+            gridColumn.Caption = columnCaption;
             // The name is "gridColumn" plus the field name, e.g. "Upn" gives "gridColumnUpn".
-            gridColumn1.Name = "gridColumn" + fieldName;
-            gridColumn1.FieldName = fieldName;
+            gridColumn.Name = "gridColumn" + fieldName;
+            gridColumn.FieldName = fieldName;
             // The new column is appended after the existing ones unless hideColumn sets its
             // VisibleIndex to -1.
-            gridColumn1.VisibleIndex = gridViewExportStudents.Columns.Count;
-            gridColumn1.Width = width;
-            gridColumn1.MinWidth = minWidth;
+            gridColumn.VisibleIndex = gridViewExportStudents.Columns.Count;
+            gridColumn.Width = width;
+            gridColumn.MinWidth = minWidth;
             // Read-only columns are fixed width and cannot be sorted; editable columns can be
             // sorted.
             if (readOnly)
             {
-                gridColumn1.Options = DevExpress.XtraGrid.Columns.ColumnOptions.CanFocused | DevExpress.XtraGrid.Columns.ColumnOptions.FixedWidth;
-                gridColumn1.StyleName = "ReadOnly";
+                gridColumn.Options = DevExpress.XtraGrid.Columns.ColumnOptions.CanFocused | DevExpress.XtraGrid.Columns.ColumnOptions.FixedWidth;
+                gridColumn.StyleName = "ReadOnly";
             }
             else
             {
-                gridColumn1.Options = DevExpress.XtraGrid.Columns.ColumnOptions.CanFocused | DevExpress.XtraGrid.Columns.ColumnOptions.CanSorted;
+                gridColumn.Options = DevExpress.XtraGrid.Columns.ColumnOptions.CanFocused | DevExpress.XtraGrid.Columns.ColumnOptions.CanSorted;
             }
             if (allowMove)
             {
-                gridColumn1.Options |= DevExpress.XtraGrid.Columns.ColumnOptions.CanMoved;
+                gridColumn.Options |= DevExpress.XtraGrid.Columns.ColumnOptions.CanMoved;
             }
             if (hideColumn)
             {
-                gridColumn1.VisibleIndex = -1;
+                gridColumn.VisibleIndex = -1;
             }
 
             this.gridViewExportStudents.Columns.AddRange(new DevExpress.XtraGrid.Columns.GridColumn[] {
-            gridColumn1});
+            gridColumn});
         }
         private void addColumnStyles(Grid2 grid)
         {
-            grid.Styles.AddReplace("Editable", new DevExpress.Utils.ViewStyle("Editable", "", new System.Drawing.Font("Microsoft Sans\tSerif", 8F), "", (DevExpress.Utils.StyleOptions.StyleEnabled
+            grid.Styles.AddReplace("Editable", new DevExpress.Utils.ViewStyle("Editable", "", new System.Drawing.Font("Microsoft Sans Serif", 8F), "", (DevExpress.Utils.StyleOptions.StyleEnabled
                 | DevExpress.Utils.StyleOptions.UseBackColor
                 | DevExpress.Utils.StyleOptions.UseDrawEndEllipsis
                 | DevExpress.Utils.StyleOptions.UseDrawFocusRectangle
@@ -2455,7 +2454,7 @@ namespace SYMETRO.UserInterfaces
                 | DevExpress.Utils.StyleOptions.UseImage
                 | DevExpress.Utils.StyleOptions.UseVertAlignment
                 | DevExpress.Utils.StyleOptions.UseWordWrap), true, false, false, DevExpress.Utils.HorzAlignment.Default, DevExpress.Utils.VertAlignment.Default, null, System.Drawing.Color.Empty, System.Drawing.Color.Empty));
-            grid.Styles.AddReplace("EditedCell", new DevExpress.Utils.ViewStyle("EditedCell", "", new System.Drawing.Font("Microsoft Sans\tSerif", 8F), "", (DevExpress.Utils.StyleOptions.StyleEnabled
+            grid.Styles.AddReplace("EditedCell", new DevExpress.Utils.ViewStyle("EditedCell", "", new System.Drawing.Font("Microsoft Sans Serif", 8F), "", (DevExpress.Utils.StyleOptions.StyleEnabled
                 | DevExpress.Utils.StyleOptions.UseBackColor
                 | DevExpress.Utils.StyleOptions.UseDrawEndEllipsis
                 | DevExpress.Utils.StyleOptions.UseDrawFocusRectangle
@@ -2465,8 +2464,8 @@ namespace SYMETRO.UserInterfaces
                 | DevExpress.Utils.StyleOptions.UseImage
                 | DevExpress.Utils.StyleOptions.UseVertAlignment
                 | DevExpress.Utils.StyleOptions.UseWordWrap), true, false, false, DevExpress.Utils.HorzAlignment.Default, DevExpress.Utils.VertAlignment.Default, null, System.Drawing.SystemColors.Window, System.Drawing.Color.Red));
-            grid.Styles.AddReplace("FocusedRow", new DevExpress.Utils.ViewStyle("FocusedRow", "GridView", new System.Drawing.Font("Microsoft Sans\tSerif", 8F), "", DevExpress.Utils.StyleOptions.None, true, false, false, DevExpress.Utils.HorzAlignment.Default, DevExpress.Utils.VertAlignment.Center, null, System.Drawing.SystemColors.Highlight, System.Drawing.SystemColors.HighlightText));
-            grid.Styles.AddReplace("ReadOnly", new DevExpress.Utils.ViewStyle("ReadOnly", "", new System.Drawing.Font("Microsoft Sans\tSerif", 8F), "", (DevExpress.Utils.StyleOptions.StyleEnabled
+            grid.Styles.AddReplace("FocusedRow", new DevExpress.Utils.ViewStyle("FocusedRow", "GridView", new System.Drawing.Font("Microsoft Sans Serif", 8F), "", DevExpress.Utils.StyleOptions.None, true, false, false, DevExpress.Utils.HorzAlignment.Default, DevExpress.Utils.VertAlignment.Center, null, System.Drawing.SystemColors.Highlight, System.Drawing.SystemColors.HighlightText));
+            grid.Styles.AddReplace("ReadOnly", new DevExpress.Utils.ViewStyle("ReadOnly", "", new System.Drawing.Font("Microsoft Sans Serif", 8F), "", (DevExpress.Utils.StyleOptions.StyleEnabled
                 | DevExpress.Utils.StyleOptions.UseBackColor
                 | DevExpress.Utils.StyleOptions.UseDrawEndEllipsis
                 | DevExpress.Utils.StyleOptions.UseDrawFocusRectangle
