@@ -164,11 +164,11 @@ namespace SYMETRO.UserInterfaces
 
         private void populate()
         {
-            // Without enrolment entities the context menu gets source type -1; otherwise it gets
+            // Without enrolment entities the context menu gets source type NONE; otherwise it gets
             // 4.
             if (hostedProcess.EnrollmentsEntitys == null)
             {
-                this.ContextMenuLink.SourceEntityType = -1;
+                this.ContextMenuLink.SourceEntityType = ContextMenuLinkSources.NONE;
             }
             else
             {
@@ -356,8 +356,8 @@ namespace SYMETRO.UserInterfaces
             // Schema and error file paths are taken from the folder of the running assembly, so
             // those files must be deployed next to it.
             workingDirectory = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetModules()[0].FullyQualifiedName);
-            sourceFileVer3Xsd0 = workingDirectory + VER3XSD;
-            sourceFileVer2Xsd0 = workingDirectory + VER2XSD;
+            ver3SchemaFile = workingDirectory + VER3XSD;
+            ver2SchemaFile = workingDirectory + VER2XSD;
             errorFile = workingDirectory + ERRORFILE;
         }
 

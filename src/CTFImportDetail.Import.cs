@@ -29,7 +29,7 @@ namespace SYMETRO.UserInterfaces
                 // Assessments are imported only when the file's source region matches this
                 // school's region and the stage assessments group is ticked. Otherwise an
                 // assessment file imports nothing and no status message is shown.
-                if ((region == sourceRegion) && (((CTFImportInfo)(hostedProcess.ImportInfoEntity)).StageAssessments == true))
+                if ((region == sourceRegion) && (hostedProcess.ImportInfoEntity.StageAssessments == true))
                 {
                     Cache.StatusMessage(MSGIMPORTINGASSESS);
                     hostedProcess.SaveStudentAssessment(doc, xslt, sourceSchoolLEA, headerValidationAcademicYear);
@@ -54,13 +54,13 @@ namespace SYMETRO.UserInterfaces
                     // The order is attendance, SEN history, school history, assessments, contacts,
                     // basic details, exam results. Each step runs only if its own flag is set, so
                     // unticked groups are skipped.
-                    if (((CTFImportInfo)(hostedProcess.ImportInfoEntity)).Attendance == true)
+                    if (hostedProcess.ImportInfoEntity.Attendance == true)
                     {
                         Cache.StatusMessage(MSGIMPORTINGATTEDANCE);
                         hostedProcess.SaveStudentAttendance(doc, xslt);
                         Cache.StatusMessage(MSGIMPORTEDATTENDANCE);
                     }
-                    if (((CTFImportInfo)(hostedProcess.ImportInfoEntity)).SenHistory == true)
+                    if (hostedProcess.ImportInfoEntity.SenHistory == true)
                     {
                         Cache.StatusMessage(MSGIMPORTINGSENHISTORY);
                         // Both source and destination region codes are passed so the process can
@@ -68,7 +68,7 @@ namespace SYMETRO.UserInterfaces
                         hostedProcess.SaveStudentSENHistory(doc, xslt, m_SourceRegionCode, region);
                         Cache.StatusMessage(MSGIMPORTEDSENHISTORY);
                     }
-                    if (((CTFImportInfo)(hostedProcess.ImportInfoEntity)).SchoolHistory == true)
+                    if (hostedProcess.ImportInfoEntity.SchoolHistory == true)
                     {
                         Cache.StatusMessage(MSGIMPORTINGSCHOOL);
                         // School history uses the on-roll value and the pre-admission group, so
@@ -76,13 +76,13 @@ namespace SYMETRO.UserInterfaces
                         hostedProcess.SaveStudentSchoolHistory(onRoll, preAdmissionGroupId, doc, xslt);
                         Cache.StatusMessage(MSGIMPORTEDSCHOOL);
                     }
-                    if (((CTFImportInfo)(hostedProcess.ImportInfoEntity)).StageAssessments == true)
+                    if (hostedProcess.ImportInfoEntity.StageAssessments == true)
                     {
                         Cache.StatusMessage(MSGIMPORTINGASSESS);
                         hostedProcess.SaveStudentAssessment(doc, xslt, sourceSchoolLEA, headerValidationAcademicYear);
                         Cache.StatusMessage(MSGIMPORTEDASSESS);
                     }
-                    if (((CTFImportInfo)(hostedProcess.ImportInfoEntity)).Contacts == true)
+                    if (hostedProcess.ImportInfoEntity.Contacts == true)
                     {
                         Cache.StatusMessage(MSGIMPORTINGCONTACTS);
 
@@ -102,15 +102,15 @@ namespace SYMETRO.UserInterfaces
                     }
                                      
                     // Ensure that Importing at least one item from Basic Detail Group.
-                    if (((CTFImportInfo)(hostedProcess.ImportInfoEntity)).BasicDetails == true
+                    if (hostedProcess.ImportInfoEntity.BasicDetails == true
                         ||
-                        ((CTFImportInfo)(hostedProcess.ImportInfoEntity)).StudentAddress == true
+                        hostedProcess.ImportInfoEntity.StudentAddress == true
                         ||
-                        ((CTFImportInfo)(hostedProcess.ImportInfoEntity)).LookedAfter == true
+                        hostedProcess.ImportInfoEntity.LookedAfter == true
                         ||
-                        ((CTFImportInfo)(hostedProcess.ImportInfoEntity)).WelshDetails == true
+                        hostedProcess.ImportInfoEntity.WelshDetails == true
                         ||
-                        ((CTFImportInfo)(hostedProcess.ImportInfoEntity)).FSMHistory == true)
+                        hostedProcess.ImportInfoEntity.FSMHistory == true)
                     {
                         // The message lists only the groups actually being imported. Welsh details
                         // appear only when both source and destination are Wales.
@@ -171,7 +171,7 @@ namespace SYMETRO.UserInterfaces
                 else
                 {
                     // Ensure that Importing at least one item from Basic Detail Group.
-                    if (((CTFImportInfo)(hostedProcess.ImportInfoEntity)).BasicDetails == true)
+                    if (hostedProcess.ImportInfoEntity.BasicDetails == true)
                     {
                         strMessage = generateMessageString();
                         Cache.StatusMessage("Importing " + strMessage + "...");
@@ -198,23 +198,23 @@ namespace SYMETRO.UserInterfaces
         private string generateMessageString()
         {
             string strMessage = EMPTYSTRING;
-            bool booFst = true;
+            bool isFirst = true;
 
-            if (((CTFImportInfo)(hostedProcess.ImportInfoEntity)).BasicDetails == true)
+            if (hostedProcess.ImportInfoEntity.BasicDetails == true)
             {
                 strMessage = strMessage + "Basic Details";
-                booFst = false;
+                isFirst = false;
             }
             // Looked-after, Welsh, address and FSM groups are named only for same-region files,
             // matching what the import actually saves.
             if (region == sourceRegion)//ctf region
             {
-                if (((CTFImportInfo)(hostedProcess.ImportInfoEntity)).LookedAfter == true)
+                if (hostedProcess.ImportInfoEntity.LookedAfter == true)
                 {
-                    if (booFst)
+                    if (isFirst)
                     {
                         strMessage = strMessage + "Looked after Details";
-                        booFst = false;
+                        isFirst = false;
                     }
                     else
                     {
@@ -222,13 +222,13 @@ namespace SYMETRO.UserInterfaces
                     }
                 }
 
-                if ((((((CTFImportInfo)(hostedProcess.ImportInfoEntity)).WelshDetails == true)) &&
+                if ((((hostedProcess.ImportInfoEntity.WelshDetails == true)) &&
                     m_SourceRegionCode == "WALES" && region == "WALES"))
                 {
-                    if (booFst)
+                    if (isFirst)
                     {
                         strMessage = strMessage + "Welsh Details";
-                        booFst = false;
+                        isFirst = false;
                     }
                     else
                     {
@@ -236,12 +236,12 @@ namespace SYMETRO.UserInterfaces
                     }
                 }
 
-                if (((CTFImportInfo)(hostedProcess.ImportInfoEntity)).StudentAddress == true)
+                if (hostedProcess.ImportInfoEntity.StudentAddress == true)
                 {
-                    if (booFst)
+                    if (isFirst)
                     {
                         strMessage = strMessage + "Address Details";
-                        booFst = false;
+                        isFirst = false;
                     }
                     else
                     {
@@ -249,12 +249,12 @@ namespace SYMETRO.UserInterfaces
                     }
                 }
 
-                if (((CTFImportInfo)(hostedProcess.ImportInfoEntity)).FSMHistory == true)
+                if (hostedProcess.ImportInfoEntity.FSMHistory == true)
                 {
-                    if (booFst)
+                    if (isFirst)
                     {
                         strMessage = strMessage + "FSM History";
-                        booFst = false;
+                        isFirst = false;
                     }
                     else
                     {
@@ -957,7 +957,7 @@ namespace SYMETRO.UserInterfaces
                     {
                         ctrl.Left = left;
                         ctrl.Top = top;
-                        top = top + ctrl.Size.Height + 6;
+                        top = top + ctrl.Size.Height + DISTANCE_BETWEEN_CONTROLS;
                         break;
                     }
                 }

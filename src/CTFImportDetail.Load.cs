@@ -153,7 +153,7 @@ namespace SYMETRO.UserInterfaces
                 {
                     // After Close, execution continues past the catch into the layout code below.
                     MessageBox.Show(ERR_MSG_IMPORT + exe.Message, ERR_MSG_CACHE_POP, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    this.Close((AbstractContainerControl)this);
+                    this.Close(this);
                 }
 
                

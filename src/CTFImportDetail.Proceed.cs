@@ -188,9 +188,9 @@ namespace SYMETRO.UserInterfaces
                 this.Cursor = pretransformationCursor;
                 return;
             }
-            catch (XmlException nke)
+            catch (XmlException ex)
             {
-                Cache.StatusMessage("Invalid XML file error: " + nke.Message, UserMessageEventEnum.Error);
+                Cache.StatusMessage("Invalid XML file error: " + ex.Message, UserMessageEventEnum.Error);
                 this.Cursor = pretransformationCursor;
                 return;
             }
@@ -426,12 +426,12 @@ namespace SYMETRO.UserInterfaces
             sourceFile = textBoxFileLocation.Text;
 
             // Validate Source XML file against the CTF schema.
-            int flag = 0;
-            XmlTextReader txtSchemaFileReader;
-            XmlValidatingReader validatingxmlvalidatingreader;
+            int versionTooOld = 0;
+            XmlTextReader sourceFileReader;
+            XmlValidatingReader validatingReader;
             XmlSchemaCollection schemaCollection;
-            txtSchemaFileReader = new XmlTextReader(sourceFile);
-            validatingxmlvalidatingreader = new XmlValidatingReader(txtSchemaFileReader);
+            sourceFileReader = new XmlTextReader(sourceFile);
+            validatingReader = new XmlValidatingReader(sourceFileReader);
             schemaCollection = new XmlSchemaCollection();
 
             //If the version of the file is older than the previous CTF version
@@ -439,7 +439,7 @@ namespace SYMETRO.UserInterfaces
             {
                 MessageBox.Show(string.Format("The file you are trying to import is version {0} which is older than the expected version {1} or {2}\n"
                     , cTFVersion, hostedProcess.ImportInfoEntity.PreviousVersion, hostedProcess.ImportInfoEntity.CurrentVersion), "CTF Import", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                flag = 1;
+                versionTooOld = 1;
             }
             else if (cTFVersion == hostedProcess.ImportInfoEntity.PreviousVersion)
             {
@@ -458,14 +458,14 @@ namespace SYMETRO.UserInterfaces
                 return;
             }
 
-            if (flag == 1)
+            if (versionTooOld == 1)
             {
                 this.Cursor = pretransformationCursor;
                 return;
             }
-            validatingxmlvalidatingreader.ValidationType = ValidationType.Schema;
-            validatingxmlvalidatingreader.Schemas.Add(schemaCollection);
-            validatingxmlvalidatingreader.ValidationEventHandler += new ValidationEventHandler(ValidateSchema);
+            validatingReader.ValidationType = ValidationType.Schema;
+            validatingReader.Schemas.Add(schemaCollection);
+            validatingReader.ValidationEventHandler += new ValidationEventHandler(ValidateSchema);
             xmlValidationErrors = EMPTYSTRING;
             // isValidated is set to true here and is never changed before it is tested below.
             // Whether a failure is shown depends only on ValidateSchema being raised, and that
@@ -540,9 +540,9 @@ namespace SYMETRO.UserInterfaces
                         {
                             transformClassicCTFFile();
                         }
-                        catch (Exception nke)
+                        catch (Exception ex)
                         {
-                            Cache.StatusMessage("Invalid XML file error: " + nke.Message, UserMessageEventEnum.Error);
+                            Cache.StatusMessage("Invalid XML file error: " + ex.Message, UserMessageEventEnum.Error);
                             this.Cursor = pretransformationCursor;
                             return;
                         }

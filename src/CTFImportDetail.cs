@@ -87,8 +87,8 @@ namespace SYMETRO.UserInterfaces
         private string headerValidationAcademicYear;
 
         private string sourceFile;
-        private string sourceFileVer3Xsd0;
-        private string sourceFileVer2Xsd0;
+        private string ver3SchemaFile;
+        private string ver2SchemaFile;
         private string errorFile;
 
         /// <summary>
@@ -412,8 +412,8 @@ namespace SYMETRO.UserInterfaces
         /// </summary>
         private void CommonInitialisation()
         {
-            // -1 marks the context menu link as having no source entity type for this screen.
-            this.ContextMenuLink.SourceEntityType = -1;
+            // NONE marks the context menu link as having no source entity type for this screen.
+            this.ContextMenuLink.SourceEntityType = ContextMenuLinkSources.NONE;
 
             initializeEnrollmentGrid();
             initializePreAdmissionGrid();
@@ -461,11 +461,10 @@ namespace SYMETRO.UserInterfaces
                 DialogResult scaleResult = MessageBox.Show(this, string.Format(MSG_ASK_USER_SCALE_PRECISION, hostedProcess.ImportInfoEntity.CTFMatchingScale), Cache.ApplicationName, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
                 if (scaleResult == DialogResult.Yes) //Want to change
                 {
-                    Form f = this.ParentForm;
                     // The current scale is offered as the starting choice, so cancelling or
                     // re-picking it leaves the stored value unchanged.
                     int ScaleToOfferOnStartUp = hostedProcess.ImportInfoEntity.CTFMatchingScale;
-                    CTFMatchingPrecisionControl.InvokeScale(f, ScaleToOfferOnStartUp, (setScaleSender, eve) =>
+                    CTFMatchingPrecisionControl.InvokeScale(this.ParentForm, ScaleToOfferOnStartUp, (setScaleSender, eve) =>
                     {
                         // The scale control reports the chosen scale through the clicked button's
                         // Tag, which must hold a boxed int or this cast throws.
