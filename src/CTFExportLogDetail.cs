@@ -99,7 +99,7 @@ namespace SYMETRO.UserInterfaces
         private void CommonInitialisation()
         {
             //Section 3d - key to structure - stops any modification if allowed
-            this.ContextMenuLink.SourceEntityType = -1;
+            this.ContextMenuLink.SourceEntityType = ContextMenuLinkSources.NONE;
         }
         #endregion
 
@@ -174,13 +174,11 @@ namespace SYMETRO.UserInterfaces
         /// </summary>  
         private void ListViewExportLog_ColumnClick(object sender, ColumnClickEventArgs e)
         {
-            int iColumn;
-            iColumn = e.Column;
 
             // This only records the sort for the report; the list view rows are not reordered
             // here. Surname and Forename both map to "name", the one name column in the report
             // table. So clicking Surname then Forename gives "name ASC" then "name DESC".
-            switch (iColumn)
+            switch (e.Column)
             {
                 case 0://Surname               
                     this.m_SortBy = "name";
@@ -254,59 +252,59 @@ namespace SYMETRO.UserInterfaces
             // The date range is loaded into the browse process before it builds the report.
             this.browseProcess.Populate(startDateAttribute.Value, endDateAttribute.Value);
             //Fill the 2 tables with data
-            DataTable tb_Report = new DataTable();
-            DataTable tb_Report1 = new DataTable();
+            DataTable pupilTable = new DataTable();
+            DataTable destinationTable = new DataTable();
             // Both tables must be new and empty; adding the same columns a second time throws
             // DuplicateNameException.
-            getDataForReport(tb_Report, tb_Report1);
+            getDataForReport(pupilTable, destinationTable);
             //Sort the table
-            DataView view = tb_Report.DefaultView;
-            // m_SortBy must name a column of tb_Report. "dob" is a DateTime column, so it sorts by
+            DataView view = pupilTable.DefaultView;
+            // m_SortBy must name a column of pupilTable. "dob" is a DateTime column, so it sorts by
             // date, not as text. For example, after two clicks on DOB this is "dob DESC".
             view.Sort = this.m_SortBy + " " + this.m_OrderBy;
             // ToTable copies the rows in view order, since the report is given the table, not the
             // view.
-            tb_Report = view.ToTable();
+            pupilTable = view.ToTable();
    
 
             //send a data table to browse process
-            this.browseProcess.GenerateReport(tb_Report, tb_Report1);
+            this.browseProcess.GenerateReport(pupilTable, destinationTable);
         }
         /// <summary>
         /// Method to create the tables to pass to report
         /// </summary>
-        private void getDataForReport(DataTable tb, DataTable tb1)
+        private void getDataForReport(DataTable pupilTable, DataTable destinationTable)
         {
              DataColumn column = new DataColumn();
              column.DataType = System.Type.GetType("System.String");
              column.ColumnName = "deleted";
-             tb.Columns.Add(column);
+             pupilTable.Columns.Add(column);
 
              column = new DataColumn();
              column.DataType = System.Type.GetType("System.String");
              column.ColumnName = "name";
-             tb.Columns.Add(column);
+             pupilTable.Columns.Add(column);
 
              column = new DataColumn();
              column.DataType = System.Type.GetType("System.String");
              column.ColumnName = "unique_pupil_no";
-             tb.Columns.Add(column);
+             pupilTable.Columns.Add(column);
 
              column = new DataColumn();
              column.DataType = System.Type.GetType("System.DateTime");
              column.ColumnName = "dob";
-             tb.Columns.Add(column);
+             pupilTable.Columns.Add(column);
 
              column = new DataColumn();
              column.DataType = System.Type.GetType("System.String");
              column.ColumnName = "gender";
-             tb.Columns.Add(column);
+             pupilTable.Columns.Add(column);
 
              foreach (CTFLogDetail std in this.detailProcess.LogEventCollection)
              {
 
                  DataRow row;
-                 row = tb.NewRow();
+                 row = pupilTable.NewRow();
                  // The report gets Name, while the list shows Surname and Forename separately.
                  row["name"] = std.Name;
                  row["unique_pupil_no"] = std.Upn;
@@ -315,68 +313,68 @@ namespace SYMETRO.UserInterfaces
                  row["dob"] = std.Dob;
                  row["gender"] = std.Gender;
                  row["deleted"] = std.Deleted;     
-                 tb.Rows.Add(row);
+                 pupilTable.Rows.Add(row);
 
              }
              column = new DataColumn();
              column.DataType = System.Type.GetType("System.String");
              column.ColumnName = "dest_lea_number";
-             tb1.Columns.Add(column);
+             destinationTable.Columns.Add(column);
 
              column = new DataColumn();
              column.DataType = System.Type.GetType("System.String");
              column.ColumnName = "dest_school_number";
-             tb1.Columns.Add(column);
+             destinationTable.Columns.Add(column);
 
              column = new DataColumn();
              column.DataType = System.Type.GetType("System.String");
              column.ColumnName = "address";
-             tb1.Columns.Add(column);
+             destinationTable.Columns.Add(column);
 
              column = new DataColumn();
              column.DataType = System.Type.GetType("System.String");
              column.ColumnName = "post_code";
-             tb1.Columns.Add(column);
+             destinationTable.Columns.Add(column);
 
              column = new DataColumn();
              column.DataType = System.Type.GetType("System.String");
              column.ColumnName = "telephone_no";
-             tb1.Columns.Add(column);
+             destinationTable.Columns.Add(column);
 
              column = new DataColumn();
              column.DataType = System.Type.GetType("System.String");
              column.ColumnName = "fax_number";
-             tb1.Columns.Add(column);
+             destinationTable.Columns.Add(column);
 
              column = new DataColumn();
              column.DataType = System.Type.GetType("System.String");
              column.ColumnName = "email_address";
-             tb1.Columns.Add(column);
+             destinationTable.Columns.Add(column);
 
              column = new DataColumn();
              column.DataType = System.Type.GetType("System.String");
              column.ColumnName = "filename";
-             tb1.Columns.Add(column);
+             destinationTable.Columns.Add(column);
 
              column = new DataColumn();
              column.DataType = System.Type.GetType("System.String");
              column.ColumnName = "lea_school_name";
-             tb1.Columns.Add(column);
+             destinationTable.Columns.Add(column);
 
              
-                 // tb1 always gets exactly one row, holding the destination school's details.
-                 DataRow row1;
-                 row1 = tb1.NewRow();
-                 row1["dest_lea_number"] = detailProcess.SchoolDetail.LeaNumber;
-                 row1["dest_school_number"] = detailProcess.SchoolDetail.SchoolNumber;
-                 row1["address"] = detailProcess.SchoolDetail.Address;
-                 row1["post_code"] = detailProcess.SchoolDetail.PostCode;
-                 row1["telephone_no"] = detailProcess.SchoolDetail.TelephoneNumber;
-                 row1["fax_number"] = detailProcess.SchoolDetail.FaxNumber;
-                 row1["email_address"] = detailProcess.SchoolDetail.EmailAddress;
-                 row1["filename"] = detailProcess.SchoolDetail.FileName;
-                 row1["lea_school_name"] = detailProcess.SchoolDetail.LeaSchoolName;
-                 tb1.Rows.Add(row1);
+                 // destinationTable always gets exactly one row, holding the destination school's details.
+                 DataRow destinationRow;
+                 destinationRow = destinationTable.NewRow();
+                 destinationRow["dest_lea_number"] = detailProcess.SchoolDetail.LeaNumber;
+                 destinationRow["dest_school_number"] = detailProcess.SchoolDetail.SchoolNumber;
+                 destinationRow["address"] = detailProcess.SchoolDetail.Address;
+                 destinationRow["post_code"] = detailProcess.SchoolDetail.PostCode;
+                 destinationRow["telephone_no"] = detailProcess.SchoolDetail.TelephoneNumber;
+                 destinationRow["fax_number"] = detailProcess.SchoolDetail.FaxNumber;
+                 destinationRow["email_address"] = detailProcess.SchoolDetail.EmailAddress;
+                 destinationRow["filename"] = detailProcess.SchoolDetail.FileName;
+                 destinationRow["lea_school_name"] = detailProcess.SchoolDetail.LeaSchoolName;
+                 destinationTable.Rows.Add(destinationRow);
 
         }
         #endregion

@@ -9,7 +9,7 @@ using SYMETRO.Entities;
 namespace SYMETRO.UserInterfaces
 {
 	/// <summary>
-	/// Summary description for CTFLogBrowser.
+	/// Summary description for CTFImportLogBrowser.
 	/// </summary>
 	public class CTFImportLogBrowser : BasicBrowserControl
 	{
@@ -460,11 +460,11 @@ namespace SYMETRO.UserInterfaces
             toolBarButtonContactReport.Enabled = false;
             toolBarButtonPrintLog.Enabled = false;
             // validate the date
-			ValidationError validationError1 = textBoxStartDate.ValidateAttribute();
-			ValidationError validationError2 = textBoxEndDate.ValidateAttribute();
+			ValidationError startDateError = textBoxStartDate.ValidateAttribute();
+			ValidationError endDateError = textBoxEndDate.ValidateAttribute();
 			// If either date fails validation, nothing is loaded. No check here compares the start
 			// date with the end date.
-			if (validationError1 != null || validationError2 != null)
+			if (startDateError != null || endDateError != null)
 			{
 				Cache.StatusMessage("Date range is not valid.", UserMessageEventEnum.Error);
 				return;

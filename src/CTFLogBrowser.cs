@@ -101,8 +101,7 @@ namespace SYMETRO.UserInterfaces
         public static string[] HostedProcessName()
         {
             // The hosted process is identified by the type name of BrowseCTFLog.
-            string[] synchStudents = { typeof(BrowseCTFLog).Name };
-            return synchStudents;
+            return new string[] { typeof(BrowseCTFLog).Name };
         }
 
         #endregion
@@ -463,10 +462,10 @@ namespace SYMETRO.UserInterfaces
         /// <summary>
         /// Call to invoke the StudentSelect event
         /// </summary>
-        public void SelectStudent(SYMETRO.Entities.CTFLogEvent ExportID)
+        public void SelectStudent(SYMETRO.Entities.CTFLogEvent logEvent)
         {
             // The chosen log entry is wrapped as the entity carried by StudentSelect.
-            SYMETRO.Entities.IIDEntityEventArgs args = new SYMETRO.Entities.IIDEntityEventArgs(ExportID);
+            SYMETRO.Entities.IIDEntityEventArgs args = new SYMETRO.Entities.IIDEntityEventArgs(logEvent);
             onStudentSelect(args);
         }
 
@@ -572,7 +571,7 @@ namespace SYMETRO.UserInterfaces
         #region listViewBrowser_ItemActivate
         private void listViewBrowser_ItemActivate(object sender, System.EventArgs e)
         {
-            ContextMenuLink.SourceEntityType = -1;
+            ContextMenuLink.SourceEntityType = ContextMenuLinkSources.NONE;
         }
         #endregion
 
@@ -644,14 +643,13 @@ namespace SYMETRO.UserInterfaces
         /// </summary>
         public void SaveLog()
         {
-            System.Windows.Forms.SaveFileDialog saveFileDialog1 = new SaveFileDialog();
-            saveFileDialog1.Filter = SAVEFILTER;
-            saveFileDialog1.FilterIndex = 1;
-            saveFileDialog1.RestoreDirectory = true;
-            if(saveFileDialog1.ShowDialog() == DialogResult.OK)
+            System.Windows.Forms.SaveFileDialog saveFileDialog = new SaveFileDialog();
+            saveFileDialog.Filter = SAVEFILTER;
+            saveFileDialog.FilterIndex = 1;
+            saveFileDialog.RestoreDirectory = true;
+            if(saveFileDialog.ShowDialog() == DialogResult.OK)
             {
-                string fileLoc = saveFileDialog1.FileName;
-                SaveLogDetailInFile(fileLoc);
+                SaveLogDetailInFile(saveFileDialog.FileName);
             }
             
         }
@@ -674,14 +672,14 @@ namespace SYMETRO.UserInterfaces
                 Cache.StatusMessage(Cache.UserInterfaceLabel(MESSAGE_FILEOPENERROR) + ex.Message, UserMessageEventEnum.ErrorEvent);
                 return false;
             }
-            catch (System.IO.DirectoryNotFoundException ex2)
+            catch (System.IO.DirectoryNotFoundException ex)
             {
-                Cache.StatusMessage(Cache.UserInterfaceLabel(MESSAGE_FILEOPENERROR) + ex2.Message, UserMessageEventEnum.ErrorEvent);
+                Cache.StatusMessage(Cache.UserInterfaceLabel(MESSAGE_FILEOPENERROR) + ex.Message, UserMessageEventEnum.ErrorEvent);
                 return false;
             }
-            catch (System.ArgumentException ex3)
+            catch (System.ArgumentException ex)
             {
-                Cache.StatusMessage(Cache.UserInterfaceLabel(MESSAGE_FILEOPENERROR) + ex3.Message, UserMessageEventEnum.ErrorEvent);
+                Cache.StatusMessage(Cache.UserInterfaceLabel(MESSAGE_FILEOPENERROR) + ex.Message, UserMessageEventEnum.ErrorEvent);
                 return false;
             }
 
@@ -748,11 +746,9 @@ namespace SYMETRO.UserInterfaces
                     // The same four column objects are reused for every row; each pass overwrites
                     // ColValue before GetColumnString formats the line.
                     cff[0].ColValue = cLog.FileName.ToString().Trim();
-                    DateTime dt = cLog.CreationDate;
                     // ToShortDateString follows the current culture, so the saved date format depends
                     // on the user's regional settings.
-                    string date = dt.ToShortDateString();
-                    cff[1].ColValue = date;
+                    cff[1].ColValue = cLog.CreationDate.ToShortDateString();
                     cff[2].ColValue = cLog.DestinationSch.ToString().Trim();
                     cff[3].ColValue = cLog.PupilCnt.ToString().Trim();
               
@@ -808,13 +804,11 @@ namespace SYMETRO.UserInterfaces
             bool firstItem = true;
             listViewBrowser.Items.Clear();
             // The link source type is reset before the list is refilled.
-            ContextMenuLink.SourceEntityType = -1;
+            ContextMenuLink.SourceEntityType = ContextMenuLinkSources.NONE;
 
             foreach (CTFLogEvent aCtfLog in hostedProcess.LogEventCollection)
             {
-                DateTime dt = aCtfLog.CreationDate;
-                string date = dt.ToShortDateString();
-                System.Windows.Forms.ListViewItem item = new ListViewItem(new string[] { aCtfLog.FileName, date, aCtfLog.DestinationSch, aCtfLog.PupilCnt.ToString() });
+                System.Windows.Forms.ListViewItem item = new ListViewItem(new string[] { aCtfLog.FileName, aCtfLog.CreationDate.ToShortDateString(), aCtfLog.DestinationSch, aCtfLog.PupilCnt.ToString() });
                 item.Tag = aCtfLog;
                 listViewBrowser.Items.Add(item);
 
@@ -839,7 +833,7 @@ namespace SYMETRO.UserInterfaces
                 return;
             }
 
-            ContextMenuLink.SourceEntityType = -1;
+            ContextMenuLink.SourceEntityType = ContextMenuLinkSources.NONE;
         }
         #endregion
 
@@ -866,7 +860,6 @@ namespace SYMETRO.UserInterfaces
         /// </summary>
         private void SelectItem(System.Windows.Forms.ListViewItem item)
         {
-            System.Windows.Forms.ListViewItem selectListViewItem = listViewBrowser.SelectedItems[0];
             // Populate stores the CTFLogEvent in Tag, and this cast relies on it.
             SYMETRO.Entities.IIDEntity aIID = (SYMETRO.Entities.IIDEntity)item.Tag;
             if (StudentSelectEventHandlers != null)
