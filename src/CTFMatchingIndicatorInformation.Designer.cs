@@ -87,8 +87,8 @@ namespace SYMETRO.UserInterfaces
         /// <summary>
         /// Showing the Form even If it is not called from any ActiveForm()
         /// </summary>
-        public static void InvokeDetails(Control sender, Form paraentForm, Control parentControl, 
-                                         Dictionary<CTFMatchingLabelIndicatorControl.Pattern, string> m_PatternMeanings)
+        public static void InvokeDetails(Control sender, Form parentForm, Control parentControl, 
+                                         Dictionary<CTFMatchingLabelIndicatorControl.Pattern, string> patternMeanings)
         {
             FormCollection fc = Application.OpenForms;
 
@@ -100,7 +100,7 @@ namespace SYMETRO.UserInterfaces
                     return;
                 }
             }
-            CTFMatchingIndicatorInformation informationForm = new CTFMatchingIndicatorInformation(paraentForm, m_PatternMeanings);
+            CTFMatchingIndicatorInformation informationForm = new CTFMatchingIndicatorInformation(parentForm, patternMeanings);
             Point p = new Point(parentControl.Location.X, parentControl.Location.Y - informationForm.Height);
             Control parent = parentControl.Parent;
             while (!(parent is UserControl))

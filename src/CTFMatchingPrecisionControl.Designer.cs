@@ -96,7 +96,7 @@ namespace SYMETRO.UserInterfaces
         /// <summary>
         /// Showing the Form even If it is not called from any ActiveForm()
         /// </summary>
-        public static int InvokeScale(Control sender, Form paraentForm, Control parentControl, int defaultScale,
+        public static int InvokeScale(Control sender, Form parentForm, Control parentControl, int defaultScale,
                                    EventHandler setScaleEvent)
         {
             FormCollection fc = Application.OpenForms;
@@ -109,7 +109,7 @@ namespace SYMETRO.UserInterfaces
                     return ((CTFMatchingPrecisionControl)frm).SelectedScale;
                 }
             }
-            CTFMatchingPrecisionControl scalePrecisionDlg = new CTFMatchingPrecisionControl(paraentForm, defaultScale);
+            CTFMatchingPrecisionControl scalePrecisionDlg = new CTFMatchingPrecisionControl(parentForm, defaultScale);
             if (parentControl != null)
             {
                 m_SetAnimation = true;

@@ -50,7 +50,6 @@ namespace SYMETRO.UserInterfaces
         /// </summary>
         public ControlTypes ControlType
         {
-            // The getter and setter are listed here for the comment at 349.
             get { return m_ControlType; }
             set
             {

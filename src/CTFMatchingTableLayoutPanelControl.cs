@@ -333,7 +333,7 @@ namespace SYMETRO.UserInterfaces
             {
                 // Column 4 of the clicked row holds either a button or a status label, and that
                 // decides the menu.
-                string cntrlName = GetControlFromPosition(4, GetRow(ctrl)).Text;
+                string selectedPupilText = GetControlFromPosition(4, GetRow(ctrl)).Text;
                 int ctrlCol = GetColumn(ctrl);
                 // When column 4 holds a button, the clicked column's whole item list is offered.
                 if (GetControlFromPosition(4, GetRow(ctrl)) is CTFMatchingPupilIndicatorButtonControl)
@@ -349,13 +349,13 @@ namespace SYMETRO.UserInterfaces
                     {
                         // The "will not be imported" status offers item 0 of column 1's list, and
                         // the new-pupil status offers item 1.
-                        if (cntrlName == CTFPupilMathchingUserControl.S_PupilWillNotImported)
+                        if (selectedPupilText == CTFPupilMathchingUserControl.S_PupilWillNotImported)
                         {
                             if (m_RecordLevelMenuItems.ContainsKey(ctrlCol)
                                 && m_RecordLevelMenuItems[ctrlCol].Length > 0)
                                 ContextMenuStrip.Items.Add(m_RecordLevelMenuItems[ctrlCol].GetValue(0) as ToolStripMenuItem);
                         }
-                        else if (cntrlName == CTFPupilMathchingUserControl.S_NEW_PUPIL
+                        else if (selectedPupilText == CTFPupilMathchingUserControl.S_NEW_PUPIL
                                && m_RecordLevelMenuItems.ContainsKey(ctrlCol)
                                 && m_RecordLevelMenuItems[ctrlCol].Length > 1)
                             ContextMenuStrip.Items.Add(m_RecordLevelMenuItems[ctrlCol].GetValue(1) as ToolStripMenuItem);

@@ -64,7 +64,7 @@ namespace SYMETRO.UserInterfaces
             // The percentage of the client width given to the first column. For a client width of
             // 280 it gives 70 and 210 pixels with a "Names" heading, and 14 and 266 pixels without
             // one.
-            int leftMargin = 25;
+            int nameColumnPercent = 25;
             listViewInformation.SelectFirstItem();
             // This reads the first cell of the first selected item, so the list must hold at least
             // one row when this runs.
@@ -75,10 +75,10 @@ namespace SYMETRO.UserInterfaces
             else
             {
                 listViewInformation.Columns[0].Text = string.Empty;
-                leftMargin = 5;
+                nameColumnPercent = 5;
             }
-            listViewInformation.Columns[0].Width = listViewInformation.ClientRectangle.Width * leftMargin / 100;
-            listViewInformation.Columns[1].Width = listViewInformation.ClientRectangle.Width * (100 - leftMargin) / 100;
+            listViewInformation.Columns[0].Width = listViewInformation.ClientRectangle.Width * nameColumnPercent / 100;
+            listViewInformation.Columns[1].Width = listViewInformation.ClientRectangle.Width * (100 - nameColumnPercent) / 100;
         }
         #region Setting Data Source and ListView ...
         /// <summary>
@@ -171,10 +171,10 @@ namespace SYMETRO.UserInterfaces
             m_BasicDetails = string.Empty;
             listViewInformation.Columns[0].Text = string.Empty;
             List<string[]> listViewItems = new List<string[]>();
-            displayCollection.ForEach((KeyValuePair) =>
+            displayCollection.ForEach((detail) =>
             {
-                listViewItems.Add(new string[] { KeyValuePair.Key, KeyValuePair.Value });
-                m_BasicDetails += KeyValuePair.Key + ": " + KeyValuePair.Value + "\r\n";
+                listViewItems.Add(new string[] { detail.Key, detail.Value });
+                m_BasicDetails += detail.Key + ": " + detail.Value + "\r\n";
             });
             // ControlTypes.None has no case, so the heading text and icon stay as the previous
             // call left them.

@@ -113,7 +113,7 @@ namespace SYMETRO.UserInterfaces
             // "Remove selection" reuses Event_AddNewPupil. Clearing the selected pupil therefore
             // leaves the row as a new-pupil import, unless setEmptyCell finds it invalid or
             // conflicting.
-            ctfMatchingTableLayoutPanelControl.RecordLevelMenuItems.Add(4,
+            ctfMatchingTableLayoutPanelControl.RecordLevelMenuItems.Add(COLUMN_SELECTED_PUPIL,
                                                                         new ToolStripMenuItem[]{
                                                                             new ToolStripMenuItem("Remove selection", null,
                                                                                                   Event_AddNewPupil, Keys.N | Keys.Control),
@@ -508,11 +508,11 @@ namespace SYMETRO.UserInterfaces
                                                                                              CompleteName
                                                                                          )
                                                                        });
-                            setControlInCell(ctfMatchingTableLayoutPanelControl, matchedPupilButton, rowIndex, 4, control_Click);
+                            setControlInCell(ctfMatchingTableLayoutPanelControl, matchedPupilButton, rowIndex, COLUMN_SELECTED_PUPIL, control_Click);
                         }
                         else
                         {
-                            setEmptyCell(rowIndex, 4).Click += control_Click;
+                            setEmptyCell(rowIndex, COLUMN_SELECTED_PUPIL).Click += control_Click;
                         }
 
                         rowIndex++;
@@ -646,11 +646,11 @@ namespace SYMETRO.UserInterfaces
         /// the chosen match, depending on the column clicked. The left pane always shows the CTF
         /// pupil.
         /// </summary>
-        private void setPupilDetails(Guid guid, CTFEnumRecordStatus setIndex)
+        private void setPupilDetails(Guid guid, CTFEnumRecordStatus recordStatus)
         {
             CTFPupilInformation ctfPupil = m_DataSource[guid].CTFPupil;
 
-            switch (setIndex)
+            switch (recordStatus)
             {
                 case CTFEnumRecordStatus.CTFPupil:
                     setCTFPupilRelatedError(guid);
@@ -671,7 +671,7 @@ namespace SYMETRO.UserInterfaces
                         setNavigationControl(matchInfo);
                         ctfPupilRelatedInformationControl.SetDataSource(
                             matchInfo.GetPupilDetails(), 
-                            getIndicatorButtonControlType(setIndex, matchInfo.IsOnRoll));
+                            getIndicatorButtonControlType(recordStatus, matchInfo.IsOnRoll));
                     }
                     else
                     {
@@ -685,7 +685,7 @@ namespace SYMETRO.UserInterfaces
                         setNavigationControl(matchedPupil);
                         ctfPupilRelatedInformationControl.SetDataSource(
                             matchedPupil.GetPupilDetails(),
-                            getIndicatorButtonControlType(setIndex, matchedPupil.IsOnRoll));
+                            getIndicatorButtonControlType(recordStatus, matchedPupil.IsOnRoll));
                     }
                     else
                     {
@@ -867,9 +867,9 @@ namespace SYMETRO.UserInterfaces
                 listViewPotentialMatches.SelectedItems.Count > 0 && 
                 listViewPotentialMatches.SelectedItems[0].Tag is Guid)
             {
-                Guid ctGuid = (Guid)listViewPotentialMatches.Tag;
+                Guid ctfGuid = (Guid)listViewPotentialMatches.Tag;
                 Guid pupGuid = (Guid)listViewPotentialMatches.SelectedItems[0].Tag;
-                CTFMatchingPupilInformation matchingPupilInfo = m_DataSource[ctGuid].GetMatchingPupilByGUID(pupGuid);
+                CTFMatchingPupilInformation matchingPupilInfo = m_DataSource[ctfGuid].GetMatchingPupilByGUID(pupGuid);
                 if (matchingPupilInfo != null)
                 {
                     setUpPupilInformation(matchingPupilInfo);
@@ -881,24 +881,24 @@ namespace SYMETRO.UserInterfaces
         {
             if(listViewPotentialMatches.Tag is Guid && e.Item.Tag is Guid)
             {
-                Guid ctGuid = (Guid)listViewPotentialMatches.Tag;
+                Guid ctfGuid = (Guid)listViewPotentialMatches.Tag;
                 Guid pupGuid = (Guid)e.Item.Tag;
-                CTFMatchingPupilInformation matchingPupilInfo = m_DataSource[ctGuid].GetMatchingPupilByGUID(pupGuid);
+                CTFMatchingPupilInformation matchingPupilInfo = m_DataSource[ctfGuid].GetMatchingPupilByGUID(pupGuid);
                 if (matchingPupilInfo != null)
                 {
                     // When the record has error details for this match, the tooltip uses them, so
                     // the Mismatch line shows the trimmed error. Otherwise it uses the match's own
                     // fields.
-                    CTFPupilErrorInformation er = m_DataSource[ctGuid].CollectErrorInformationForMatchingPupil(matchingPupilInfo);
-                    if (er != null)
+                    CTFPupilErrorInformation errorInfo = m_DataSource[ctfGuid].CollectErrorInformationForMatchingPupil(matchingPupilInfo);
+                    if (errorInfo != null)
                         e.Item.ToolTipText = String.Format(m_BasicDetailsStructure, 
-                                                            er.UPN, 
-                                                            er.FormerUPN,
-                                                            er.Surname,
-                                                            er.Forename,
-                                                            er.DateOfBirth.ToShortDateString(),
-                                                            er.Gender,
-                                                            er.ErrorMessege.Trim());
+                                                            errorInfo.UPN, 
+                                                            errorInfo.FormerUPN,
+                                                            errorInfo.Surname,
+                                                            errorInfo.Forename,
+                                                            errorInfo.DateOfBirth.ToShortDateString(),
+                                                            errorInfo.Gender,
+                                                            errorInfo.ErrorMessege.Trim());
 
                     else
                         e.Item.ToolTipText = String.Format(m_BasicDetailsStructure,
@@ -1099,10 +1099,10 @@ namespace SYMETRO.UserInterfaces
                 parent = parent.Parent;                
             }
             
-            yLocationOfOUC += Convert.ToInt32(SystemInformation.PrimaryMonitorSize.Height / 16);
+            yLocationOfOUC += SystemInformation.PrimaryMonitorSize.Height / 16;
             // All of this is integer arithmetic. For example, with a 1080-pixel screen, 1080 / 16
             // = 67. If the offset ends at 267, the height is (67 + 5) * (1080 - 267) / 100 = 585.
-            Int32 groupBoxHeightNew = Convert.ToInt32((Convert.ToInt32(SystemInformation.PrimaryMonitorSize.Height / 16) + 5) * (SystemInformation.PrimaryMonitorSize.Height - yLocationOfOUC) / 100);
+            Int32 groupBoxHeightNew = (SystemInformation.PrimaryMonitorSize.Height / 16 + 5) * (SystemInformation.PrimaryMonitorSize.Height - yLocationOfOUC) / 100;
 
             // Changes under 10 pixels are ignored, and nothing changes before the control has a
             // parent. This avoids a relayout on every Refresh.
@@ -1244,7 +1244,7 @@ namespace SYMETRO.UserInterfaces
         public void Navigate(Int32 navigationContext)
         {
             Cache.StatusMessage("", UserMessageEventEnum.Complete);
-            this.NavigateToBrowsers((Object)navigationContext, new EventArgs());
+            this.NavigateToBrowsers(navigationContext, new EventArgs());
             this.ctfMatchingTableLayoutPanelControl.Focus();
         }
 
