@@ -181,7 +181,7 @@ namespace SYMETRO.Entities
             foreach (KeyValuePair<string, AbstractAttribute> column in columns)
             {
                 CTFAttendanceSource source = column.Value.ObjectValue as CTFAttendanceSource;
-                row[column.Key] = source != null ? source.Code : column.Value.ObjectValue ?? (object)DBNull.Value;
+                row[column.Key] = source != null ? source.Code : column.Value.ObjectValue ?? DBNull.Value;
             }
         }
     }

@@ -66,7 +66,7 @@ namespace DevExpress.Utils
         public Font Font { get; private set; }
         public string BackImageName { get; private set; }
         public StyleOptions Options { get; private set; }
-        // Three flags the callers pass without naming them; kept as given.
+        // Three flags the callers pass without naming them; only held.
         public bool Flag1 { get; private set; }
         public bool Flag2 { get; private set; }
         public bool Flag3 { get; private set; }
